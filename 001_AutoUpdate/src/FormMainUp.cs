@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
+using Common;
 
 namespace AutoUpdate
 {

@@ -1,0 +1,87 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Common;
+using Xunit;
+
+namespace Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void IniFileReadsThroughKernel32StandIn()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ini" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string path = dir.Replace('/', '\\') + "\\Version.ini";
+            File.WriteAllText(Path.Combine(dir, "Version.ini"), "[Common]\nIsCopy = 5 # note\n");
+            Assert.Equal("5", IniFile.ReadValue("common", "iscopy", path));
+            Assert.Equal("0", IniFile.ReadIntVaule("common", "IsDownLoad", path));
+            IniFile.IniWriteValue("common", "IsDownLoad", "1", path);
+            Assert.Equal("1", AutoInvokeUpdate.GetVersion("common", "IsDownLoad", path));
+            Assert.Equal("5", IniFile.ReadValue("common", "IsCopy", path));
+        }
+
+        [Fact]
+        public void StringUtilityInitialsAndIndustry()
+        {
+            Assert.Equal("BJSM1", StringUtility.str_Chinese("北京商贸1"));
+            Assert.True(StringUtility.ValiContainsStr(MyEnumType.HY_Arr, "道路货物运输"));
+            Assert.False(StringUtility.ValiContainsStr(MyEnumType.HY_Arr, "道路"));
+        }
+
+        [Fact]
+        public void AutoUpdateDownloadsNewerFileAndCloses()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string work = Path.Combine(Path.GetTempPath(), "upd" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(work);
+            foreach (string f in Directory.GetFiles(bin))
+            {
+                File.Copy(f, Path.Combine(work, Path.GetFileName(f)));
+            }
+            File.WriteAllText(Path.Combine(work, "Libinfo.xml"), "<filesinfo><file name=\"a.txt\" version=\"1\" relpath=\"doc\"/><file name=\"b.txt\" version=\"1\" relpath=\"doc\"/></filesinfo>");
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:8765/");
+            server.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = server.GetContext();
+                        string body = c.Request.Url.AbsolutePath == "/Libinfo.xml"
+                            ? "<filesinfo><file name=\"a.txt\" version=\"2\" relpath=\"doc\"/><file name=\"b.txt\" version=\"1\" relpath=\"doc\"/></filesinfo>"
+                            : "new " + c.Request.Url.AbsolutePath;
+                        byte[] b = Encoding.UTF8.GetBytes(body);
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                ProcessStartInfo psi = new ProcessStartInfo("mono", "AutoUpdate.exe autoUpdate=true,autoClose=true");
+                psi.WorkingDirectory = work;
+                psi.UseShellExecute = false;
+                psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+                Process p = Process.Start(psi);
+                Assert.True(p.WaitForExit(60000));
+                Assert.Equal("new /doc/a.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/a.txt")));
+                Assert.False(File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")));
+                Assert.Contains("name=\"a.txt\" version=\"2\"", File.ReadAllText(Path.Combine(work, "Libinfo.xml")));
+                Assert.Equal("0", IniFile.ReadValue("common", "IsDownLoad", work + "/Version.ini"));
+                Assert.Equal("1", IniFile.ReadValue("common", "IsCopy", work + "/Version.ini"));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+    }
+}
