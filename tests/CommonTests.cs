@@ -36,7 +36,7 @@ namespace Tests
         [Fact]
         public void AutoUpdateDownloadsNewerFileAndCloses()
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string bin = AppDomain.CurrentDomain.BaseDirectory + "/";
             string work = Path.Combine(Path.GetTempPath(), "upd" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
             foreach (string f in Directory.GetFiles(bin))
