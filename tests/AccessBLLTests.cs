@@ -10,6 +10,11 @@ namespace Tests
 {
     public class AccessBLLTests
     {
+        public AccessBLLTests()
+        {
+            TestEnv.Init();
+        }
+
         private static string Unique()
         {
             return DateTime.Now.Ticks.ToString().Substring(6);

@@ -1824,7 +1824,7 @@ namespace Bussiness
                     InterfaceInvoke(sid, xmlDoc);
 
                     retXml = XmlInterface.CreatXml(comInterface.OutMsg);
-                    ret = checkReturn(retXml, true);
+                    ret = checkReturn(retXml);
 
                     XmlNodeList list = retXml.GetElementsByTagName(sid);
                     XmlNode root = list.Item(0);

@@ -425,7 +425,7 @@ namespace Bussiness.Entity.invoice
             }
         }
 
-        public static void SetTextColorToBlack(TextBox tbox)
+        public static void SetTextColorToBlack(this TextBox tbox)
         {
             try
             {
@@ -446,7 +446,7 @@ namespace Bussiness.Entity.invoice
         /// Zero and empty text both end as the zero text; any other text is kept and only the color
         /// changes.
         /// </summary>
-        public static void SetTextColorToBlackAndNum(TextBox tbox)
+        public static void SetTextColorToBlackAndNum(this TextBox tbox)
         {
             try
             {
@@ -463,7 +463,7 @@ namespace Bussiness.Entity.invoice
             }
         }
 
-        public static void SetTextColorToLightGray(TextBox tbox, bool isDirect = false)
+        public static void SetTextColorToLightGray(this TextBox tbox, bool isDirect = false)
         {
             try
             {
@@ -486,7 +486,7 @@ namespace Bussiness.Entity.invoice
             }
         }
 
-        public static void SetTextColorToLightGrayAndNum(TextBox tbox, bool isDirect = false)
+        public static void SetTextColorToLightGrayAndNum(this TextBox tbox, bool isDirect = false)
         {
             try
             {

@@ -6,9 +6,6 @@ using BussinessTool;
 using System.Drawing;
 using Model;
 using Model.login;
-using Model.WLDW;
-using Model.JG;
-using Bussiness.Properties;
 
 namespace Bussiness.Entity.invoice.synovex
 {

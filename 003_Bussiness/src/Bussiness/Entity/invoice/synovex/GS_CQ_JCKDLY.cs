@@ -13,7 +13,7 @@ namespace Bussiness.Entity.invoice.synovex
     /// (PMMC/JE) and a pass-through expense item (XMMC/XMJE). Every row control is found by name
     /// plus a digit 1–5, so those names must stay in step with the panel.
     /// </summary>
-    public class GS_CQ_JCKDLY : Bussiness.Entity.invoice.synovex.FP
+    public class GS_CQ_JCKDLY : Bussiness.Entity.invoice.FP
     {
         public GS_CQ_JCKDLY(Panel p, LoginInfo l, string fpzlbm)
             :base(p,l,fpzlbm)

@@ -2,7 +2,6 @@ using System ;
 using System.Collections.Generic;
 using System.Windows.Forms ;
 using Bussiness.Entity.Utility;
-using Model.invoice ;
 using Model ;
 using BussinessTool ;
 using System.Linq ;
