@@ -358,6 +358,19 @@ namespace BussinessTool
             return Scalar("SELECT COUNT(*) FROM wlfp_kpy WHERE kpymc = @p0 AND role = '1'", kpymc) != "0";
         }
 
+        /// <summary>
+        /// 新增开票员（角色开票员、启用）；编码已存在返回 -1
+        /// </summary>
+        public static int InsertKpy(string nsrsbh, string kpybm, string kpymc, string pwd)
+        {
+            return Execute("INSERT INTO wlfp_kpy VALUES (@p0, @p1, '0', '1', @p2, @p3)", kpybm, kpymc, nsrsbh, pwd);
+        }
+
+        public static int UpdateKpyPwd(string kpybm, string pwd)
+        {
+            return Execute("UPDATE wlfp_kpy SET pwd = @p1 WHERE kpybm = @p0", kpybm, pwd);
+        }
+
         public static int UpdateKpyStatus(string nsrsbh, string kpybm, int status)
         {
             return Execute("UPDATE wlfp_kpy SET status = @p2 WHERE nsrsbh = @p0 AND kpybm = @p1", nsrsbh, kpybm, status.ToString());

@@ -58,8 +58,8 @@ namespace UserControlFPKJ
                 return;
             }
 
-            UserControlFPKJ.FPZLControl fpzl0 = new UserControlFPKJ.FPZLControl();          
-            UserControlFPKJ.FPZLControl fpzl00 = new UserControlFPKJ.FPZLControl();
+            FPZLControl fpzl0 = new FPZLControl();          
+            FPZLControl fpzl00 = new FPZLControl();
 
             //国税卷式发票
             fpzl0.BackColor = System.Drawing.Color.LightSteelBlue;
@@ -91,9 +91,9 @@ namespace UserControlFPKJ
             this.Controls.Add(fpzl00);
             
             //国税三联票 190长发票
-            UserControlFPKJ.FPZLControl fpzl1 = new UserControlFPKJ.FPZLControl();            
+            FPZLControl fpzl1 = new FPZLControl();            
             //国税特殊四联票
-            UserControlFPKJ.FPZLControl fpzl2 = new UserControlFPKJ.FPZLControl();
+            FPZLControl fpzl2 = new FPZLControl();
 
             //国税三联票
             fpzl1.BackColor = System.Drawing.Color.LightSteelBlue;
@@ -122,8 +122,8 @@ namespace UserControlFPKJ
             fpzl2.Size = new System.Drawing.Size(450, 58);
             this.Controls.Add(fpzl2);
 
-            UserControlFPKJ.FPZLControl fpzl4 = new UserControlFPKJ.FPZLControl();
-            UserControlFPKJ.FPZLControl fpzl5 = new UserControlFPKJ.FPZLControl();
+            FPZLControl fpzl4 = new FPZLControl();
+            FPZLControl fpzl5 = new FPZLControl();
 
             fpzl4.BackColor = System.Drawing.Color.LightSteelBlue;
             fpzl4.Fpdm = "150001320230";
@@ -167,7 +167,7 @@ namespace UserControlFPKJ
             //获取发票代码和发票号码
             Bussiness.BussBLL.GetFPDMHM(ref info.Login_nsr_fpfl[fpflCount]);
 
-            UserControlFPKJ.FPZLControl fpzl = new UserControlFPKJ.FPZLControl();
+            FPZLControl fpzl = new FPZLControl();
             fpzl.BackColor = System.Drawing.Color.LightSteelBlue;
             fpzl.Cursor = System.Windows.Forms.Cursors.Hand;
             fpzl.Fpdm = fpfl.Fpdm;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Common;
 using Bussiness;
 using BussinessTool;
-using Model.impl;
 using Bussiness.Entity;
 using Model.login;
 

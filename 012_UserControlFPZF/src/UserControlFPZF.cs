@@ -11,7 +11,6 @@ using Model.login;
 using BussinessTool.form;
 using Bussiness.Entity.invoice;
 using Bussiness;
-using Bussiness.ENUM;
 
 // 发票作废,蓝字红字发票都能作废
 namespace UserControlFPZF

@@ -17,6 +17,7 @@ using Model.login;
 
 using Bussiness;
 using BussinessTool;
+using Common;
 
 namespace UserControlInterFaceServer
 {
