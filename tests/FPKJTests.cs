@@ -1,0 +1,146 @@
+using System.Linq;
+using System.Windows.Forms;
+using BussinessTool;
+using Model;
+using Model.login;
+using UserControlFPKJ;
+using Xunit;
+
+namespace Tests
+{
+    public class FPKJTests
+    {
+        private LoginInfo info = TestEnv.Login();
+
+        /// <summary>
+        /// 打开发票填开页面，点选发票种类
+        /// </summary>
+        private UserControlFPKJ.UserControlFPKJ Open(string fpzl, bool blbz = false)
+        {
+            UserControlFPKJ.UserControlFPKJ page = new UserControlFPKJ.UserControlFPKJ(ref info, "发票填开", "", blbz);
+            Ui.Host(page);
+            if (blbz) Ui.Click(page, "btnNext_Click");
+            FPZLControl tile = FindTiles(page).First(t => t.Fpzlbm == fpzl);
+            Ui.Click(page, "fpzl_Click", tile);
+            return page;
+        }
+
+        private static System.Collections.Generic.IEnumerable<FPZLControl> FindTiles(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is FPZLControl) yield return (FPZLControl)child;
+                foreach (FPZLControl t in FindTiles(child)) yield return t;
+            }
+        }
+
+        [Fact]
+        public void Issue90WithItemsSavesBuyerItemsAndPrints()
+        {
+            UserControlFPKJ.UserControlFPKJ page = Open("90");
+            string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
+            Ui.Type(page, "FKFMC", "上海测试贸易公司");
+            Ui.Type(page, "PMMC1", "咨询服务");
+            Ui.Type(page, "AMT1", "2");
+            Ui.Type(page, "DJ1", "50");
+            Ui.Type(page, "BZ", "备注");
+            Assert.Equal("100.00", Ui.Find<TextBox>(page, "HJJE").Text);
+            Assert.Equal("壹佰元整", Ui.Find<TextBox>(page, "HJDX").Text);
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Contains("保存发票成功！", Ui.Messages);
+            WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH);
+            Assert.Equal("上海测试贸易公司", fpk.FKFMC);
+            Assert.Equal("100.00", fpk.HJJE);
+            Assert.Equal("咨询服务", AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm).Single().PMMC);
+            Assert.Single(AccessBLL.SelectWldwByName(info.Nsr_SBH, "上海测试").Rows);
+            Assert.NotEqual(fphm, Ui.Find<TextBox>(page, "FPHM").Text);
+
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Equal("付款方名称不能为空！", Ui.Messages.Last());
+        }
+    
+        [Theory]
+        [InlineData("53", "100.00", "FKFMC=重庆甲公司", "PMMC1=货物", "AMT1=4", "DJ1=25")]
+        [InlineData("51", "30.00", "FKFMC=重庆乙公司", "PMMC1=餐饮", "AMT1=1", "DJ1=30")]
+        [InlineData("50", "80.00", "FKFMC=重庆丙公司", "WSPZH=TD001", "YSGJ=渝运1号", "ZHG=重庆港", "XHG=上海港", "JFD=上海", "PMMC1=运费", "JE1=80")]
+        [InlineData("502", "100.00", "FKFMC=重庆丁公司", "PMMC1=代理费", "JE1=100")]
+        [InlineData("56", "117000.00", "FKFMC=张三", "FKFZJHM=500101199001011234", "EXTPROP6=500101199001011234", "ZHG=轿车", "XHG=长安CS75", "JFD=重庆",
+            "EXTPROP2=SJ001", "EXTPROP3=FDJ123456", "SWDJH=LS5A3ABE0KA000001", "SKFLXDH=023-61234567", "FKDWDZ=3100021109024500001",
+            "EXTPROP4=工商银行", "EXTPROP8=5", "SL_1=17", "JE=100000")]
+        [InlineData("55", "50000.00", "FKFMC=李四", "FKFZJHM=500101198502021234", "FKDWDZ=重庆市江北区", "FKFLXDH=13800000000", "SKFMC=王五",
+            "SKFZJHM=500101197003031234", "SKDWDZ=重庆市渝北区", "SKFLXDH=13900000000", "YSGJ=渝A12345", "XHG=500001234567",
+            "EXTPROP6=轿车", "SWJG_DM=LS5A3ABE0KA000002", "JFD=长安", "SKFZJLX=重庆市车管所", "HJJE=50000")]
+        public void IssueEachKind(string fpzl, string hjje, params string[] fields)
+        {
+            UserControlFPKJ.UserControlFPKJ page = Open(fpzl);
+            string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
+            foreach (string f in fields)
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Contains("保存发票成功！", Ui.Messages);
+            // 二手车发票的纳税人识别号是卖方的
+            WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, fpzl == "55" ? "500101197003031234" : info.Nsr_SBH);
+            Assert.Equal(fpzl, fpk.FPZL_DM);
+            Assert.Equal(hjje, fpk.HJJE);
+        }
+    
+        [Fact]
+        public void Issue53ForRoadFreightSwitchesLayout()
+        {
+            UserControlFPKJ.UserControlFPKJ page = Open("53");
+            Ui.Find<ComboBox>(page, "JDHYFL").SelectedItem = "道路货物运输";
+            Ui.Pump();
+            Assert.Equal(2, page.Controls.Find("rad1", true).Length + page.Controls.Find("rad2", true).Length);
+            string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
+            foreach (string f in new[] { "FKFMC=重庆收货公司", "FKFZJHM=500103000000002", "JFD=重庆发货公司", "WSPZH=500103000000003",
+                "XHG=重庆-成都", "YSGJ=货车渝B12345", "SHKHSJ=10吨", "PMMC1=运输费", "AMT1=1", "DJ1=800" })
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Equal("请选择受票方！", Ui.Messages.Last());
+            Ui.Find<RadioButton>(page, "rad1").Checked = true;
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Contains("保存发票成功！", Ui.Messages);
+            WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH);
+            Assert.Equal("道路货物运输", fpk.HYMC);
+            Assert.Equal("800.00", fpk.HJJE);
+        }
+    
+        [Fact]
+        public void SupplementaryEntryUploadsAndStores()
+        {
+            UserControlFPKJ.UserControlFPKJ page = Open("90", true);
+            foreach (string f in new[] { "FP_DM=150001320777", "FPHM=00000077", "FKFMC=补录客户", "PMMC1=补录服务", "AMT1=1", "DJ1=60" })
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Equal("请输入税控码！", Ui.Messages.Last());
+            Ui.Find<TextBox>(page, "JYM").Text = "12345678901234567890";
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Equal("补录成功！", Ui.Messages.Last());
+            Assert.Equal("60.00", AccessBLL.SelectFPKByFPDMAndFPHM("150001320777", "00000077", info.Nsr_SBH).HJJE);
+            WLFP_FPK fpk = null;
+            System.Collections.Generic.List<WLFP_FPK_MX> mx = null;
+            Assert.Equal("", Bussiness.BussBLL.QueryFp("150001320777", "00000077", ref fpk, ref mx));
+            Assert.Equal("12345678901234567890", fpk.Jym);
+        }
+
+        [Fact]
+        public void ZoomShowsTheRollInvoiceAt150AndBack()
+        {
+            UserControlFPKJ.UserControlFPKJ page = Open("51");
+            Panel panelFp = Ui.Find<Panel>(page, "panelFp");
+            int x = Ui.Find<TextBox>(page, "FKFMC").Left;
+            PictureBox zoom = Ui.Find<PictureBox>(page, "pboxLoadInterface");
+            Ui.Click(page, "pboxLoadInterface_Click", zoom);
+            Assert.Equal(1470, panelFp.BackgroundImage.Width);
+            Assert.Equal(x * 150 / 100 + 8, Ui.Find<TextBox>(page, "FKFMC").Left);
+            Ui.Click(page, "pboxLoadInterface_Click", zoom);
+            Assert.Equal(x, Ui.Find<TextBox>(page, "FKFMC").Left);
+        }
+    }
+}
