@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Bussiness;
+using BussinessTool;
+using Model;
 using Model.login;
 
 namespace Tests
@@ -38,6 +41,21 @@ namespace Tests
             info.Nsr_Account = "001";
             info.Nsr_BindName = "管理员";
             return info;
+        }
+    
+        /// <summary>
+        /// 开具一张发票并保存到本地，如发票填开页面所做
+        /// </summary>
+        public static WLFP_FPK Issue(LoginInfo info, string fpzl, string buyer, string amount)
+        {
+            WLFP_FPFL fl = new WLFP_FPFL { Fpzlbm = fpzl };
+            BussBLL.GetFPDMHM(ref fl);
+            WLFP_FPK fpk = new WLFP_FPK { FPZL_DM = fpzl, FP_DM = fl.Fpdm, FPHM = fl.Fphm, FKFMC = buyer, HYMC = "服务业", NSRSBH = info.Nsr_SBH,
+                FPZT_DM = "0", BCHDM = "", KPR = info.Nsr_BindName, KPRQ = DateTime.Now.ToString("yyyyMMddHHmmss") };
+            List<WLFP_FPK_MX> mx = new List<WLFP_FPK_MX> { new WLFP_FPK_MX { FP_DM = fl.Fpdm, FPHM = fl.Fphm, XH = "1", PMMC = "服务费", Sl = "1", DJ = amount, JE = amount } };
+            BussBLL.SaveFp(ref fpk, ref mx);
+            AccessBLL.InsertFPK(fpk, mx, 0);
+            return fpk;
         }
     }
 }

@@ -187,6 +187,9 @@ namespace BussinessTool
                         Insert(conn, "wlfp_fpk", fpk, "scbz", flag);
                         foreach (WLFP_FPK_MX mx in list ?? new List<WLFP_FPK_MX>())
                         {
+                            // 明细属于本张发票（红字发票的明细沿用原票的代码号码）
+                            mx.FP_DM = fpk.FP_DM;
+                            mx.FPHM = fpk.FPHM;
                             Insert(conn, "wlfp_fpk_mx", mx, null, null);
                         }
                         string column = string.IsNullOrWhiteSpace(fpk.BCHDM) ? "ykpje" : "ychje";

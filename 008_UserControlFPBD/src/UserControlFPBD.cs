@@ -242,9 +242,6 @@ namespace UserControlFPBD
             // InitPage must set MY_FPZLBM and build the layout before this runs.
             FP fp = BussBLL.CreatFP(MY_FPZLBM, panelFp, info);
             ((AbstractFP)fp).InitZfChBdFormData();
-            // The query is called with empty code and number and the current lists by ref; its
-            // returned message is not checked.
-            BussBLL.QueryFp("", "", ref savefpk, ref savelist);                
             // The code and number boxes are drawn in bold red 12-point 宋体 so they stand out on the
             // reprint view. Both must exist in every layout, or Find(...)[0] throws.
             TextBox fpdm = (TextBox)panelFp.Controls.Find("FP_DM", false)[0];

@@ -240,7 +240,7 @@ namespace UserControlFPCH
                 // SetFPKAndFPMX later copies them into the header from cboxFpdm and txtFphm.
                 Bussiness.BussBLL.GetFPDMHM(ref info); //将发票号码回显至发票号码文本框中，并将回显的下拉框发票代码加载至下拉框
                 this.txtFphm.Text = info.Fphm;  
-                this.cboxFpdm.Items.Add(info.Fpdm); this.cboxFpdm.SelectedIndex = 0;
+                this.cboxFpdm.Items.Clear(); this.cboxFpdm.Items.Add(info.Fpdm); this.cboxFpdm.SelectedIndex = 0;
 
                 // This removes the panelSM placeholder and any earlier layout before the new one
                 // is built.

@@ -216,8 +216,6 @@ namespace UserControlFPZF
             fp_dm.Font = new Font("宋体", 12, FontStyle.Bold);
             fphm.ForeColor = Color.Red;
             fphm.Font = new Font("宋体", 12, FontStyle.Bold);
-            //为发票对象请求数据库数据
-            BussBLL.QueryFp("", "", ref savefpk, ref savefpmx);
             fp.BindZfChBdToControl(ref savefpk, ref savefpmx, false);
 
         }

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Bussiness;
+using BussinessTool;
+using Model;
+using Model.login;
+using Xunit;
+
+namespace Tests
+{
+    public class CorrectionTests
+    {
+        private LoginInfo info = TestEnv.Login();
+
+        private static void Check(Control page, string dmBox, string hmBox, WLFP_FPK fpk)
+        {
+            Ui.Find<TextBox>(page, dmBox).Text = fpk.FP_DM;
+            Ui.Find<TextBox>(page, hmBox).Text = fpk.FPHM;
+            Ui.Click(page, "pboxCheck_Click");
+        }
+
+        [Fact]
+        public void RedLetterReversalOfEachInvoiceUsesItsOwnKind()
+        {
+            WLFP_FPK blue90 = TestEnv.Issue(info, "90", "冲红客户", "300.00");
+            WLFP_FPK blue53 = TestEnv.Issue(info, "53", "冲红客户二", "40.00");
+            UserControlFPCH.UserControlFPCH page = new UserControlFPCH.UserControlFPCH(ref info, "发票冲红") { Name = "发票冲红" };
+            Ui.Host(page);
+            foreach (WLFP_FPK blue in new[] { blue90, blue53 })
+            {
+                Check(page, "txtYFpdm", "txtYFphm", blue);
+                string fpdm = Ui.Find<ComboBox>(page, "cboxFpdm").Text, fphm = Ui.Find<TextBox>(page, "txtFphm").Text;
+                Assert.Equal("-" + blue.HJJE, Ui.Find<TextBox>(page, "HJJE").Text);
+                Ui.Click(page, "pboxCH_Click");
+                Assert.Equal("0发票冲红成功！", Ui.Messages.Last());
+                WLFP_FPK red = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH);
+                Assert.Equal(blue.FPZL_DM, red.FPZL_DM);
+                Assert.Equal(blue.FP_DM, red.BCHDM);
+                Assert.Equal("-" + blue.HJJE, red.HJJE);
+                Assert.Equal("30", red.FPZT_DM);
+
+                Check(page, "txtYFpdm", "txtYFphm", red);
+                Ui.Click(page, "pboxCH_Click");
+                Assert.Equal("原票状态异常, 不能冲红!", Ui.Messages.Last());
+            }
+            Check(page, "txtYFpdm", "txtYFphm", new WLFP_FPK { FP_DM = "150001329999", FPHM = "99999999" });
+            Assert.StartsWith("1002", Ui.Messages.Last());
+        }
+
+        [Fact]
+        public void VoidIssuedInvoiceSetsStatusAndMonthlyTotal()
+        {
+            WLFP_FPK fpk = TestEnv.Issue(info, "90", "作废客户", "250.00");
+            UserControlFPZF.UserControlFPZF page = new UserControlFPZF.UserControlFPZF(ref info, "已开发票作废") { Name = "已开发票作废" };
+            Ui.Host(page);
+            Check(page, "txtFpdm", "txtFphm", fpk);
+            Assert.Equal("作废客户", Ui.Find<TextBox>(page, "FKFMC").Text);
+            Assert.Equal(fpk.FPHM, Ui.Find<TextBox>(page, "FPHM").Text);
+            Ui.Click(page, "pboxZF_Click");
+            Assert.Equal("作废成功！", Ui.Messages.Last());
+            WLFP_FPK stored = AccessBLL.SelectFPKByFPDMAndFPHM(fpk.FP_DM, fpk.FPHM, info.Nsr_SBH);
+            Assert.Equal("20", stored.FPZT_DM);
+            Assert.Equal("管理员", stored.ZFR);
+            WLFP_FPK device = null;
+            var mx = new System.Collections.Generic.List<WLFP_FPK_MX>();
+            BussBLL.QueryFp(fpk.FP_DM, fpk.FPHM, ref device, ref mx);
+            Assert.Equal("20", device.FPZT_DM);
+
+            Check(page, "txtFpdm", "txtFphm", new WLFP_FPK { FP_DM = "150001329999", FPHM = "99999999" });
+            Assert.StartsWith("1002", Ui.Messages.Last());
+        }
+
+        [Fact]
+        public void BlankVoidOfARangeMovesTheCurrentNumberPastIt()
+        {
+            UserControlFPZF.UserControlKBFPZF page = new UserControlFPZF.UserControlKBFPZF(ref info, "空白发票作废");
+            Ui.Host(page);
+            ComboBox kinds = Ui.Find<ComboBox>(page, "cboxFpzl");
+            kinds.SelectedItem = AccessBLL.SelectFpjcByFpzlbm("51");
+            Ui.Pump();
+            string start = Ui.Find<TextBox>(page, "txtFpqh").Text;
+            Ui.Find<TextBox>(page, "txtfpzh").Text = (long.Parse(start) - 1).ToString("00000000");
+            Ui.Click(page, "pboxZF_Click");
+            Assert.Equal("发票止号必须在发票起号之后!", Ui.Messages.Last());
+            Ui.Find<TextBox>(page, "txtfpzh").Text = (long.Parse(start) + 2).ToString("00000000");
+            Ui.Click(page, "pboxZF_Click");
+            Assert.Equal("空白作废成功,共3份", Ui.Messages.Last());
+            WLFP_FPFL fl = new WLFP_FPFL { Fpzlbm = "51" };
+            BussBLL.GetFPDMHM(ref fl);
+            Assert.Equal((long.Parse(start) + 3).ToString("00000000"), fl.Fphm);
+        }
+
+        [Fact]
+        public void ReprintShowsTheInvoiceAndPrintsIt()
+        {
+            WLFP_FPK fpk = TestEnv.Issue(info, "90", "补打客户", "88.00");
+            UserControlFPBD.UserControlFPBD page = new UserControlFPBD.UserControlFPBD(ref info, "发票补打") { Name = "发票补打" };
+            Ui.Host(page);
+            Check(page, "txtFpdm", "txtFphm", fpk);
+            Assert.Equal("补打客户", Ui.Find<TextBox>(page, "FKFMC").Text);
+            Ui.Click(page, "pboxBD_Click");
+            Assert.Contains(fpk.FP_DM + "\t" + fpk.FPHM + "\t补打客户\t88.00", File.ReadAllText(TestEnv.Bin + "Print.log"));
+
+            Check(page, "txtFpdm", "txtFphm", new WLFP_FPK { FP_DM = "150001329999", FPHM = "99999999" });
+            Assert.StartsWith("1002", Ui.Messages.Last());
+        }
+    }
+}
