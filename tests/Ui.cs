@@ -16,6 +16,8 @@ namespace Tests
     {
         public static readonly List<string> Messages = new List<string>();
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+        /// <summary>下一个弹出的其他模态窗口交给它处理</summary>
+        public static Action<Form> OnForm;
         private static System.Windows.Forms.Timer closer;
         private static Form last;
 
@@ -29,6 +31,7 @@ namespace Tests
             }
             Messages.Clear();
             Answers.Clear();
+            OnForm = null;
             if (last != null) last.Dispose();
             Form form = last = new Form { ClientSize = new Size(1024, 720) };
             form.Controls.Add(page);
@@ -44,6 +47,13 @@ namespace Tests
             {
                 Messages.Add(dialog.lblMsg.Text);
                 dialog.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+            }
+            Form other = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal && !(f is FormChooseDialog));
+            if (other != null && OnForm != null)
+            {
+                Action<Form> handle = OnForm;
+                OnForm = null;
+                other.BeginInvoke(handle, other);
             }
         }
 

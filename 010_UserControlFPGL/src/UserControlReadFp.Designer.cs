@@ -36,6 +36,9 @@ namespace UserControlFPGL
             this.panel1.Controls.Add(this.btnInterfaceUpdate);
             this.panel1.Controls.Add(this.btnNetworkReadFp);
             this.panel1.Controls.Add(this.btnRead);
+            System.Windows.Forms.Button btnFPWLSL = new System.Windows.Forms.Button { Name = "btnFPWLSL", Location = new System.Drawing.Point(485, 10), Size = new System.Drawing.Size(103, 23), Text = "发票网络申领" };
+            btnFPWLSL.Click += new System.EventHandler(this.btnFPWLSL_Click);
+            this.panel1.Controls.Add(btnFPWLSL);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(0, 0);
             this.panel1.Name = "panel1";

@@ -161,8 +161,8 @@ namespace UserControlFPGL
         private void btnInterfaceUpdate_Click(object sender, EventArgs e)
         {
             // Process.Start with a URL opens the installer package in the default browser through
-            // the shell.
-            Process.Start("http://203.0.113.10:9011/VersionUpdater/download/CQ100/kp-setup%20%E5%B0%8F%E8%A7%84%E6%A8%A1V7.22.10.140827.zip");
+            // the shell. The address is the interfaceUpdateUrl setting of xml/localServer.xml.
+            Process.Start(new MyXml(MyEnumType.xmlLocalServer).GetXmlNodeInnerText("interfaceUpdateUrl"));
         }
     }
 }
