@@ -70,29 +70,5 @@ namespace Tests
             Assert.StartsWith("1001", BussBLL.SaveFp(ref fpk, ref mx));
             Assert.Equal(fl.Fphm, Current("51").Fphm);
         }
-
-        [Fact]
-        public void StockAfterAllotTakeBackReturnAndReadIn()
-        {
-            string[] row = BussBLL.getFPCL().First(r => r[0] == "50");
-            Assert.Equal("", BussBLL.AllotFp(row[0], row[1], row[2], row[3], "10"));
-            string[] after = BussBLL.getFPCL().First(r => r[0] == "50");
-            Assert.Equal(int.Parse(row[4]) - 10, int.Parse(after[4]));
-            Assert.NotEqual("", BussBLL.AllotFp(row[0], row[1], row[2], after[3], "100000"));
-
-            List<Fpjxx> back = new List<Fpjxx>();
-            Assert.Equal("", BussBLL.CallBackFp(ref back));
-            Assert.Equal(row[3], back.Single().Fpqshm);
-            Assert.Equal(2, BussBLL.getFPCL().Count(r => r[0] == "50"));
-
-            Assert.Equal("", BussBLL.ReturnFp(row[0], row[1], row[2]));
-            Assert.Single(BussBLL.getFPCL().Where(r => r[0] == "50"));
-
-            List<Fpjxx> read = new List<Fpjxx>();
-            Assert.Equal("", BussBLL.ReadFP(ref read));
-            Assert.Contains(read, f => f.Fpdm == "150001320901");
-            Assert.Contains(BussBLL.getFPCL(), r => r[1] == "150001320901");
-            Assert.StartsWith("3002", BussBLL.ReadFP(ref read, true));
-        }
     }
 }

@@ -63,7 +63,7 @@ namespace Tests
         [InlineData("53", "100.00", "FKFMC=重庆甲公司", "PMMC1=货物", "AMT1=4", "DJ1=25")]
         [InlineData("51", "30.00", "FKFMC=重庆乙公司", "PMMC1=餐饮", "AMT1=1", "DJ1=30")]
         [InlineData("50", "80.00", "FKFMC=重庆丙公司", "WSPZH=TD001", "YSGJ=渝运1号", "ZHG=重庆港", "XHG=上海港", "JFD=上海", "PMMC1=运费", "JE1=80")]
-        [InlineData("502", "100.00", "FKFMC=重庆丁公司", "PMMC1=代理费", "JE1=100")]
+        [InlineData("501", "100.00", "FKFMC=重庆丁公司", "PMMC1=代理费", "JE1=100")]
         [InlineData("56", "117000.00", "FKFMC=张三", "FKFZJHM=500101199001011234", "EXTPROP6=500101199001011234", "ZHG=轿车", "XHG=长安CS75", "JFD=重庆",
             "EXTPROP2=SJ001", "EXTPROP3=FDJ123456", "SWDJH=LS5A3ABE0KA000001", "SKFLXDH=023-61234567", "FKDWDZ=3100021109024500001",
             "EXTPROP4=工商银行", "EXTPROP8=5", "SL_1=17", "JE=100000")]
