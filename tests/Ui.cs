@@ -53,7 +53,18 @@ namespace Tests
             {
                 Action<Form> handle = OnForm;
                 OnForm = null;
-                other.BeginInvoke(handle, other);
+                other.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        handle(other);
+                    }
+                    catch (Exception ex)
+                    {
+                        Messages.Add(ex.ToString());
+                        other.DialogResult = DialogResult.Abort;
+                    }
+                }));
             }
         }
 

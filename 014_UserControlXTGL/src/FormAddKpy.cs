@@ -12,10 +12,10 @@ namespace UserControlXTGL
     {
         private LoginInfo info;
         private DataGridView grid;
-        public TextBox txtKpybm = new TextBox();
-        public TextBox txtKpymc = new TextBox();
-        public TextBox txtPwd = new TextBox();
-        public Button btnSave = new Button();
+        public TextBox txtKpybm = new TextBox { Name = "txtKpybm" };
+        public TextBox txtKpymc = new TextBox { Name = "txtKpymc" };
+        public TextBox txtPwd = new TextBox { Name = "txtPwd" };
+        public Button btnSave = new Button { Name = "btnSave" };
 
         public FormAddKpy(LoginInfo info, DataGridView grid)
         {
@@ -55,7 +55,7 @@ namespace UserControlXTGL
             }
             grid.Rows.Add(grid.Rows.Count + 1, bm, mc, "开票员", "启用");
             CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0, "添加开票员成功!");
-            this.Close();
+            this.DialogResult = DialogResult.OK;
         }
     }
 }

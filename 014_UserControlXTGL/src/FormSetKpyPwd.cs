@@ -10,9 +10,9 @@ namespace UserControlXTGL
     public class FormSetKpyPwd : Form
     {
         private string kpybm;
-        public TextBox txtPwd = new TextBox();
-        public TextBox txtPwd2 = new TextBox();
-        public Button btnSave = new Button();
+        public TextBox txtPwd = new TextBox { Name = "txtPwd" };
+        public TextBox txtPwd2 = new TextBox { Name = "txtPwd2" };
+        public Button btnSave = new Button { Name = "btnSave" };
 
         public FormSetKpyPwd(string kpybm, string kpymc)
         {
@@ -45,7 +45,7 @@ namespace UserControlXTGL
             }
             AccessBLL.UpdateKpyPwd(kpybm, txtPwd.Text);
             CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0, "密码修改成功!");
-            this.Close();
+            this.DialogResult = DialogResult.OK;
         }
     }
 }

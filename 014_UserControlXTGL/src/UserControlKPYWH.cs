@@ -87,8 +87,7 @@ namespace UserControlXTGL
             string bm = "%%" + this.txtKpybm.Text + "%%";
             string mc = "%%" + this.txtKpyname.Text + "%%";
             DataTable table = AccessBLL.SelectKPY(this.info.Nsr_SBH, bm, mc);
-            // On an empty or null result only the count label changes; rows from the previous
-            // search stay in the grid.
+            this.dataViewKpy.Rows.Clear();
             if ((table == null) || (table.Rows.Count < 1))
             {
                 this.lblResultCount.Text = "0 条";
@@ -96,7 +95,6 @@ namespace UserControlXTGL
             else
             {
                 int num = 1;
-                this.dataViewKpy.Rows.Clear();
                 // Rows are pre-added in one call and then filled by index, so num - 1 must stay
                 // aligned with the DataTable order.
                 this.dataViewKpy.Rows.Add(table.Rows.Count);
