@@ -1165,7 +1165,7 @@ namespace UserControlInterFaceServer
                 byte[] postData = System.Text.Encoding.UTF8.GetBytes(value);
                 WebClient ws = new WebClient();
                 ws.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-                byte[] responseData = ws.UploadData("http://203.0.113.10/synovex/action/SYNOVEXService", "POST", postData); //得到返回字符流        
+                byte[] responseData = ws.UploadData(XMLControl.getXmlNodeValue("xml/localServer.xml", "licenceServer"), "POST", postData); //得到返回字符流        
                 return Int32.Parse(System.Text.Encoding.UTF8.GetString(responseData));
 
             }
