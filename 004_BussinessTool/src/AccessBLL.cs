@@ -209,6 +209,21 @@ namespace BussinessTool
         }
 
         /// <summary>
+        /// 本纳税人已开发票列表（发票查询），列名与结果字段选择一致，最新的在前
+        /// </summary>
+        public static DataTable SelectFPK(string nsrsbh)
+        {
+            string pmxx = "";
+            for (int i = 1; i <= 5; i++)
+            {
+                pmxx += ", (SELECT pmmc FROM wlfp_fpk_mx m WHERE m.fp_dm = f.fp_dm AND m.fphm = f.fphm AND m.xh = @p" + i + ") AS pmxx" + i;
+            }
+            return Query("SELECT f.fp_dm AS fpdm, f.fphm AS fphm, z.fpmc AS fpzl, CASE f.fpzt_dm WHEN '20' THEN '作废' WHEN '30' THEN '红字' ELSE '正常' END AS fpzt, "
+                + "f.kprq AS kpsj, f.fkfmc AS fkfmc, f.kpr AS kpr, f.hjje AS kpje, f.bz AS bz" + pmxx + ", f.nsrsbh AS nsrsbh "
+                + "FROM wlfp_fpk f LEFT JOIN wlfp_fpzl z ON z.fpzlbm = f.fpzl_dm WHERE f.nsrsbh = @p0 OR f.djxh = @p0 ORDER BY f.kprq DESC, f.fphm DESC", nsrsbh, "1", "2", "3", "4", "5");
+        }
+
+        /// <summary>
         /// 作废：设置发票状态、作废人、作废时间
         /// </summary>
         public static int UpdateFPKZF(string fpdm, string fphm, string fpzt, string zfr, string zfrq)

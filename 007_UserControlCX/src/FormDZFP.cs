@@ -79,7 +79,7 @@ namespace UserControlCX
                 panelFp.Controls.Clear();//重新绘制
                 //对panelFp填充页面数据
                 xml.LoadCustomControl(panelFp);
-                xml.LoadCustomImage(panelFp, "发票补打", fpk.FPZL_DM, "style\\style0\\");
+                xml.LoadCustomImage(panelFp, "发票补打", fpk.FPZL_DM, "style/style0/");
                 LoadPageData();
                 try
                 {

@@ -39,6 +39,7 @@ namespace Ecx.Main
             AddMenu("发票库存", "发票退回", () => new UserControlFPGL.UserControlFpReturn());
             AddMenu("发票库存", "发票读入", () => new UserControlFPGL.UserControlReadFp(ref info));
             AddMenu("发票库存", "遗失损毁登记", () => new UserControlFPKJ.UserControlFPYSSH(info));
+            AddMenu("发票查询", "发票查询", () => new UserControlCX.UserControlFPCX(ref info));
             AddMenu("系统维护", "开票员维护", () => new UserControlXTGL.UserControlKPYWH(ref info));
             AddMenu("系统维护", "接口服务", () => new UserControlInterFaceServer.UserControlInterFaceServer(ref info, "接口服务"));
             this.Controls.Add(panelMain);
