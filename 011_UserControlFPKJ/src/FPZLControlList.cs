@@ -31,6 +31,8 @@ namespace UserControlFPKJ
             int nleft = (pwidth - this.Width) / 2;
 
             this.Location = new Point(nleft, 60);
+            // 授权的发票种类多于一屏时可滚动选择
+            this.AutoScroll = true;
         }
         private void LoadFpzl()
         {
