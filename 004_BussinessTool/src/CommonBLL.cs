@@ -19,7 +19,7 @@ namespace BussinessTool
         public static readonly string TISHI_NULL = "";
         public static readonly string TISHI_SPACE = " ";
         public static readonly string TISHI_STR_NUM2 = "0.00";
-        public static int TISHI_STOPTIME = 0;
+        public static readonly int TISHI_STOPTIME = 0;
         #endregion
 
         #region 提示框
