@@ -184,7 +184,9 @@ namespace BussinessTool
                     continue;
                 }
                 zero = true;
-                if (pos == 2 || pos == 10 || (pos == 6 && !s.Substring(Math.Max(0, i - 3), i - Math.Max(0, i - 3)).Trim('0').Equals("")))
+                // 万位为零时，只有千万至十万位不全为零才写"万"
+                bool wan = pos == 6 && s.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != "";
+                if (pos == 2 || pos == 10 || wan)
                 {
                     sb.Append(unit[pos]);
                 }
