@@ -42,15 +42,19 @@ namespace Tests
             Ui.Type(page, "FKFMC", "上海测试贸易公司");
             Ui.Type(page, "PMMC1", "咨询服务");
             Ui.Type(page, "AMT1", "2");
-            Ui.Type(page, "DJ1", "50");
+            // 单价逐键输入，中途的"80."不被重置
+            TextBox dj = Ui.Find<TextBox>(page, "DJ1");
+            dj.Focus();
+            dj.SelectAll();
+            foreach (char key in "80.25") dj.SelectedText = key.ToString();
             Ui.Type(page, "BZ", "备注");
-            Assert.Equal("100.00", Ui.Find<TextBox>(page, "HJJE").Text);
-            Assert.Equal("壹佰元整", Ui.Find<TextBox>(page, "HJDX").Text);
+            Assert.Equal("160.50", Ui.Find<TextBox>(page, "HJJE").Text);
+            Assert.Equal("壹佰陆拾元零伍角整", Ui.Find<TextBox>(page, "HJDX").Text);
             Ui.Click(page, "pboxKJ_Click");
             Assert.Contains("保存发票成功！", Ui.Messages);
             WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH);
             Assert.Equal("上海测试贸易公司", fpk.FKFMC);
-            Assert.Equal("100.00", fpk.HJJE);
+            Assert.Equal("160.50", fpk.HJJE);
             Assert.Equal("咨询服务", AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm).Single().PMMC);
             Assert.Single(AccessBLL.SelectWldwByName(info.Nsr_SBH, "上海测试").Rows);
             Assert.NotEqual(fphm, Ui.Find<TextBox>(page, "FPHM").Text);
@@ -107,6 +111,8 @@ namespace Tests
             WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH);
             Assert.Equal("道路货物运输", fpk.HYMC);
             Assert.Equal("800.00", fpk.HJJE);
+            // 下一张仍是道路货物运输的界面
+            Assert.Single(page.Controls.Find("rad1", true));
         }
     
         [Fact]

@@ -128,9 +128,13 @@ namespace BussinessTool
         #endregion
 
         #region 校验
+        /// <summary>
+        /// Convert.ToDecimal 能转换的数（输入中的"80."也算）
+        /// </summary>
         public static bool IsNumeric(string s)
         {
-            return s != null && Regex.IsMatch(s.Trim(), @"^[-+]?\d+(\.\d+)?$");
+            decimal d;
+            return decimal.TryParse(s, out d);
         }
 
         public static bool IsDecimal(string s)
@@ -143,7 +147,8 @@ namespace BussinessTool
         /// </summary>
         public static bool IsNum(string s)
         {
-            return s != null && Regex.IsMatch(s.Trim(), @"^\d+(\.\d+)?$");
+            decimal d;
+            return decimal.TryParse(s, NumberStyles.Number & ~(NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign), CultureInfo.CurrentCulture, out d);
         }
 
         public static bool IsInt(string s)
@@ -219,7 +224,8 @@ namespace BussinessTool
                     if (qx != null && qx.FPZLBM == fpzlbm && qx.HY_MC != null) box.Items.AddRange(qx.HY_MC);
                 }
             }
-            if (box.Items.Count > 0) box.SelectedIndex = 0;
+            int i = info == null || info.selectedHy == null ? -1 : box.Items.IndexOf(info.selectedHy);
+            if (box.Items.Count > 0) box.SelectedIndex = Math.Max(i, 0);
             hymc.Text = box.Text;
             hy_dm.Text = box.Text;
         }
