@@ -20,14 +20,18 @@ namespace Tests
             return DateTime.Now.Ticks.ToString().Substring(6);
         }
 
-        private static string Month(string nsrsbh, string column)
+        /// <summary>
+        /// 本纳税人当月各种类金额之和
+        /// </summary>
+        internal static decimal Month(string nsrsbh, string column)
         {
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wlfp.db")))
             {
                 conn.Open();
-                SqliteCommand cmd = new SqliteCommand("SELECT " + column + " FROM wlfp_ykpje WHERE nsrsbh = @n", conn);
+                SqliteCommand cmd = new SqliteCommand("SELECT SUM(" + column + ") FROM wlfp_ykpje WHERE nsrsbh = @n AND ny = @m", conn);
                 cmd.Parameters.AddWithValue("@n", nsrsbh);
-                return Convert.ToString(cmd.ExecuteScalar());
+                cmd.Parameters.AddWithValue("@m", DateTime.Now.ToString("yyyy/MM"));
+                return Math.Round(Convert.ToDecimal(cmd.ExecuteScalar()), 2);
             }
         }
 
@@ -49,12 +53,12 @@ namespace Tests
             Assert.Equal(new[] { "办公用品", "服务费" }, AccessBLL.SelectFPMXByFPDMAndFPHM(dm, "00000001").ConvertAll(m => m.PMMC));
             Assert.Null(AccessBLL.SelectFPKByFPDMAndFPHM(dm, "00000002", nsr));
             Assert.Null(AccessBLL.SelectFPMXByFPDMAndFPHM(dm, "00000002"));
-            Assert.Equal("117", Month(nsr, "ykpje"));
+            Assert.Equal(117m, Month(nsr, "ykpje"));
 
             AccessBLL.UpdateFPKZF(dm, "00000001", "20", "张三", "20260101120000");
             AccessBLL.UpdateYkpjeZF(nsr, DateTime.Now.ToString("yyyy/MM"), back.FPZL_DM, back.HJJE);
             Assert.Equal("20", AccessBLL.SelectFPKByFPDMAndFPHM(dm, "00000001", nsr).FPZT_DM);
-            Assert.Equal("0", Month(nsr, "ykpje"));
+            Assert.Equal(0m, Month(nsr, "ykpje"));
         }
 
         [Fact]

@@ -44,6 +44,10 @@ namespace Tests
                 Check(page, "txtYFpdm", "txtYFphm", red);
                 Ui.Click(page, "pboxCH_Click");
                 Assert.Equal("原票状态异常, 不能冲红!", Ui.Messages.Last());
+
+                Check(page, "txtYFpdm", "txtYFphm", blue);
+                Ui.Click(page, "pboxCH_Click");
+                Assert.StartsWith("1006", Ui.Messages.Last());
             }
             Check(page, "txtYFpdm", "txtYFphm", new WLFP_FPK { FP_DM = "150001329999", FPHM = "99999999" });
             Assert.StartsWith("1002", Ui.Messages.Last());
@@ -53,6 +57,7 @@ namespace Tests
         public void VoidIssuedInvoiceSetsStatusAndMonthlyTotal()
         {
             WLFP_FPK fpk = TestEnv.Issue(info, "90", "作废客户", "250.00");
+            decimal month = AccessBLLTests.Month(info.Nsr_SBH, "ykpje");
             UserControlFPZF.UserControlFPZF page = new UserControlFPZF.UserControlFPZF(ref info, "已开发票作废") { Name = "已开发票作废" };
             Ui.Host(page);
             Check(page, "txtFpdm", "txtFphm", fpk);
@@ -63,6 +68,7 @@ namespace Tests
             WLFP_FPK stored = AccessBLL.SelectFPKByFPDMAndFPHM(fpk.FP_DM, fpk.FPHM, info.Nsr_SBH);
             Assert.Equal("20", stored.FPZT_DM);
             Assert.Equal("管理员", stored.ZFR);
+            Assert.Equal(month - 250, AccessBLLTests.Month(info.Nsr_SBH, "ykpje"));
             WLFP_FPK device = null;
             var mx = new System.Collections.Generic.List<WLFP_FPK_MX>();
             BussBLL.QueryFp(fpk.FP_DM, fpk.FPHM, ref device, ref mx);

@@ -12,9 +12,9 @@ namespace Tests
     {
         private LoginInfo info = TestEnv.Login();
 
-        private static DataGridViewRow Select(DataGridView grid, string fpzlbm)
+        private static DataGridViewRow Select(DataGridView grid, string fpzlbm, string fpqshm = null)
         {
-            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["fpzlbm"].Value == fpzlbm);
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["fpzlbm"].Value == fpzlbm && (fpqshm == null || (string)r.Cells["fpqshm"].Value == fpqshm));
             grid.CurrentCell = row.Cells["fpdm"];
             row.Selected = true;
             return row;
@@ -28,6 +28,7 @@ namespace Tests
             Ui.Click(page, "lbl_Click", Ui.Find<Label>(page, "lblFpfp"));
             DataGridView grid = Ui.Find<DataGridView>(page, "dgvFpcc");
             int left = int.Parse(Select(grid, "501").Cells["fpsyfs"].Value.ToString());
+            string start = grid.CurrentRow.Cells["fpqshm"].Value.ToString();
             Ui.OnForm = form =>
             {
                 Ui.Find<TextBox>(form, "txtFpfs").Text = "十份";
@@ -46,11 +47,26 @@ namespace Tests
             Assert.Equal("收回发票成功!", Ui.Messages.Last());
             Assert.Equal("10", grid.Rows[0].Cells["fpsyfs"].Value.ToString());
             Assert.Equal(left, BussBLL.getFPCL().Where(r => r[0] == "501").Sum(r => int.Parse(r[4])));
+
+            // 收回的部分从原起始号码再分配
+            Ui.Click(page, "lbl_Click", Ui.Find<Label>(page, "lblFpfp"));
+            Select(grid, "501", start);
+            Ui.OnForm = form =>
+            {
+                Ui.Find<TextBox>(form, "txtFpfs").Text = "5";
+                Ui.Click(form, "btnFp_Click");
+            };
+            Ui.Click(page, "btnFpFP_Click");
+            Assert.Equal("分配发票成功!", Ui.Messages.Last());
         }
 
         [Fact]
         public void ReturnAVolume()
         {
+            // 分配后收回一部分，该卷在库存中分为两段
+            string[] volume = BussBLL.getFPCL().First(r => r[0] == "502");
+            System.Collections.Generic.List<Fpjxx> back = null;
+            Assert.Equal("", BussBLL.AllotFp("502", volume[1], volume[2], volume[3], "5") + BussBLL.CallBackFp(ref back));
             UserControlFpReturn page = new UserControlFpReturn();
             Ui.Host(page);
             DataGridView grid = Ui.Find<DataGridView>(page, "dgvFpcc");

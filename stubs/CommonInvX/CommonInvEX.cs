@@ -8,6 +8,7 @@
  * Replies: <Service><Sid/><Err><Err_code/><Err_msg/></Err><SID>...</SID></Service>; "0000" is success.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -139,9 +140,9 @@ namespace CommonInvX
                     if (sid == "NetworkReadFp" && nsr.GetAttribute("Fwqzt") != "1") throw new JspException("3003", "服务器未连接，不能网络读取");
                     return MoveAll("/Jsp/Dgfp/Fpj", sid, "没有可读入的发票");
                 case "ALLOTFP":
-                    XmlElement v1 = Volume(req);
+                    XmlElement v1 = Volume(req).FirstOrDefault(v => v.GetAttribute("Dqhm") == Val(req, "Fpqshm"));
                     int fs;
-                    if (!int.TryParse(Val(req, "Fpzs"), out fs) || fs <= 0 || fs > int.Parse(v1.GetAttribute("Syfs")) || Val(req, "Fpqshm") != v1.GetAttribute("Dqhm"))
+                    if (v1 == null || !int.TryParse(Val(req, "Fpzs"), out fs) || fs <= 0 || fs > int.Parse(v1.GetAttribute("Syfs")))
                         throw new JspException("3006", "分配份数或起始号码无效");
                     XmlElement part = (XmlElement)state.SelectSingleNode("/Jsp/Fpfp").AppendChild(v1.CloneNode(false));
                     part.SetAttribute("Syfs", fs.ToString());
@@ -150,8 +151,7 @@ namespace CommonInvX
                 case "CALLBACKFP":
                     return MoveAll("/Jsp/Fpfp/Fpj", sid, "没有已分配的发票");
                 case "RETURNFP":
-                    XmlElement v2 = Volume(req);
-                    v2.ParentNode.RemoveChild(v2);
+                    foreach (XmlElement v2 in Volume(req)) v2.ParentNode.RemoveChild(v2);
                     return "";
                 case "PRINTFP":
                     XmlElement fp = Find(Val(req, "Fpdm"), Val(req, "Fphm"));
@@ -192,7 +192,7 @@ namespace CommonInvX
         }
 
         /// <summary>
-        /// 开具发票：号码必须是该种类的当前号码；合计金额由明细计算（55、56 取价税合计）
+        /// 开具发票：号码必须是该种类的当前号码，一张原票只能冲红一次；合计金额由明细计算（55、56 取价税合计）
         /// </summary>
         private string Kjfp(XmlNode req, XmlElement nsr)
         {
@@ -200,6 +200,8 @@ namespace CommonInvX
             XmlElement fpj = Current(fpzl);
             if (Val(req, "Fpdm") != "" && (Val(req, "Fpdm") != fpj.GetAttribute("Fpdm") || Val(req, "Fphm") != fpj.GetAttribute("Dqhm")))
                 throw new JspException("1001", "发票号码不是当前号码，当前为" + fpj.GetAttribute("Fpdm") + "-" + fpj.GetAttribute("Dqhm"));
+            if (Val(req, "Dyzsfpdm") != "" && state.SelectSingleNode("/Jsp/Ykfp/Fp[Dyzsfpdm='" + Val(req, "Dyzsfpdm") + "' and Dyzsfphm='" + Val(req, "Dyzsfphm") + "']") != null)
+                throw new JspException("1006", "原发票已开具红字发票，不能重复冲红");
             decimal hjje = fpzl == "55" || fpzl == "56" ? Dec(Val(req, "Jshj"))
                 : req.SelectNodes("Pmxx/*/Je").Cast<XmlNode>().Sum(j => Dec(j.InnerText));
             XmlElement fp = Record(req);
@@ -288,10 +290,13 @@ namespace CommonInvX
             return fpj;
         }
 
-        private XmlElement Volume(XmlNode req)
+        /// <summary>
+        /// 库存中该种类、代码、卷号的发票卷（收回的部分与原卷同号）
+        /// </summary>
+        private List<XmlElement> Volume(XmlNode req)
         {
-            XmlElement v = state.SelectSingleNode("/Jsp/Kc/Fpj[@Fpzl='" + Val(req, "Fpzl") + "' and @Fpdm='" + Val(req, "Fpdm") + "' and @Fpjh='" + Val(req, "Fpjh") + "']") as XmlElement;
-            if (v == null) throw new JspException("3005", "发票卷不存在");
+            List<XmlElement> v = state.SelectNodes("/Jsp/Kc/Fpj[@Fpzl='" + Val(req, "Fpzl") + "' and @Fpdm='" + Val(req, "Fpdm") + "' and @Fpjh='" + Val(req, "Fpjh") + "']").Cast<XmlElement>().ToList();
+            if (v.Count == 0) throw new JspException("3005", "发票卷不存在");
             return v;
         }
 
