@@ -71,10 +71,12 @@ namespace Tests
                 psi.UseShellExecute = false;
                 psi.EnvironmentVariables["MONO_IOMAP"] = "all";
                 // The updater sets its labels from its worker thread; Mono's X11 driver now and
-                // then crashes on that, so a run that ends without the file is tried again.
+                // then crashes or hangs on that, so a run that ends, or is ended after 60 s,
+                // without the file is tried again.
                 for (int i = 0; i < 3 && !File.Exists(Path.Combine(work, "gswlfptp/doc/a.txt")); i++)
                 {
-                    Assert.True(Process.Start(psi).WaitForExit(60000));
+                    Process run = Process.Start(psi);
+                    if (!run.WaitForExit(60000)) run.Kill();
                 }
                 Assert.Equal("new /doc/a.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/a.txt")));
                 Assert.False(File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")));
