@@ -219,7 +219,12 @@ namespace AutoUpdate
                 }
             }
             catch (Exception ex)
-            {}
+            {
+                this.label3.Text = "系统更新失败！";
+                System_Log.WriteLog(System_Log.LogType.AutoUpdate, this.label3.Text, ex);
+                this.button_upd.Enabled = true;
+                this.pboUpdate.Enabled = true;
+            }
         }
 
         private void downloadfile(string fromURL, System.Collections.ArrayList file, System.Collections.ArrayList relativepath)
@@ -248,7 +253,8 @@ namespace AutoUpdate
                 }
                 catch
                 {
-                    throw new LoadFileException("Libinfo.xml文件装载失败！");
+                    System_Log.WriteLog(System_Log.LogType.AutoUpdate, "Libinfo.xml文件装载失败！");
+                    this.xmldocLibInfo.LoadXml(@"<?xml version=""1.0"" encoding=""utf-8"" ?><filesinfo></filesinfo>");
                 }
                 for (int i = 0; i < num; i++)
                 {
@@ -272,7 +278,7 @@ namespace AutoUpdate
                             Directory.CreateDirectory(Application.StartupPath + LoadToDir1 + (string)relativepath[i]);
                         }
                         this.localDir = LoadToDir1 + relativepath[i] + "/" + @file[i];
-                        client.DownloadFile(fileSource, @".\" + LoadToDir1 +relativepath[i] + @"\" + @file[i]);
+                        client.DownloadFile(fileSource, Application.StartupPath + this.localDir);
                         this.UpdateLibInfo((string)@file[i], (string)relativepath[i], (string)downloadversion[i]);
                         this.m_ndownCount++;
                         this.listBox_down_result.Items.Add(@file[i] + " 下载成功.总大小为:" + FileSize(Application.StartupPath + localDir));
@@ -286,6 +292,7 @@ namespace AutoUpdate
                     {
                         this.listBox_down_result.Items.Add(@file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
                         this.listBox_down_result.SelectedIndex = this.listBox_down_result.Items.Count - 1;
+                        this.m_bDownSucc = false;
                         System_Log.WriteLog(System_Log.LogType.File, @file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
                         continue;
                     }
@@ -310,7 +317,7 @@ namespace AutoUpdate
             }
             finally
             {
-                client = null;
+                client.Dispose();
                 this.label2.Text = "";
                 this.localDir = "";
                 this.xmldocLibInfo.Save("Libinfo.xml");
@@ -331,9 +338,10 @@ namespace AutoUpdate
             string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string strPID = "";
             bool flag = false;
+            XmlTextReader reader = null;
             try
             {
-                XmlTextReader reader = new XmlTextReader(baseDirectory + "Config.xml");
+                reader = new XmlTextReader(baseDirectory + "Config.xml");
                 while (reader.Read())
                 {
                     string str2;
@@ -381,6 +389,7 @@ namespace AutoUpdate
             }
             catch (Exception)
             {
+                if (reader != null) reader.Close();
                 this.label3.Text = "不能读取配置文件，请检查" + baseDirectory + "Config.xml.";
                 System_Log.WriteLog(System_Log.LogType.AutoUpdate, this.label3.Text);
                 autoClose = false;
@@ -517,7 +526,7 @@ namespace AutoUpdate
                 if (autoClose)
                 {
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, "程序自动关闭！");
-                    Close();
+                    this.BeginInvoke(new MethodInvoker(Close));
                 }
             }
             else

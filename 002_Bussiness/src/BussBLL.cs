@@ -634,8 +634,8 @@ namespace Bussiness
                 public static bool GetFPDMHM(ref WLFP_FPFL fl)
                 {
                     // This fetches the next usable invoice code and number for fl.Fpzlbm and
-                    // writes them into fl. It returns false only when the device reports an error.
-                    // Any exception is swallowed, and true is still returned.
+                    // writes them into fl. It returns false when the device reports an error, an
+                    // exception is thrown, or the fetch after voiding an audited number fails.
                     xmlDoc.Load(MyEnumType.xmlInterfaceIn);
                     try
                     {
@@ -677,12 +677,15 @@ namespace Bussiness
                             //金税盘与网络不一致，进行作废
                             ZfFp(fl.Fpzlbm,"","");
                             //再次获取可使用的发票代码和号码
-                            GetFPDMHM(ref fl);
+                            return GetFPDMHM(ref fl);
                         }
 
                     }
-                    catch
-                    { }      
+                    catch (Exception ex)
+                    {
+                        Common.System_Log.WriteLog(Common.System_Log.LogType.SYSTEM_ERROR, "获取发票代码号码发生异常", ex);
+                        return false;
+                    }
                     return true;
                 }
 
@@ -960,9 +963,11 @@ namespace Bussiness
                      
                     }
                     catch (Exception ex)
-                    { }
+                    {
+                        ret = "查询发票失败,错误原因为：" + ex.Message;
+                    }
                     // These assignments run even after an exception, so callers receive whatever
-                    // was parsed before the failure.
+                    // was parsed before the failure, together with the error text.
                     fpk = temp;
                     mxlist = mxt;
                     return ret;
@@ -1064,8 +1069,7 @@ namespace Bussiness
                         {
                             // Stock fields are taken by position, not by name, so their meaning
                             // depends on the device's element order. A sixth field would overflow
-                            // the five-slot array. The exception is swallowed and the list parsed
-                            // up to that point is returned.
+                            // the five-slot array, and the query then fails as a whole.
                             string[] str = new string[5];
                             int i = 0;
                             foreach (XmlNode n in node)
@@ -1078,7 +1082,10 @@ namespace Bussiness
                        
                     }
                     catch (Exception ex)
-                    { }                  
+                    {
+                        Common.System_Log.WriteLog(Common.System_Log.LogType.SYSTEM_ERROR, "【获取发票存量失败】", ex);
+                        return null;
+                    }
                     return list;
                 }
 
@@ -2563,8 +2570,8 @@ namespace Bussiness
                     {
                         Common.System_Log.WriteLog(Common.System_Log.LogType.SYSTEM_ERROR, "读取系统通知发生异常", ex);
                         // If parsing fails part-way, xtxxlist keeps the notices read so far, and
-                        // the return value is empty.
-                        return ret;
+                        // the error text is returned.
+                        return "读取系统通知失败,错误原因为：" + ex.Message;
                     }
                     return ret;
                 }
@@ -2590,7 +2597,7 @@ namespace Bussiness
                     catch (Exception ex)
                     {
                         Common.System_Log.WriteLog(Common.System_Log.LogType.SYSTEM_ERROR, "请求发票网络申领发生异常", ex);
-                        return ret;
+                        return "请求发票网络申领失败,错误原因为：" + ex.Message;
                     }
                     return ret;
                 }

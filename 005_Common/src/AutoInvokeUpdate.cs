@@ -57,13 +57,14 @@ namespace Common
         {
             try
             {
-                // This is a relative name, so it resolves against the current working directory
-                // rather than StartupPath.
-                string FilePath = "AutoUpdate.exe";
+                // The updater lies beside the program and runs in its folder, whatever the
+                // current working directory is.
+                string FilePath = Path.Combine(Application.StartupPath, "AutoUpdate.exe");
                 Process _Process = new Process();
                 if (File.Exists(FilePath))
                 {
                     _Process.StartInfo.FileName = FilePath;
+                    _Process.StartInfo.WorkingDirectory = Application.StartupPath;
                     _Process.StartInfo.Arguments = "autoUpdate=true,autoClose=true";
                     _Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     _Process.Start();

@@ -426,12 +426,6 @@ namespace Common
         {
             try
             {
-                // The file is deleted before the new document is built. If anything below throws,
-                // for example a null Tag, the file is left missing.
-                if (File.Exists(XmlUrl))
-                {
-                    File.Delete(XmlUrl);
-                }
                 // This local hides the doc field, so the field keeps the layout from before the
                 // save.
                 XmlDocument doc = new XmlDocument();
@@ -478,6 +472,10 @@ namespace Common
                     else if (controls is ComboBox)
                     {
                     }
+                    else if (controls is ListView)
+                    {
+                        el.SetAttribute("MultiSelect", ((ListView)controls).MultiSelect.ToString());
+                    }
                     else if (controls is DataGridView)
                     {
                         DataGridView dataGridView = (DataGridView)controls;
@@ -487,14 +485,18 @@ namespace Common
                     else if (controls is RadioButton)
                     {
                         RadioButton radioButton = (RadioButton)controls;
-                        // A RadioButton with a null Tag throws here, and the save stops with the
-                        // file already deleted.
+                        // A RadioButton with a null Tag throws here, and the save stops before the
+                        // old file is touched.
                         el.SetAttribute("Tag", radioButton.Tag.ToString());
                     }
                     doc.DocumentElement.AppendChild(el);
                 }
-                // The file is written only after every control has been added, so a partial
-                // document is never saved.
+                // The old file is deleted and the new one written only after every control has
+                // been added, so a failed save leaves the old layout in place.
+                if (File.Exists(XmlUrl))
+                {
+                    File.Delete(XmlUrl);
+                }
                 doc.Save(XmlUrl);
             }
             catch (Exception ex)
@@ -510,10 +512,12 @@ namespace Common
         {
             //加载皮肤
             System_Log.WriteLog(skinPath+MyEnumType.GetImageByName(name, fpzlbm));
-            // Image.FromFile keeps the file locked while the image is alive. The previous
-            // BackgroundImage is not disposed here.
+            // Image.FromFile keeps the file locked while the image is alive, so the previous
+            // BackgroundImage is disposed once replaced.
             Image img = Image.FromFile(skinPath + MyEnumType.GetImageByName(name,fpzlbm));
+            Image old = con.BackgroundImage;
             con.BackgroundImage = img;
+            if (old != null) old.Dispose();
             // With layout None, the image is drawn at its native size from the top-left. Control
             // coordinates from the XML are assumed to match that image.
             con.BackgroundImageLayout = ImageLayout.None;
@@ -523,7 +527,9 @@ namespace Common
             //加载皮肤
             System_Log.WriteLog(skinPath + MyEnumType.GetImageByName(name, fpzlbm));
             Image img = Image.FromFile(skinPath + MyEnumType.GetImageByName_jp150(name, fpzlbm));
+            Image old = con.BackgroundImage;
             con.BackgroundImage = img;
+            if (old != null) old.Dispose();
             con.BackgroundImageLayout = ImageLayout.None;
         }
 
@@ -1041,9 +1047,7 @@ namespace Common
                     node.Attributes[attName].Value = value;
                 }
                 doc.Save(XmlUrl);
-                // This returns false even after a successful save, so callers cannot use the
-                // result to detect success.
-                return false;
+                return true;
             }
             catch (Exception)
             {
@@ -1063,7 +1067,9 @@ namespace Common
             {
                 XmlElement xe = doc.DocumentElement;
                 XmlNodeList nodeList = doc.DocumentElement.SelectNodes(nodename);
-                foreach (XmlNode node in nodeList)
+                // The matches are copied first: the node list is evaluated lazily, and removing a
+                // node while walking it would skip the next match.
+                foreach (XmlNode node in nodeList.Cast<XmlNode>().ToList())
                 {
                     XmlElement xml = (XmlElement)node;
                     //指定节点则删除节点
@@ -1071,9 +1077,8 @@ namespace Common
                     {
                         if (node.Attributes[kpycode].Value == kpycode_name)
                         {
-                            // Removing nodes while iterating works because SelectNodes returned
-                            // its list before any removal. The nodes must be direct children of
-                            // the root, or RemoveChild throws.
+                            // The nodes must be direct children of the root, or RemoveChild
+                            // throws.
                             xe.RemoveChild(xml);
                         }
                     }

@@ -377,9 +377,9 @@ namespace UserControlFPBD
                 ((Control)panelFp.Controls.Find("FPDMLB", false)[0]).Text = fpk.FPDMLB;
                 ((Control)panelFp.Controls.Find("SWJG_DM", false)[0]).Text = fpk.SWJG_DM;
                 ((Control)panelFp.Controls.Find("SWJGMC", false)[0]).Text = fpk.SWJGMC;
-                ((Control)panelFp.Controls.Find("FPZT_DM", false)[0]).Text = fpk.FPZL_DM;
+                ((Control)panelFp.Controls.Find("FPZT_DM", false)[0]).Text = fpk.FPZT_DM;
                 ((Control)panelFp.Controls.Find("FKFMC", false)[0]).Text = fpk.FKFMC;
-                ((Control)panelFp.Controls.Find("KHLX", false)[0]).Text = fpk.FKFMC;
+                ((Control)panelFp.Controls.Find("KHLX", false)[0]).Text = fpk.KHLX;
                 ((Control)panelFp.Controls.Find("FKFZJLX", false)[0]).Text = fpk.FKFZJLX;
                 ComboBox JDFKFZJLX = (ComboBox)panelFp.Controls.Find("JDFKFZJLX", false)[0];
                 JDFKFZJLX.Items.Clear();

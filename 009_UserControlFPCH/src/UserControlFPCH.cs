@@ -281,9 +281,10 @@ namespace UserControlFPCH
             }
             catch (Exception ex)
             {
-                // Failures are only logged. The check handler has already set is_checkaccess to
-                // true by then.
+                // Failures are logged and passed on, so the check handler reports them and leaves
+                // is_checkaccess false.
                 Common.System_Log.WriteLog(Common.System_Log.LogType.Warning, "InitPage初始化发票页面发生异常", ex);
+                throw;
             }
 
         }
@@ -446,12 +447,12 @@ namespace UserControlFPCH
                 foreach (Model.WLFP_FPK_MX item in this.savelist)
                 { 
                     // A line is negated only when JE has no "-". Example: DJ "5", JE "10" become
-                    // "-5", "-10". A blank DJ sets both to "-0".
+                    // "-5", "-10". A blank DJ becomes "-0" and JE keeps its amount, negated.
                     if (item.JE.IndexOf("-") < 0)
                     {
                         // Trim throws on a null DJ. The exception ends in the catch, which returns
                         // false.
-                        if (item.DJ.Trim().Length < 1) { item.DJ = "-0"; item.JE = "-0"; }
+                        if (item.DJ.Trim().Length < 1) { item.DJ = "-0"; item.JE = "-" + item.JE; }
                         else { item.DJ = "-" + item.DJ; item.JE = "-" + item.JE; }
                     }
                     else
@@ -489,7 +490,7 @@ namespace UserControlFPCH
                 panelFp.Controls.Find("KHD_DM", false)[0].Text = fpk.Jqbh; panelFp.Controls.Find("DJXH", false)[0].Text = fpk.DJXH;
                 panelFp.Controls.Find("FPZL_DM", false)[0].Text = fpk.FPZL_DM; panelFp.Controls.Find("FPDMLB", false)[0].Text = fpk.FPDMLB;
                 panelFp.Controls.Find("SWJG_DM", false)[0].Text = fpk.SWJG_DM; panelFp.Controls.Find("SWJGMC", false)[0].Text = fpk.SWJGMC;
-                panelFp.Controls.Find("FPZT_DM", false)[0].Text = fpk.FPZL_DM; panelFp.Controls.Find("FKFMC", false)[0].Text = fpk.FKFMC;
+                panelFp.Controls.Find("FPZT_DM", false)[0].Text = fpk.FPZT_DM; panelFp.Controls.Find("FKFMC", false)[0].Text = fpk.FKFMC;
                 panelFp.Controls.Find("KHLX", false)[0].Text = fpk.KHLX; panelFp.Controls.Find("FKFZJLX", false)[0].Text = fpk.FKFZJLX;
                 ComboBox fkfzjlx_cbox = (ComboBox)panelFp.Controls.Find("JDFKFZJLX", false)[0]; fkfzjlx_cbox.Items.Clear();
                 fkfzjlx_cbox.Items.Add(fpk.FKFZJLX); fkfzjlx_cbox.SelectedIndex = 0;
@@ -617,7 +618,7 @@ namespace UserControlFPCH
                 {
                     //冲红确认提示框
                     BussinessTool.form.FormChooseDialog chooseDlg = new BussinessTool.form.FormChooseDialog("确认是否冲红当前发票？");
-                    chooseDlg.ShowDialog();
+                    using (chooseDlg) chooseDlg.ShowDialog();
 
                     // Only Cancel aborts. Any other dialog result continues to submission.
                     if (chooseDlg.DialogResult == DialogResult.Cancel) return;

@@ -79,7 +79,8 @@ namespace UserControlFPGL
                 FormFpfpFs fpfs = new FormFpfpFs(fpdm, fpqshm, fpsyfs);
 
                 // 弹出对话框 确认份数
-                DialogResult dr = fpfs.ShowDialog();
+                DialogResult dr;
+                using (fpfs) dr = fpfs.ShowDialog();
 
                 if (dr == DialogResult.OK)
                 {

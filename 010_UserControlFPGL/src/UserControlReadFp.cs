@@ -144,7 +144,7 @@ namespace UserControlFPGL
                     dvr.Cells[0].Value = BussinessTool.AccessBLL.SelectFpmcByFpzlbm(fpc[0]);//发票种类
                     dvr.Cells[1].Value = fpc[1]; //发票代码
                     dvr.Cells[2].Value = fpc[3]; //发票起始号码
-                    // A non-numeric start or count throws here. The empty catch below then ends
+                    // A non-numeric start or count throws here. The catch below logs it and ends
                     // the refresh with only the earlier rows filled.
                     dvr.Cells[3].Value = BussinessTool.CommonBLL.Format_FPHMLength((Convert.ToInt64(fpc[3]) + Convert.ToInt64(fpc[4]) - 1).ToString());//终止号码
                     dvr.Cells[4].Value = fpc[4]; //可用发票份数
@@ -154,7 +154,7 @@ namespace UserControlFPGL
                 }
             catch (Exception ex)
             { 
-            
+                System_Log.WriteLog(System_Log.LogType.Error, "刷新发票库存发生异常", ex);
             }
         }
 

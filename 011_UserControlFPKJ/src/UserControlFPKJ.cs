@@ -221,13 +221,12 @@ namespace UserControlFPKJ
 
                 string url = "";
 
-                // The uurl1 layout is chosen at load time only for a single permission that has
-                // exactly one industry, and that industry is in HY_Arr.
-                if (info.Login_nsr_qx.Length == 1 && info.Login_nsr_qx[0].HY_MC.Length ==1 && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, info.Login_nsr_qx[0].HY_MC[0]))
+                // The uurl1 layout is chosen at load time only for a single type-53 permission that
+                // has exactly one industry, and that industry is in HY_Arr.
+                if (MY_FPZLBM == "53" && info.Login_nsr_qx.Length == 1 && info.Login_nsr_qx[0].HY_MC.Length ==1 && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, info.Login_nsr_qx[0].HY_MC[0]))
                 {
                     //情况VA：普票行业相关发票，走详细界面
-                    if (MY_FPZLBM == "53")
-                        url = mxml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1");
+                    url = mxml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1");
                 }
                 else
                     url = mxml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl");
@@ -571,8 +570,10 @@ namespace UserControlFPKJ
 
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System_Log.WriteLog(System_Log.LogType.Exception, "切换行业失败", ex);
+                BussinessTool.CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 1001, "切换行业失败,请重试！");
             }
         }
 
@@ -1021,6 +1022,8 @@ namespace UserControlFPKJ
                                     break;
                                 }
                             }
+                            // The new name now stands in the list, so a second line with it is skipped.
+                            dt = AccessBLL.SelectPMXXByMcDm(info.Nsr_SBH, "","");
                         }
 
 
@@ -1155,6 +1158,7 @@ namespace UserControlFPKJ
 
                     int fphmnew2 = BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 0);
 
+                    if (fphmnew2 > 0)
                     BussinessTool.CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 1001, "补录成功！");
                 }
                 else
@@ -1189,6 +1193,8 @@ namespace UserControlFPKJ
             // type is chosen.
             info.Isback = true;
             info.Kjxzjm = true;
+            // The next form opens at normal size.
+            fdsxbz = "0";
 
 
 

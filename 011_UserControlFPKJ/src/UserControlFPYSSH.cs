@@ -121,8 +121,7 @@ namespace UserControlFPKJ {
                 lblMsg.Text = "*请选择发票遗失、损毁种类!";
                 return false;
             }
-            // Only a minimum of 8 characters is enforced, so longer numeric strings also pass.
-            if (txtFpqh.Text.Length < 8 || !CommonBLL.IsNum(txtFpqh.Text)) {
+            if (txtFpqh.Text.Length != 8 || !CommonBLL.IsNum(txtFpqh.Text)) {
                 lblMsg.Text = "*请输入8位有效发票号码!";
                 return false;
             }
@@ -177,13 +176,13 @@ namespace UserControlFPKJ {
             string fpzlbm = "";
             fpzlDic.TryGetValue(fpjc, out fpzlbm);
             cboxFpdm.Items.Clear();
-            // For each distinct invoice code, the start number is taken from column 3. The code
-            // selected first ends up showing the start number of the last code added.
+            // For each distinct invoice code, the start number is taken from column 3. The start
+            // number shown is that of the first code, the one selected below.
             foreach (string[] str in fpkc) {
                 if (str[0] == fpzlbm) {
                     if (!cboxFpdm.Items.Contains(str[1])) {
+                        if (cboxFpdm.Items.Count == 0) txtFpqh.Text = str[3];
                         cboxFpdm.Items.Add(str[1]);
-                        txtFpqh.Text = str[3];
                     }
                 }
             }

@@ -342,7 +342,7 @@ namespace UserControlFPZF
                 panelFp.Controls.Find("FPDMLB", false)[0].Text = fpk.FPDMLB;
                 panelFp.Controls.Find("SWJG_DM", false)[0].Text = fpk.SWJG_DM;
                 panelFp.Controls.Find("SWJGMC", false)[0].Text = fpk.SWJGMC;
-                panelFp.Controls.Find("FPZT_DM", false)[0].Text = fpk.FPZL_DM;
+                panelFp.Controls.Find("FPZT_DM", false)[0].Text = fpk.FPZT_DM;
                 panelFp.Controls.Find("FKFMC",false)[0].Text=fpk.FKFMC;
                 panelFp.Controls.Find("KHLX", false)[0].Text = fpk.KHLX;
                 panelFp.Controls.Find("FKFZJLX", false)[0].Text =fpk.FKFZJLX;
@@ -539,7 +539,7 @@ namespace UserControlFPZF
 
             // Only Cancel aborts. Any other dialog result goes on to void.
             FormChooseDialog chooseD = new FormChooseDialog("确认是否作废当前发票？");
-            chooseD.ShowDialog();
+            using (chooseD) chooseD.ShowDialog();
             if (chooseD.DialogResult == DialogResult.Cancel)
                 return;
             //发票作废

@@ -10,7 +10,7 @@ namespace UserControlFPZF
 {
     public partial class UserControlKBFPZF : UserControl
     {
-        public static string MY_FPZLBM = "51";
+        public string MY_FPZLBM = "51";
 
         private Model.login.LoginInfo info = null;
         private string MY_FPZLNAME = "空白发票作废";
@@ -45,9 +45,8 @@ namespace UserControlFPZF
         {
             this.LoadFunctionImg();
             this.RegToolControlEvent();
-            // Holds at most ten types. An eleventh entry in Login_nsr_fpfl would throw
-            // IndexOutOfRangeException here.
-            this.fpzlDic = new string[10];
+            // One slot for each type in Login_nsr_fpfl.
+            this.fpzlDic = new string[info.Login_nsr_fpfl != null ? info.Login_nsr_fpfl.Length : 0];
             int i = 0;
             cboxFpzl.Items.Clear();
             if (info.Login_nsr_fpfl != null)
@@ -142,7 +141,7 @@ namespace UserControlFPZF
         /// <summary>
         /// Submits only when the code has at least 12 characters, which can only come from a
         /// successful GetFPDMHM lookup, because txtFpdm is read-only. Then it needs a valid range.
-        /// The static MY_FPZLBM is sent, so it holds the last type chosen on any instance.
+        /// This instance's MY_FPZLBM is sent, the type last chosen here.
         /// </summary>
         private void pboxZF_Click(object sender, EventArgs e)
         {
@@ -171,8 +170,7 @@ namespace UserControlFPZF
             // its type code. The bound check keeps an index with no code from throwing.
             if (index > -1 && index < fpzlDic.Length)
             {
-                // This writes a static field, so every instance of this control shares the chosen
-                // type code. Before any selection it stays "51".
+                // Each instance keeps its own chosen type code. Before any selection it stays "51".
                 MY_FPZLBM = fpzlDic[index];
                 WLFP_FPFL fpfl = new WLFP_FPFL();
                 fpfl.Fpzlbm = MY_FPZLBM;

@@ -183,7 +183,9 @@ namespace UserControlInterFaceServer
                                 break;
                             }
                             ms.Write(buffer, 0, length);
-                            if (length < 1024) break;
+                            // A request may arrive in several pieces: read on until it is whole
+                            // XML or the client has closed its side.
+                            if (length == 0 || IsWholeXml(ms.ToArray())) break;
                         }
                         String ss = "";
                         String msg = "";
@@ -223,13 +225,36 @@ namespace UserControlInterFaceServer
                         }
                     }
                     // 关闭 
-                    newClient.Shutdown(SocketShutdown.Both);
+                    try
+                    {
+                        newClient.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (SocketException e)
+                    {
+                        // The client has already dropped the connection; the listener goes on.
+                        System_Log.WriteLog(System_Log.LogType.Error, "close____________" + clientip.Address + e.Message);
+                    }
                     newClient.Close();
                 }
             }
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, "catch_________" + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        private static bool IsWholeXml(byte[] data)
+        {
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.LoadXml(Encoding.GetEncoding("GB2312").GetString(data));
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
             }
         }
 

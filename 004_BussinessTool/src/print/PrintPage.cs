@@ -143,6 +143,11 @@ namespace BussinessTool.print
                                     e.Graphics.DrawString(tb.Text, new Font(font, size), Brushes.Black, x + tb_x, y + ty);
                                 }
                             }
+                            else
+                            {
+                                // Other document numbers are printed as they are.
+                                e.Graphics.DrawString(tb.Text, new Font(font, size), Brushes.Black, x + Convert.ToInt32(node.Attributes["x"].Value), y + Convert.ToInt32(node.Attributes["y"].Value));
+                            }
                         }
                         else
                         {

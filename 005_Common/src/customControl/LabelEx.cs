@@ -47,7 +47,7 @@ namespace Common.customControl
 
                 string str = this.Text;
                 System.Drawing.Font font = this.Font;
-                System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(this.ForeColor);
+                using System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(this.ForeColor);
                 System.Drawing.SizeF sf = g.MeasureString(this.Text, this.Font);
 
                 int h = this.Font.Height;
@@ -59,8 +59,8 @@ namespace Common.customControl
                 // Height is recomputed on every paint from the current text and width.
                 this.Height = Convert.ToInt16((h + lineDistance) * count);
                 this.AutoSize = false;
-                float x = 0;
-                StringFormat strFormatTemp = new StringFormat();
+                float x = 0, y = 0;
+                using StringFormat strFormatTemp = new StringFormat();
                 int m = 1;
                 // The line loop is capped at the text length, and each pass draws one line.
                 count = str.Length;
@@ -83,16 +83,17 @@ namespace Common.customControl
                     if (str.Length == j)
                     {                       
                         string strPrint = str;
-                        // Line k is drawn at y = k*(h + LineDistance), e.g. h 12 and distance 1
-                        // put the third line at 26.
-                        e.Graphics.DrawString(strPrint, font, b, x, h * k + k * LineDistance, strFormatTemp);
+                        // Each piece is drawn below the lines of the pieces before it; a piece
+                        // holding line breaks takes (h + LineDistance) for each of its lines.
+                        e.Graphics.DrawString(strPrint, font, b, x, y, strFormatTemp);
                         break;
                     }
                     else
                     {
                         string strPrint = str.Substring(0, m);
                         str = str.Substring(m);
-                        e.Graphics.DrawString(strPrint, font, b, x, h * k + k * LineDistance, strFormatTemp);
+                        e.Graphics.DrawString(strPrint, font, b, x, y, strFormatTemp);
+                        y += (h + LineDistance) * strPrint.Split('\n').Length;
                     }
                 }
             }

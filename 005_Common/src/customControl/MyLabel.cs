@@ -50,7 +50,7 @@ namespace Common.customControl
                
                string str = this.Text;
                System.Drawing.Font font = this.Font;
-               System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(this.ForeColor);
+               using System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(this.ForeColor);
                System.Drawing.SizeF sf = g.MeasureString(this.Text, this.Font);
                 //行数
                int count = Convert.ToInt16(sf.Width / this.Width) + 1;
@@ -59,7 +59,7 @@ namespace Common.customControl
                this.Height = Convert.ToInt16((sf.Height + lineDistance) * count);
                this.AutoSize = false;
                float x = 0, y = 0;
-               StringFormat strFormatTemp = new StringFormat();
+               using StringFormat strFormatTemp = new StringFormat();
                int m = 1;
                count = str.Length;
                for(int k = 0; k < count; k ++)

@@ -19,7 +19,7 @@ namespace Common.customControl
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Load reads info.SysSkinPath, and info is only set by the other constructor.
+        /// info is only set by the other constructor; without it Load shows the row with no icon.
         /// </summary>
         public ucTzgg()
         {
@@ -81,13 +81,13 @@ namespace Common.customControl
             // unread icon and tag.
             if (SFYD.Equals("1"))
             {
-                PicLoad.LoadControlImg("images/tzgg_ico1.png", pboxIcon, pboxIcon.BackColor, info.SysSkinPath,false);
+                if (info != null) PicLoad.LoadControlImg("images/tzgg_ico1.png", pboxIcon, pboxIcon.BackColor, info.SysSkinPath,false);
                 lblsfyd.Text = "【已读】";
 
             }
             else
             {
-                PicLoad.LoadControlImg("images/tzgg_ico2.png", pboxIcon, pboxIcon.BackColor, info.SysSkinPath,false);
+                if (info != null) PicLoad.LoadControlImg("images/tzgg_ico2.png", pboxIcon, pboxIcon.BackColor, info.SysSkinPath,false);
                 lblsfyd.Text = "【未读】";
             }
             // Titles over 50 characters are cut to 50 plus "...", e.g. 60 characters become 53.
@@ -101,8 +101,8 @@ namespace Common.customControl
         }
 
         /// <summary>
-        /// These handlers are wired to the control itself, so movement over a child label does not
-        /// raise them.
+        /// These handlers are wired to the control and to its labels and icon, so the row stays
+        /// highlighted while the pointer is over any part of it.
         /// </summary>
         private void palmain_MouseMove(object sender, MouseEventArgs e)
         {
@@ -179,6 +179,14 @@ namespace Common.customControl
             this.Load += new System.EventHandler(this.ucTzgg_Load);
             this.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
+            this.lblbcrq.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
+            this.lblbcrq.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
+            this.lbltitle.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
+            this.lbltitle.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
+            this.lblsfyd.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
+            this.lblsfyd.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
+            this.pboxIcon.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
+            this.pboxIcon.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
             ((System.ComponentModel.ISupportInitialize)(this.pboxIcon)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -175,9 +175,9 @@ namespace BLL.InvoiceBusiness
                 // example 1, 3).
                 if (PMMC.Text.Trim().Length > 0 && !PMMC.Text.Trim().Equals(CommonBLL.TISHI_请输入))
                 {
-                    // IXH counts only the rows that were emitted. The discount line below takes
-                    // the next number after them.
-                    IXH += 1;
+                    // IXH is the row of the last record emitted. The discount line below takes
+                    // the next number after it, so it never repeats an item's XH.
+                    IXH = I;
                     WLFP_FPK_MX item = new WLFP_FPK_MX();
                     item.FP_DM = FP_DM.Text;
                     item.FPHM = FPHM.Text;
@@ -217,7 +217,7 @@ namespace BLL.InvoiceBusiness
                 item.DJ = "";
                 item.JE = ZKE.Text;
                 // If one item sits in row 3, the item record keeps XH "3" and the discount gets XH
-                // "2", because IXH counts records and not grid rows.
+                // "4".
                 item.XH = IXH.ToString();
                 item.PM_DM = "";
 
@@ -592,7 +592,7 @@ namespace BLL.InvoiceBusiness
                     }
                     // This check runs for any field whose name starts with DJ, AMT or JE, and it
                     // happens before the stricter checks per row below.
-                    if (sd.Name.Substring(0, 2).Equals("DJ") || sd.Name.Substring(0, 3).Equals("AMT") || sd.Name.Substring(0, 2).Equals("JE"))
+                    if (sd.Name.Substring(0, 2).Equals("DJ") || sd.Name.StartsWith("AMT") || sd.Name.Substring(0, 2).Equals("JE"))
                     {
                         if (!CommonBLL.IsDecimal(sd.Text))
                             sd.Text = CommonBLL.TISHI_STR_NUM2;

@@ -189,7 +189,7 @@ namespace BLL.InvoiceBusiness
                     mx.JE2 = CommonBLL.TISHI_STR_NUM2;
                     mx.JSXM = CommonBLL.TISHI_NULL;
                     mx.XH = rs.ToString();
-                    mx.PM_DM = CommonBLL.TISHI_NULL;
+                    mx.PM_DM = ((TextBox)panelFp.Controls.Find("PM_DM" + i, false)[0]).Text;
                     mx.HY_DM = "1901";
                     mx.HY_MC = CommonBLL.TISHI_NULL;
                     mx.ZSXM_DM = CommonBLL.TISHI_NULL;

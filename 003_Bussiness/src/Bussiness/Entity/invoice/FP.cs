@@ -519,11 +519,10 @@ namespace Bussiness.Entity.invoice
                 ((TextBox)panelFp.Controls.Find("HBZM_DM", false)[0]).Text = fpk.HBZM_DM;
                 ((TextBox)panelFp.Controls.Find("SL_1", false)[0]).Text = fpk.SL_1;
                 ((TextBox)panelFp.Controls.Find("SE", false)[0]).Text = fpk.SE;
-                // Unlike FKFZJLX there is no null guard. A null HYMC makes Items.Add throw, and
-                // the method then returns false.
+                // A null HYMC is shown as an empty industry, since Items.Add refuses null.
                 ComboBox cHYFL = (ComboBox)(panelFp.Controls.Find("JDHYFL", false)[0]);
                 cHYFL.Items.Clear();
-                cHYFL.Items.Add(fpk.HYMC);
+                cHYFL.Items.Add(fpk.HYMC ?? CommonBLL.TISHI_NULL);
                 cHYFL.SelectedIndex = 0;
                 ((TextBox)panelFp.Controls.Find("HY_DM", false)[0]).Text = fpk.HY_DM;
                 ((TextBox)panelFp.Controls.Find("HYMC", false)[0]).Text = fpk.HYMC;
@@ -534,7 +533,7 @@ namespace Bussiness.Entity.invoice
                 ((TextBox)panelFp.Controls.Find("ZFRQ", false)[0]).Text = fpk.ZFRQ;
                 ((TextBox)panelFp.Controls.Find("ZFYY", false)[0]).Text = fpk.ZFYY;
                 ((TextBox)panelFp.Controls.Find("KPR_DM", false)[0]).Text = fpk.KPR_DM;
-                ((TextBox)panelFp.Controls.Find("KPR", false)[0]).Text = info.Nsr_BindName;
+                ((TextBox)panelFp.Controls.Find("KPR", false)[0]).Text = fpk.KPR;
                 ((TextBox)panelFp.Controls.Find("KBCHBZ", false)[0]).Text = fpk.KBCHBZ;
                 ((TextBox)panelFp.Controls.Find("BCHDM", false)[0]).Text = fpk.BCHDM;
                 ((TextBox)panelFp.Controls.Find("BCHHM", false)[0]).Text = fpk.BCHHM;

@@ -61,8 +61,8 @@ namespace Bussiness.Entity.invoice
             }
             catch (Exception e)
             {
-                // Replacing the local reference leaves the list on the panel as it was; the error
-                // is swallowed without a log entry.
+                // Replacing the local reference leaves the list on the panel as it was.
+                System_Log.WriteLog(System_Log.LogType.Error, "加载往来单位失败！", e);
                 lv = new ListView();
             }
         }
@@ -281,6 +281,8 @@ namespace Bussiness.Entity.invoice
                     // exception is swallowed and nothing is filled in.
                     dwmcbox.Text = lv.FocusedItem.SubItems[0].Text;
                     SetTextColorToBlack(dwmcbox);
+                    dwlxbox.Text = lv.FocusedItem.SubItems[1].Text;
+                    SetTextColorToBlack(dwlxbox);
                     lv.Visible = false;
                     pmmcbox.Focus();
                     pmmcbox.Select();
@@ -568,10 +570,10 @@ namespace Bussiness.Entity.invoice
             if (zkl > new decimal(0) && zkl < new decimal(100))
             {
                 // The deduction is the rate as a percentage of the line total: 10 on 250.00 gives
-                // -25.00, and the new total is 225.00. The amount-in-words box is not updated
-                // here.
+                // -25.00, and the new total is 225.00, also in words.
                 zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / new decimal(100));
                 hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / new decimal(100));
+                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / new decimal(100));
             }
             else
             {
@@ -642,6 +644,7 @@ namespace Bussiness.Entity.invoice
                 TextBox zkebox = (TextBox)p.Controls.Find("ZKE", false)[0];
                 zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / new decimal(100));
                 hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / new decimal(100));
+                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / new decimal(100));
             }
         }
 

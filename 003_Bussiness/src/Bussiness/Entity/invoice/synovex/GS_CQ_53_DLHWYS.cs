@@ -643,7 +643,7 @@ namespace Bussiness.Entity.invoice.synovex
                     {
                         FPEvent.ChangeZKL(sender, panelFp);
                     }
-                    else if (t.Name.Substring(0, 2).Equals("DJ") || t.Name.Substring(0, 3).Equals("AMT") || t.Name.Substring(0, 2).Equals("JE"))
+                    else if (t.Name.Substring(0, 2).Equals("DJ") || t.Name.StartsWith("AMT") || t.Name.Substring(0, 2).Equals("JE"))
                     {
                         if (!CommonBLL.IsDecimal(t.Text)) t.Text = CommonBLL.TISHI_STR_NUM2;
                     }

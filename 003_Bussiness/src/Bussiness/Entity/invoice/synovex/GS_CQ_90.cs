@@ -21,9 +21,9 @@ namespace Bussiness.Entity.invoice.synovex
         public override bool IsVlid_FPK_MXEx()
         {
             int num = 0;
-            // Only rows 1 to 4 are checked here. A row counts as blank when its name is empty or
+            // Rows 1 to 5 are checked here. A row counts as blank when its name is empty or
             // still shows the placeholder prompt.
-            for (int i = 1; i <= 4; i++)
+            for (int i = 1; i <= 5; i++)
             {
                 TextBox TextBoxPMMCi = (TextBox)panelFp.Controls.Find("PMMC" + i, false)[0];
                 TextBox TextBoxAMTi = (TextBox)panelFp.Controls.Find("AMT" + i, false)[0];
@@ -88,18 +88,18 @@ namespace Bussiness.Entity.invoice.synovex
             // num is the count of blank rows among those checked. Each branch below needs the
             // filled rows to come first. One filled row must be row 1, two must be rows 1–2, and
             // three must be rows 1–3. Focus goes to the first blank row that breaks the order.
-            if (num == 5 || num == 4)
+            if (num == 5)
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901012, "品目信息不能全部为空！");
                 return false;
             }
-            else if (num == 3 && CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text))
+            else if (num == 4 && CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text))
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901029, "请按照顺序依此填写品目信息！");
                 TextBoxPMMC1.Focus();
                 return false;
             }
-            else if (num == 2 && (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC2.Text)))
+            else if (num == 3 && (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC2.Text)))
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901029, "请按照顺序依此填写品目信息！");
                 if (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text))
@@ -113,7 +113,7 @@ namespace Bussiness.Entity.invoice.synovex
                     return false;
                 }
             }
-            else if (num == 1 && (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC2.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC3.Text)))
+            else if (num == 2 && (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC2.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC3.Text)))
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901029, "请按照顺序依此填写品目信息！");
                 if (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text))
@@ -246,9 +246,9 @@ namespace Bussiness.Entity.invoice.synovex
         public override List<Model.WLFP_FPK_MX> SetFpkmxbyFpzlbmEx(List<Model.WLFP_FPK_MX> list)
         {
             int num = 0;
-            // Item records are built for rows 1 to 4, skipping blank or placeholder rows. num
+            // Item records are built for rows 1 to 5, skipping blank or placeholder rows. num
             // counts how many were added.
-            for (int i = 1; i <= 4; i++)
+            for (int i = 1; i <= 5; i++)
             {
                 TextBox TextBoxPMMCi = (TextBox)panelFp.Controls.Find("PMMC" + i, false)[0];
                 TextBox TextBoxAMTi = (TextBox)panelFp.Controls.Find("AMT" + i, false)[0];
@@ -627,7 +627,7 @@ namespace Bussiness.Entity.invoice.synovex
                         return;
                     }
                     else if (txt.Name.Substring(0, 2).Equals("DJ") ||
-                             txt.Name.Substring(0, 3).Equals("AMT") ||
+                             txt.Name.StartsWith("AMT") ||
                              txt.Name.Substring(0, 2).Equals("JE"))
                     {
                         // Any non-decimal entry in a price, quantity or amount field is reset to

@@ -102,7 +102,7 @@ namespace Bussiness.Entity.invoice.synovex
             if (IsNullForTextBox(WSPZH))
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901009, "请输入付款单位委托书号！");
-                EXTPROP4.Focus();
+                WSPZH.Focus();
                 return false;
             }
 
@@ -487,7 +487,7 @@ namespace Bussiness.Entity.invoice.synovex
                     if (lv.Location.X == FKFMC.Location.X && lv.Location.Y == FKFMC.Location.Y + 21 && lv.FocusedItem != null)
                     {
                         FPEvent.SetWLDWXX(info, panelFp, lv);
-                        EXTPROP4.Focus();
+                        WSPZH.Focus();
                     }
                     else
                     {

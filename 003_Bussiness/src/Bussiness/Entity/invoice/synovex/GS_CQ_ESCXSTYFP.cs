@@ -138,7 +138,7 @@ namespace Bussiness.Entity.invoice.synovex
             if (IsNullForTextBox(SKFZJLX))
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901011, "请输入转入地车辆管理所名称！");
-                HYMC.Focus();
+                SKFZJLX.Focus();
                 return false;
             }
             return true;
@@ -485,7 +485,7 @@ namespace Bussiness.Entity.invoice.synovex
                     // A reversed invoice is shown with negative tax and amount. The minus is added
                     // only when JE has none yet, so an amount that is already negative is not
                     // doubled. SE is prefixed on the strength of the JE test alone.
-                    if (IsCH(fpk.FPZT_DM))//发票状态代码
+                    if (fpk != null && IsCH(fpk.FPZT_DM))//发票状态代码
                     {
                         if (mx.JE.IndexOf("-") < 0)//金额
                         {

@@ -351,14 +351,14 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_KeyDown(object sender, KeyEventArgs e)
         {
-            // Any key pressed in the receipt date picker moves focus to the destination box, not
-            // only Enter.
+            // Enter in the receipt date picker moves on to the voyage box, as the Enter order
+            // below has it; other keys edit the date.
             if (sender.GetType().Name.Equals("DateTimePicker"))
             {
                 DateTimePicker dtp = (DateTimePicker)sender;
-                if (dtp.Name == "DtpSKHSJ")
+                if (dtp.Name == "DtpSKHSJ" && e.KeyValue == 13)
                 {
-                    JFD.Focus();
+                    YSGJ.Focus();
                     return;
                 }
             }
@@ -691,7 +691,7 @@ namespace Bussiness.Entity.invoice.synovex
             {
                 // The picker needs more than three columns in the focused item. Column 0 gives the
                 // item name and column 1 the item code.
-                if (lv == null || lv.Items.Count <= 0 || lv.FocusedItem.SubItems.Count <= 3)
+                if (lv == null || lv.Items.Count <= 0 || lv.FocusedItem == null || lv.FocusedItem.SubItems.Count <= 3)
                 {
                     return;
                 }
@@ -794,13 +794,12 @@ namespace Bussiness.Entity.invoice.synovex
                     {
                         if (fpk_mxsingle.JE.IndexOf("-") < 0)
                         {
-                            fpk_mxsingle.Sl = "-" + fpk_mxsingle.Sl;
+                            fpk_mxsingle.KXXZ = "-" + fpk_mxsingle.KXXZ;
                             fpk_mxsingle.JE = "-" + fpk_mxsingle.JE;
                         }
                     }
-                    // The box count is reloaded from Sl, not from KXXZ where SetFpkmxbyFpzlbmEx
-                    // writes it.
-                    panelFp.Controls.Find("AMT" + fpk_mxsingle.XH, false)[0].Text = fpk_mxsingle.Sl;
+                    // The box count is reloaded from KXXZ, where SetFpkmxbyFpzlbmEx writes it.
+                    panelFp.Controls.Find("AMT" + fpk_mxsingle.XH, false)[0].Text = fpk_mxsingle.KXXZ;
                     panelFp.Controls.Find("DJ" + fpk_mxsingle.XH, false)[0].Text = fpk_mxsingle.SL_1;
                     panelFp.Controls.Find("JE" + fpk_mxsingle.XH, false)[0].Text = fpk_mxsingle.JE;
                 }

@@ -159,9 +159,8 @@ namespace Bussiness.Entity.invoice.synovex
 
 
         /// <summary>
-        /// Builds a detail record only for an income row whose name is filled in. The expense item
-        /// in the same row rides along as JSXM/JE2. An expense item whose income name is empty
-        /// produces no record.
+        /// Builds a detail record for each row whose income or expense name is filled in. The
+        /// expense item in the same row rides along as JSXM/JE2.
         /// </summary>
         public override List<WLFP_FPK_MX> SetFpkmxbyFpzlbmEx(List<WLFP_FPK_MX> list)
         { 
@@ -173,7 +172,8 @@ namespace Bussiness.Entity.invoice.synovex
                 TextBox tbJe = (TextBox)panelFp.Controls.Find("JE" + m, false)[0];
                 TextBox tbXmje = (TextBox)panelFp.Controls.Find("XMJE" + m, false)[0];
 
-                if (tbPmmc.Text.Trim().Length != 0 && !tbPmmc.Text.Trim().Equals(CommonBLL.TISHI_请输入))
+                if ((tbPmmc.Text.Trim().Length != 0 && !tbPmmc.Text.Trim().Equals(CommonBLL.TISHI_请输入))
+                    || (tbXmmc.Text.Trim().Length != 0 && !tbXmmc.Text.Trim().Equals(CommonBLL.TISHI_请输入)))
                 {
                     // XH counts only the records actually emitted, so skipped rows leave no gap.
                     // With rows 1 and 3 filled, the records get XH "1" and "2", and on reload they
@@ -182,7 +182,7 @@ namespace Bussiness.Entity.invoice.synovex
                     WLFP_FPK_MX fpkmx = new WLFP_FPK_MX();
                     fpkmx.FP_DM = this.FP_DM.Text;
                     fpkmx.FPHM = this.FPHM.Text;
-                    fpkmx.PMMC = tbPmmc.Text;
+                    fpkmx.PMMC = tbPmmc.Text.Trim().Equals(CommonBLL.TISHI_请输入) ? CommonBLL.TISHI_NULL : tbPmmc.Text;
                     // Quantity and unit price are not used on this invoice, so both are set to the
                     // default number text.
                     fpkmx.Sl = CommonBLL.TISHI_STR_NUM2;
