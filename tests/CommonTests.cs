@@ -4,7 +4,9 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Common;
+using Common.customControl;
 using Xunit;
 
 namespace Tests
@@ -31,6 +33,42 @@ namespace Tests
             Assert.Equal("BJSM1", StringUtility.str_Chinese("北京商贸1"));
             Assert.True(StringUtility.ValiContainsStr(MyEnumType.HY_Arr, "道路货物运输"));
             Assert.False(StringUtility.ValiContainsStr(MyEnumType.HY_Arr, "道路"));
+        }
+
+        [Fact]
+        public void LayoutSavedAndLoadedAndNodesEdited()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "xml" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "fp.xml");
+            Panel panel = new Panel();
+            panel.Controls.Add(new TextBox { Name = "FKFMC" });
+            panel.Controls.Add(new ListView { Name = "mylv", MultiSelect = false });
+            panel.Controls.Add(new Label { Name = "lblTitle", Text = "标题" });
+            new MyXml(file).SaveControl(panel);
+            // 单选按钮没有 Tag 时保存失败，原来的票面文件保留
+            panel.Controls.Add(new RadioButton { Name = "rad1" });
+            new MyXml(file).SaveControl(panel);
+            Panel loaded = new Panel();
+            new MyXml(file).LoadCustomControl(loaded);
+            Assert.Equal(new[] { "FKFMC", "mylv", "lblTitle" }, new[] { loaded.Controls[0].Name, loaded.Controls[1].Name, loaded.Controls[2].Name });
+            Assert.Equal(3, loaded.Controls.Count);
+
+            File.WriteAllText(file, "<root><kpy kpybm=\"1\" zt=\"0\"/><kpy kpybm=\"1\" zt=\"0\"/><kpy kpybm=\"2\" zt=\"0\"/><kpy kpybm=\"1\" zt=\"0\"/></root>");
+            MyXml xml = new MyXml(file);
+            Assert.True(xml.SetXmlListNodeAttByNodeAtt("kpy", "zt", "1"));
+            Assert.True(xml.Delete("kpy", "", "", "kpybm", "1"));
+            Assert.Equal(new[] { "2" }, new MyXml(file).GetXmlNodeAttributesList("kpy", "kpybm"));
+            Assert.Equal(new[] { "1" }, new MyXml(file).GetXmlNodeAttributesList("kpy", "zt"));
+        }
+
+        [Fact]
+        public void NoticeRowMadeByTheDesignerLoads()
+        {
+            ucTzgg row = new ucTzgg { SFYD = "1", XXBT = "系统升级通知", XXFBRQ = "2026年12月13日" };
+            Ui.Host(row);
+            Assert.Equal("系统升级通知", Ui.Find<Label>(row, "lbltitle").Text);
+            Assert.Equal("【已读】", Ui.Find<Label>(row, "lblsfyd").Text);
         }
 
         [Fact]
@@ -83,6 +121,20 @@ namespace Tests
                 Assert.Contains("name=\"a.txt\" version=\"2\"", File.ReadAllText(Path.Combine(work, "Libinfo.xml")));
                 Assert.Equal("0", IniFile.ReadValue("common", "IsDownLoad", work + "/Version.ini"));
                 Assert.Equal("1", IniFile.ReadValue("common", "IsCopy", work + "/Version.ini"));
+
+                // 从别的目录启动、版本文件损坏：下载全部文件到程序目录下，重建版本文件
+                string other = work + "/other";
+                Directory.CreateDirectory(other);
+                File.WriteAllText(other + "/Libinfo.xml", "<filesinfo><file name=");
+                psi.Arguments = work + "/AutoUpdate.exe autoUpdate=true,autoClose=true";
+                psi.WorkingDirectory = other;
+                for (int i = 0; i < 3 && !File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")); i++)
+                {
+                    Process run = Process.Start(psi);
+                    if (!run.WaitForExit(60000)) run.Kill();
+                }
+                Assert.Equal("new /doc/b.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/b.txt")));
+                Assert.Contains("name=\"b.txt\" version=\"1\"", File.ReadAllText(other + "/Libinfo.xml"));
             }
             finally
             {

@@ -51,18 +51,45 @@ namespace Tests
             }
             Check(page, "txtYFpdm", "txtYFphm", new WLFP_FPK { FP_DM = "150001329999", FPHM = "99999999" });
             Assert.StartsWith("1002", Ui.Messages.Last());
+
+            // 只有金额没有单价的明细，红字发票明细为负的金额
+            WLFP_FPFL fl = new WLFP_FPFL { Fpzlbm = "90" };
+            BussBLL.GetFPDMHM(ref fl);
+            WLFP_FPK noPrice = new WLFP_FPK { FPZL_DM = "90", FP_DM = fl.Fpdm, FPHM = fl.Fphm, FKFMC = "冲红客户三", HYMC = "服务业", NSRSBH = info.Nsr_SBH,
+                FPZT_DM = "0", BCHDM = "", KPR = info.Nsr_BindName, KPRQ = DateTime.Now.ToString("yyyyMMddHHmmss") };
+            var lines = new System.Collections.Generic.List<WLFP_FPK_MX> { new WLFP_FPK_MX { XH = "1", PMMC = "服务费", Sl = "", DJ = "", JE = "70.00" } };
+            BussBLL.SaveFp(ref noPrice, ref lines);
+            AccessBLL.InsertFPK(noPrice, lines, 0);
+            Check(page, "txtYFpdm", "txtYFphm", noPrice);
+            string redDm = Ui.Find<ComboBox>(page, "cboxFpdm").Text, redHm = Ui.Find<TextBox>(page, "txtFphm").Text;
+            Ui.Click(page, "pboxCH_Click");
+            Assert.Equal("0发票冲红成功！", Ui.Messages.Last());
+            Assert.Equal("-70.00", AccessBLL.SelectFPMXByFPDMAndFPHM(redDm, redHm).Single().JE);
+
+            // 本机没有票面的发票种类：查看失败，不能冲红
+            WLFP_FPK other = new WLFP_FPK { FPZL_DM = "54", FP_DM = "150001320540", FPHM = "00000001", FKFMC = "其他种类", NSRSBH = info.Nsr_SBH, FPZT_DM = "0",
+                HJJE = "10.00", BCHDM = "", KPRQ = DateTime.Now.ToString("yyyyMMddHHmmss") };
+            AccessBLL.InsertFPK(other, new System.Collections.Generic.List<WLFP_FPK_MX> { new WLFP_FPK_MX { XH = "1", PMMC = "服务", DJ = "10", Sl = "1", JE = "10.00" } }, 0);
+            Check(page, "txtYFpdm", "txtYFphm", other);
+            Assert.Equal("发票查询发生异常", Ui.Messages.Last());
+            int shown = Ui.Messages.Count;
+            Ui.Click(page, "pboxCH_Click");
+            Assert.Equal(shown, Ui.Messages.Count);
         }
 
         [Fact]
         public void VoidIssuedInvoiceSetsStatusAndMonthlyTotal()
         {
-            WLFP_FPK fpk = TestEnv.Issue(info, "90", "作废客户", "250.00");
+            LoginInfo other = TestEnv.Login();
+            other.Nsr_BindName = "张三";
+            WLFP_FPK fpk = TestEnv.Issue(other, "90", "作废客户", "250.00");
             decimal month = AccessBLLTests.Month(info.Nsr_SBH, "ykpje");
             UserControlFPZF.UserControlFPZF page = new UserControlFPZF.UserControlFPZF(ref info, "已开发票作废") { Name = "已开发票作废" };
             Ui.Host(page);
             Check(page, "txtFpdm", "txtFphm", fpk);
             Assert.Equal("作废客户", Ui.Find<TextBox>(page, "FKFMC").Text);
             Assert.Equal(fpk.FPHM, Ui.Find<TextBox>(page, "FPHM").Text);
+            Assert.Equal("张三", Ui.Find<TextBox>(page, "KPR").Text);
             Ui.Click(page, "pboxZF_Click");
             Assert.Equal("作废成功！", Ui.Messages.Last());
             WLFP_FPK stored = AccessBLL.SelectFPKByFPDMAndFPHM(fpk.FP_DM, fpk.FPHM, info.Nsr_SBH);
@@ -81,10 +108,18 @@ namespace Tests
         [Fact]
         public void BlankVoidOfARangeMovesTheCurrentNumberPastIt()
         {
+            // 票种多于十种的盘也能打开；另一个空白作废页面选的票种不影响本页
+            info.Login_nsr_fpfl = info.Login_nsr_fpfl.Concat(info.Login_nsr_fpfl).ToArray();
             UserControlFPZF.UserControlKBFPZF page = new UserControlFPZF.UserControlKBFPZF(ref info, "空白发票作废");
-            Ui.Host(page);
+            Form host = Ui.Host(page);
             ComboBox kinds = Ui.Find<ComboBox>(page, "cboxFpzl");
             kinds.SelectedItem = AccessBLL.SelectFpjcByFpzlbm("51");
+            Ui.Pump();
+            UserControlFPZF.UserControlKBFPZF second = new UserControlFPZF.UserControlKBFPZF(ref info, "空白发票作废");
+            host.Controls.Add(second);
+            Ui.Pump();
+            Assert.Equal(info.Login_nsr_fpfl.Length, Ui.Find<ComboBox>(second, "cboxFpzl").Items.Count);
+            Ui.Find<ComboBox>(second, "cboxFpzl").SelectedItem = AccessBLL.SelectFpjcByFpzlbm("90");
             Ui.Pump();
             string start = Ui.Find<TextBox>(page, "txtFpqh").Text;
             Ui.Find<TextBox>(page, "txtfpzh").Text = (long.Parse(start) - 1).ToString("00000000");

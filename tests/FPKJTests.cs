@@ -65,8 +65,8 @@ namespace Tests
     
         [Theory]
         [InlineData("53", "100.00", "FKFMC=重庆甲公司", "PMMC1=货物", "AMT1=4", "DJ1=25")]
-        [InlineData("51", "30.00", "FKFMC=重庆乙公司", "PMMC1=餐饮", "AMT1=1", "DJ1=30")]
-        [InlineData("50", "80.00", "FKFMC=重庆丙公司", "WSPZH=TD001", "YSGJ=渝运1号", "ZHG=重庆港", "XHG=上海港", "JFD=上海", "PMMC1=运费", "JE1=80")]
+        [InlineData("51", "27.00", "FKFMC=重庆乙公司", "PMMC1=餐饮", "AMT1=1", "DJ1=30", "ZKL=10")]
+        [InlineData("50", "80.00", "FKFMC=重庆丙公司", "WSPZH=TD001", "YSGJ=渝运1号", "ZHG=重庆港", "XHG=上海港", "JFD=上海", "PMMC1=运费", "PM_DM1=000007", "JE1=80")]
         [InlineData("501", "100.00", "FKFMC=重庆丁公司", "PMMC1=代理费", "JE1=100")]
         [InlineData("56", "117000.00", "FKFMC=张三", "FKFZJHM=500101199001011234", "EXTPROP6=500101199001011234", "ZHG=轿车", "XHG=长安CS75", "JFD=重庆",
             "EXTPROP2=SJ001", "EXTPROP3=FDJ123456", "SWDJH=LS5A3ABE0KA000001", "SKFLXDH=023-61234567", "FKDWDZ=3100021109024500001",
@@ -82,12 +82,83 @@ namespace Tests
             {
                 Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
             }
+            // 折扣后的金额，大写与小写一致
+            Assert.Equal(CommonBLL.ToChineseMoney(decimal.Parse(hjje)), Ui.Find<TextBox>(page, "HJDX").Text);
             Ui.Click(page, "pboxKJ_Click");
             Assert.Contains("保存发票成功！", Ui.Messages);
             // 二手车发票的纳税人识别号是卖方的
             WLFP_FPK fpk = AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, fpzl == "55" ? "500101197003031234" : info.Nsr_SBH);
             Assert.Equal(fpzl, fpk.FPZL_DM);
             Assert.Equal(hjje, fpk.HJJE);
+            // 从品目列表选中的品目代码随明细保存
+            foreach (string f in fields.Where(f => f.StartsWith("PM_DM1=")))
+            {
+                Assert.Equal(f.Substring(7), AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm).First().PM_DM);
+            }
+        }
+
+        [Fact]
+        public void EveryFilledRowIsKeptAndEachRuleNamesItsField()
+        {
+            // 普通发票第5行品目、两行同名的新品目只存一次；选中的往来单位带出电话
+            int max;
+            int.TryParse(AccessBLL.GetMaXWldwbm(), out max);
+            AccessBLL.InsertWLDW(string.Format("{0:000000}", max + 1), "电话客户", "DHKH", "", "023-88886666", info.Nsr_SBH);
+            UserControlFPKJ.UserControlFPKJ page = Open("90");
+            string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
+            Ui.Type(page, "FKFMC", "电话客户");
+            ListView lv = Ui.Find<ListView>(page, "mylv");
+            lv.Items[0].Focused = true;
+            Ui.Click(page, "con_DoubleClick", lv);
+            Assert.Equal("023-88886666", Ui.Find<TextBox>(page, "FKFLXDH").Text);
+            for (int i = 1; i <= 5; i++)
+            {
+                Ui.Type(page, "PMMC" + i, i <= 2 ? "同名新品目" : "品目" + i);
+                Ui.Type(page, "AMT" + i, "1");
+                Ui.Type(page, "DJ" + i, "10");
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Contains("保存发票成功！", Ui.Messages);
+            Assert.Equal(5, AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm).Count);
+            Assert.Equal("50.00", AccessBLL.SelectFPKByFPDMAndFPHM(fpdm, fphm, info.Nsr_SBH).HJJE);
+            Assert.Single(AccessBLL.SelectPMXX(info.Nsr_SBH, "同名新品目").Rows);
+
+            // 代理业发票只填代理支出项目的一行也存为明细
+            page = Open("501");
+            fpdm = Ui.Find<TextBox>(page, "FP_DM").Text;
+            fphm = Ui.Find<TextBox>(page, "FPHM").Text;
+            foreach (string f in new[] { "FKFMC=重庆代理客户", "PMMC1=代理费", "JE1=100", "XMMC2=代付运费", "XMJE2=20" })
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Contains("保存发票成功！", Ui.Messages);
+            Assert.Contains(AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm), mx => mx.JSXM == "代付运费");
+
+            // 二手车发票缺转入地车辆管理所：提示并定位到该栏
+            page = Open("55");
+            foreach (string f in new[] { "FKFMC=李四", "FKFZJHM=500101198502021234", "FKDWDZ=重庆市江北区", "FKFLXDH=13800000000", "SKFMC=王五",
+                "SKFZJHM=500101197003031234", "SKDWDZ=重庆市渝北区", "SKFLXDH=13900000000", "YSGJ=渝A12345", "XHG=500001234567",
+                "EXTPROP6=轿车", "SWJG_DM=LS5A3ABE0KA000002", "JFD=长安", "HJJE=50000" })
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+            Ui.Click(page, "pboxKJ_Click");
+            Assert.Equal("请输入转入地车辆管理所名称！", Ui.Messages.Last());
+            Assert.True(Ui.Find<TextBox>(page, "SKFZJLX").Focused);
+        }
+
+        [Fact]
+        public void SingleKindWithAFreightIndustryOpensItsOwnLayout()
+        {
+            Model.WLFP_NSR_QX qx = info.Login_nsr_qx.First(q => q.FPZLBM == "90");
+            qx.HY_MC = new[] { "道路货物运输" };
+            info.Login_nsr_qx = new[] { qx };
+            UserControlFPKJ.UserControlFPKJ page = new UserControlFPKJ.UserControlFPKJ(ref info, "发票填开", "");
+            Ui.Host(page);
+            Assert.Empty(Ui.Messages);
+            Assert.Equal("90", UserControlFPKJ.UserControlFPKJ.MY_FPZLBM);
+            Assert.Single(page.Controls.Find("PMMC5", true));
         }
     
         [Fact]

@@ -20,7 +20,7 @@ namespace Tests
         /// <summary>
         /// 第三方开票软件：按 GBK 发一个请求，读回应答；等待时界面线程继续处理消息
         /// </summary>
-        private static string Send(string body, string encoding = "GBK")
+        private static string Send(string body, string encoding = "GBK", int pause = 0)
         {
             Encoding gbk = Encoding.GetEncoding("GB2312");
             Task<string> client = Task.Run(() =>
@@ -29,7 +29,10 @@ namespace Tests
                 {
                     NetworkStream stream = tcp.GetStream();
                     byte[] req = gbk.GetBytes("<?xml version=\"1.0\" encoding=\"" + encoding + "\"?><Service>" + body + "</Service>");
-                    stream.Write(req, 0, req.Length);
+                    // pause > 0：请求分两段到达
+                    stream.Write(req, 0, pause > 0 ? 40 : req.Length);
+                    System.Threading.Thread.Sleep(pause);
+                    if (pause > 0) stream.Write(req, 40, req.Length - 40);
                     MemoryStream reply = new MemoryStream();
                     stream.CopyTo(reply);
                     return gbk.GetString(reply.ToArray());
@@ -92,6 +95,14 @@ namespace Tests
             Assert.Contains("<Fpzl>53</Fpzl><Hysq><HysqMx>商业</HysqMx><HysqMx>道路货物运输</HysqMx>", qx);
             Assert.Contains("<Err_code>1000</Err_code>", Send("<Sid>SID99</Sid>"));
             Assert.Contains("<Err_code>1001</Err_code>", Send("<Sid>SID04</Sid>", "UTF-8"));
+            Assert.Contains("<Err_code>0000</Err_code>", Send("<Sid>SID04</Sid>", "GBK", 300));
+            // 客户端发了半个请求就断开：服务继续接受下一个客户端
+            using (TcpClient dropped = new TcpClient("127.0.0.1", 9527))
+            {
+                dropped.GetStream().Write(new byte[] { 60, 63, 120 }, 0, 3);
+                dropped.LingerState = new LingerOption(true, 0);
+            }
+            Assert.Contains("<Err_code>0000</Err_code>", Send("<Sid>SID04</Sid>"));
 
             // 保持与金税盘的连接：定时发送 SID12
             MethodInfo sendJsp = page.GetType().GetMethod("SendJSP", BindingFlags.NonPublic | BindingFlags.Instance);
