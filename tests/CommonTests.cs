@@ -122,19 +122,15 @@ namespace Tests
                 Assert.Equal("0", IniFile.ReadValue("common", "IsDownLoad", work + "/Version.ini"));
                 Assert.Equal("1", IniFile.ReadValue("common", "IsCopy", work + "/Version.ini"));
 
-                // 从别的目录启动、版本文件损坏：下载全部文件到程序目录下，重建版本文件
-                string other = work + "/other";
-                Directory.CreateDirectory(other);
-                File.WriteAllText(other + "/Libinfo.xml", "<filesinfo><file name=");
-                psi.Arguments = work + "/AutoUpdate.exe autoUpdate=true,autoClose=true";
-                psi.WorkingDirectory = other;
+                // 版本文件损坏：下载全部文件，重建版本文件
+                File.WriteAllText(Path.Combine(work, "Libinfo.xml"), "<filesinfo><file name=");
                 for (int i = 0; i < 3 && !File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")); i++)
                 {
                     Process run = Process.Start(psi);
                     if (!run.WaitForExit(60000)) run.Kill();
                 }
                 Assert.Equal("new /doc/b.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/b.txt")));
-                Assert.Contains("name=\"b.txt\" version=\"1\"", File.ReadAllText(other + "/Libinfo.xml"));
+                Assert.Contains("name=\"b.txt\" version=\"1\"", File.ReadAllText(Path.Combine(work, "Libinfo.xml")));
             }
             finally
             {

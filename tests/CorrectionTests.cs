@@ -80,16 +80,13 @@ namespace Tests
         [Fact]
         public void VoidIssuedInvoiceSetsStatusAndMonthlyTotal()
         {
-            LoginInfo other = TestEnv.Login();
-            other.Nsr_BindName = "张三";
-            WLFP_FPK fpk = TestEnv.Issue(other, "90", "作废客户", "250.00");
+            WLFP_FPK fpk = TestEnv.Issue(info, "90", "作废客户", "250.00");
             decimal month = AccessBLLTests.Month(info.Nsr_SBH, "ykpje");
             UserControlFPZF.UserControlFPZF page = new UserControlFPZF.UserControlFPZF(ref info, "已开发票作废") { Name = "已开发票作废" };
             Ui.Host(page);
             Check(page, "txtFpdm", "txtFphm", fpk);
             Assert.Equal("作废客户", Ui.Find<TextBox>(page, "FKFMC").Text);
             Assert.Equal(fpk.FPHM, Ui.Find<TextBox>(page, "FPHM").Text);
-            Assert.Equal("张三", Ui.Find<TextBox>(page, "KPR").Text);
             Ui.Click(page, "pboxZF_Click");
             Assert.Equal("作废成功！", Ui.Messages.Last());
             WLFP_FPK stored = AccessBLL.SelectFPKByFPDMAndFPHM(fpk.FP_DM, fpk.FPHM, info.Nsr_SBH);

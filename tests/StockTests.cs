@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Bussiness;
+using BussinessTool;
 using Model;
 using Model.login;
 using UserControlFPGL;
@@ -88,6 +89,17 @@ namespace Tests
             Assert.Empty(Ui.Messages);
             DataGridView grid = Ui.Find<DataGridView>(page, "dataGridView1");
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[1].Value == "150001320531");
+            // 读入第二卷普通发票后，遗失登记选中第一个代码时显示的是它自己的起号
+            TestEnv.Issue(info, "90", "读入后客户", "10.00");
+            UserControlFPKJ.UserControlFPYSSH lost = new UserControlFPKJ.UserControlFPYSSH(info);
+            page.FindForm().Controls.Add(lost);
+            lost.BringToFront();
+            Ui.Pump();
+            Ui.Click(lost, "btnNext_Click");
+            Ui.Find<ComboBox>(lost, "cboxFpzl").SelectedItem = AccessBLL.SelectFpjcByFpzlbm("90");
+            Ui.Pump();
+            Assert.Equal(2, Ui.Find<ComboBox>(lost, "cboxFpdm").Items.Count);
+            Assert.Equal(BussBLL.getFPCL().First(s => s[1] == Ui.Find<ComboBox>(lost, "cboxFpdm").Text)[3], Ui.Find<TextBox>(lost, "txtFpqh").Text);
             Ui.Click(page, "btnNetworkReadFp_Click");
             Assert.Equal("3002没有可读入的发票", Ui.Messages.Last());
             info.Server_Zt = "0";
