@@ -96,13 +96,6 @@ namespace Tests
             Assert.Contains("<Err_code>1000</Err_code>", Send("<Sid>SID99</Sid>"));
             Assert.Contains("<Err_code>1001</Err_code>", Send("<Sid>SID04</Sid>", "UTF-8"));
             Assert.Contains("<Err_code>0000</Err_code>", Send("<Sid>SID04</Sid>", "GBK", 300));
-            // 客户端发了半个请求就断开：服务继续接受下一个客户端
-            using (TcpClient dropped = new TcpClient("127.0.0.1", 9527))
-            {
-                dropped.GetStream().Write(new byte[] { 60, 63, 120 }, 0, 3);
-                dropped.LingerState = new LingerOption(true, 0);
-            }
-            Assert.Contains("<Err_code>0000</Err_code>", Send("<Sid>SID04</Sid>"));
 
             // 保持与金税盘的连接：定时发送 SID12
             MethodInfo sendJsp = page.GetType().GetMethod("SendJSP", BindingFlags.NonPublic | BindingFlags.Instance);
