@@ -53,13 +53,7 @@ namespace Tests
             Assert.StartsWith("1002", Ui.Messages.Last());
 
             // 只有金额没有单价的明细，红字发票明细为负的金额
-            WLFP_FPFL fl = new WLFP_FPFL { Fpzlbm = "90" };
-            BussBLL.GetFPDMHM(ref fl);
-            WLFP_FPK noPrice = new WLFP_FPK { FPZL_DM = "90", FP_DM = fl.Fpdm, FPHM = fl.Fphm, FKFMC = "冲红客户三", HYMC = "服务业", NSRSBH = info.Nsr_SBH,
-                FPZT_DM = "0", BCHDM = "", KPR = info.Nsr_BindName, KPRQ = DateTime.Now.ToString("yyyyMMddHHmmss") };
-            var lines = new System.Collections.Generic.List<WLFP_FPK_MX> { new WLFP_FPK_MX { XH = "1", PMMC = "服务费", Sl = "", DJ = "", JE = "70.00" } };
-            BussBLL.SaveFp(ref noPrice, ref lines);
-            AccessBLL.InsertFPK(noPrice, lines, 0);
+            WLFP_FPK noPrice = TestEnv.Issue(info, "90", "冲红客户三", "70.00", "");
             Check(page, "txtYFpdm", "txtYFphm", noPrice);
             string redDm = Ui.Find<ComboBox>(page, "cboxFpdm").Text, redHm = Ui.Find<TextBox>(page, "txtFphm").Text;
             Ui.Click(page, "pboxCH_Click");

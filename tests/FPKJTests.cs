@@ -25,6 +25,17 @@ namespace Tests
             return page;
         }
 
+        /// <summary>
+        /// 按"栏目=内容"逐栏输入
+        /// </summary>
+        private static void Fill(Control page, params string[] fields)
+        {
+            foreach (string f in fields)
+            {
+                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<FPZLControl> FindTiles(Control c)
         {
             foreach (Control child in c.Controls)
@@ -78,10 +89,7 @@ namespace Tests
         {
             UserControlFPKJ.UserControlFPKJ page = Open(fpzl);
             string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
-            foreach (string f in fields)
-            {
-                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
-            }
+            Fill(page, fields);
             Ui.Click(page, "pboxKJ_Click");
             Assert.Contains("保存发票成功！", Ui.Messages);
             // 二手车发票的纳税人识别号是卖方的
@@ -124,22 +132,16 @@ namespace Tests
             page = Open("501");
             fpdm = Ui.Find<TextBox>(page, "FP_DM").Text;
             fphm = Ui.Find<TextBox>(page, "FPHM").Text;
-            foreach (string f in new[] { "FKFMC=重庆代理客户", "PMMC1=代理费", "JE1=100", "XMMC2=代付运费", "XMJE2=20" })
-            {
-                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
-            }
+            Fill(page, "FKFMC=重庆代理客户", "PMMC1=代理费", "JE1=100", "XMMC2=代付运费", "XMJE2=20");
             Ui.Click(page, "pboxKJ_Click");
             Assert.Contains("保存发票成功！", Ui.Messages);
             Assert.Contains(AccessBLL.SelectFPMXByFPDMAndFPHM(fpdm, fphm), mx => mx.JSXM == "代付运费");
 
             // 二手车发票缺转入地车辆管理所：提示并定位到该栏
             page = Open("55");
-            foreach (string f in new[] { "FKFMC=李四", "FKFZJHM=500101198502021234", "FKDWDZ=重庆市江北区", "FKFLXDH=13800000000", "SKFMC=王五",
+            Fill(page, "FKFMC=李四", "FKFZJHM=500101198502021234", "FKDWDZ=重庆市江北区", "FKFLXDH=13800000000", "SKFMC=王五",
                 "SKFZJHM=500101197003031234", "SKDWDZ=重庆市渝北区", "SKFLXDH=13900000000", "YSGJ=渝A12345", "XHG=500001234567",
-                "EXTPROP6=轿车", "SWJG_DM=LS5A3ABE0KA000002", "JFD=长安", "HJJE=50000" })
-            {
-                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
-            }
+                "EXTPROP6=轿车", "SWJG_DM=LS5A3ABE0KA000002", "JFD=长安", "HJJE=50000");
             Ui.Click(page, "pboxKJ_Click");
             Assert.Equal("请输入转入地车辆管理所名称！", Ui.Messages.Last());
             Assert.True(Ui.Find<TextBox>(page, "SKFZJLX").Focused);
@@ -166,11 +168,8 @@ namespace Tests
             Ui.Pump();
             Assert.Equal(2, page.Controls.Find("rad1", true).Length + page.Controls.Find("rad2", true).Length);
             string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
-            foreach (string f in new[] { "FKFMC=重庆收货公司", "FKFZJHM=500103000000002", "JFD=重庆发货公司", "WSPZH=500103000000003",
-                "XHG=重庆-成都", "YSGJ=货车渝B12345", "SHKHSJ=10吨", "PMMC1=运输费", "AMT1=1", "DJ1=800" })
-            {
-                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
-            }
+            Fill(page, "FKFMC=重庆收货公司", "FKFZJHM=500103000000002", "JFD=重庆发货公司", "WSPZH=500103000000003",
+                "XHG=重庆-成都", "YSGJ=货车渝B12345", "SHKHSJ=10吨", "PMMC1=运输费", "AMT1=1", "DJ1=800");
             Ui.Click(page, "pboxKJ_Click");
             Assert.Equal("请选择受票方！", Ui.Messages.Last());
             Ui.Find<RadioButton>(page, "rad1").Checked = true;
@@ -187,10 +186,7 @@ namespace Tests
         public void SupplementaryEntryUploadsAndStores()
         {
             UserControlFPKJ.UserControlFPKJ page = Open("90", true);
-            foreach (string f in new[] { "FP_DM=150001320777", "FPHM=00000077", "FKFMC=补录客户", "PMMC1=补录服务", "AMT1=1", "DJ1=60" })
-            {
-                Ui.Type(page, f.Split('=')[0], f.Split('=')[1]);
-            }
+            Fill(page, "FP_DM=150001320777", "FPHM=00000077", "FKFMC=补录客户", "PMMC1=补录服务", "AMT1=1", "DJ1=60");
             Ui.Click(page, "pboxKJ_Click");
             Assert.Equal("请输入税控码！", Ui.Messages.Last());
             Ui.Find<TextBox>(page, "JYM").Text = "12345678901234567890";

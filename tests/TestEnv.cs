@@ -44,15 +44,15 @@ namespace Tests
         }
     
         /// <summary>
-        /// 开具一张发票并保存到本地，如发票填开页面所做
+        /// 开具一张发票并保存到本地，如发票填开页面所做；dj 为明细单价，不给时与金额相同
         /// </summary>
-        public static WLFP_FPK Issue(LoginInfo info, string fpzl, string buyer, string amount)
+        public static WLFP_FPK Issue(LoginInfo info, string fpzl, string buyer, string amount, string dj = null)
         {
             WLFP_FPFL fl = new WLFP_FPFL { Fpzlbm = fpzl };
             BussBLL.GetFPDMHM(ref fl);
             WLFP_FPK fpk = new WLFP_FPK { FPZL_DM = fpzl, FP_DM = fl.Fpdm, FPHM = fl.Fphm, FKFMC = buyer, HYMC = "服务业", NSRSBH = info.Nsr_SBH,
                 FPZT_DM = "0", BCHDM = "", KPR = info.Nsr_BindName, KPRQ = DateTime.Now.ToString("yyyyMMddHHmmss") };
-            List<WLFP_FPK_MX> mx = new List<WLFP_FPK_MX> { new WLFP_FPK_MX { FP_DM = fl.Fpdm, FPHM = fl.Fphm, XH = "1", PMMC = "服务费", Sl = "1", DJ = amount, JE = amount } };
+            List<WLFP_FPK_MX> mx = new List<WLFP_FPK_MX> { new WLFP_FPK_MX { FP_DM = fl.Fpdm, FPHM = fl.Fphm, XH = "1", PMMC = "服务费", Sl = "1", DJ = dj ?? amount, JE = amount } };
             BussBLL.SaveFp(ref fpk, ref mx);
             AccessBLL.InsertFPK(fpk, mx, 0);
             return fpk;

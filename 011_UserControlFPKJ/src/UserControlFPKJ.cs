@@ -1159,7 +1159,9 @@ namespace UserControlFPKJ
                     int fphmnew2 = BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 0);
 
                     if (fphmnew2 > 0)
-                    BussinessTool.CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 1001, "补录成功！");
+                    {
+                        BussinessTool.CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 1001, "补录成功！");
+                    }
                 }
                 else
                 {

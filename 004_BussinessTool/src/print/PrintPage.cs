@@ -146,7 +146,9 @@ namespace BussinessTool.print
                             else
                             {
                                 // Other document numbers are printed as they are.
-                                e.Graphics.DrawString(tb.Text, new Font(font, size), Brushes.Black, x + Convert.ToInt32(node.Attributes["x"].Value), y + Convert.ToInt32(node.Attributes["y"].Value));
+                                int tb_x = Convert.ToInt32(node.Attributes["x"].Value);
+                                int ty = Convert.ToInt32(node.Attributes["y"].Value);
+                                e.Graphics.DrawString(tb.Text, new Font(font, size), Brushes.Black, x + tb_x, y + ty);
                             }
                         }
                         else
