@@ -109,13 +109,18 @@ namespace Tests
                 psi.UseShellExecute = false;
                 psi.EnvironmentVariables["MONO_IOMAP"] = "all";
                 // The updater sets its labels from its worker thread; Mono's X11 driver now and
-                // then crashes or hangs on that, so a run that ends, or is ended after 60 s,
-                // without the file is tried again.
-                for (int i = 0; i < 3 && !File.Exists(Path.Combine(work, "gswlfptp/doc/a.txt")); i++)
+                // then crashes or hangs on that (a hung run may leave a file half written), so a
+                // run that does not end cleanly within 60 s is tried again.
+                void Update()
                 {
-                    Process run = Process.Start(psi);
-                    if (!run.WaitForExit(60000)) run.Kill();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Process run = Process.Start(psi);
+                        if (run.WaitForExit(60000) && run.ExitCode == 0) return;
+                        if (!run.HasExited) run.Kill();
+                    }
                 }
+                Update();
                 Assert.Equal("new /doc/a.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/a.txt")));
                 Assert.False(File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")));
                 Assert.Contains("name=\"a.txt\" version=\"2\"", File.ReadAllText(Path.Combine(work, "Libinfo.xml")));
@@ -124,11 +129,7 @@ namespace Tests
 
                 // 版本文件损坏：下载全部文件，重建版本文件
                 File.WriteAllText(Path.Combine(work, "Libinfo.xml"), "<filesinfo><file name=");
-                for (int i = 0; i < 3 && !File.Exists(Path.Combine(work, "gswlfptp/doc/b.txt")); i++)
-                {
-                    Process run = Process.Start(psi);
-                    if (!run.WaitForExit(60000)) run.Kill();
-                }
+                Update();
                 Assert.Equal("new /doc/b.txt", File.ReadAllText(Path.Combine(work, "gswlfptp/doc/b.txt")));
                 Assert.Contains("name=\"b.txt\" version=\"1\"", File.ReadAllText(Path.Combine(work, "Libinfo.xml")));
             }

@@ -117,8 +117,14 @@ namespace Tests
             lv.Items[0].Focused = true;
             Ui.Click(page, "con_DoubleClick", lv);
             Assert.Equal("023-88886666", Ui.Find<TextBox>(page, "FKFLXDH").Text);
-            for (int i = 1; i <= 5; i++)
+            for (int i = 5; i >= 1; i--)
             {
+                // 第1行空着时仍要求按顺序填写
+                if (i == 1)
+                {
+                    Ui.Click(page, "pboxKJ_Click");
+                    Assert.Equal("请按照顺序依此填写品目信息！", Ui.Messages.Last());
+                }
                 Ui.Type(page, "PMMC" + i, "品目" + i);
                 Ui.Type(page, "AMT" + i, "1");
                 Ui.Type(page, "DJ" + i, "10");

@@ -86,8 +86,9 @@ namespace Bussiness.Entity.invoice.synovex
             TextBox TextBoxPMMC5 = (TextBox)panelFp.Controls.Find("PMMC5", false)[0];
 
             // num is the count of blank rows among those checked. Each branch below needs the
-            // filled rows to come first. One filled row must be row 1, two must be rows 1–2, and
-            // three must be rows 1–3. Focus goes to the first blank row that breaks the order.
+            // filled rows to come first. One filled row must be row 1, two must be rows 1–2,
+            // three rows 1–3 and four rows 1–4. Focus goes to the first blank row that breaks the
+            // order.
             if (num == 5)
             {
                 CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901012, "品目信息不能全部为空！");
@@ -130,6 +131,18 @@ namespace Bussiness.Entity.invoice.synovex
                 {
                     TextBoxPMMC3.Focus();
                     return false;
+                }
+            }
+            else if (num == 1 && (CommonBLL.IsNull_PMMC(TextBoxPMMC1.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC2.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC3.Text) || CommonBLL.IsNull_PMMC(TextBoxPMMC4.Text)))
+            {
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 901029, "请按照顺序依此填写品目信息！");
+                foreach (TextBox TextBoxPMMCi in new[] { TextBoxPMMC1, TextBoxPMMC2, TextBoxPMMC3, TextBoxPMMC4 })
+                {
+                    if (CommonBLL.IsNull_PMMC(TextBoxPMMCi.Text))
+                    {
+                        TextBoxPMMCi.Focus();
+                        return false;
+                    }
                 }
             }
             if (!IsXTWCH)
