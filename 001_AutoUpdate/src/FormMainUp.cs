@@ -14,7 +14,6 @@ namespace AutoUpdate
 {
     public class FormMainUp : Form
     {
-        // Fields
         private System.Collections.ArrayList downloadfilename;
         private System.Collections.ArrayList downloadrelpath;
         private System.Collections.ArrayList downloadversion;
@@ -55,7 +54,6 @@ namespace AutoUpdate
         private XmlDocument doc = new XmlDocument();
         private System.ComponentModel.IContainer components;
 
-        // Methods
         public FormMainUp(string args)
         {
             if (!Directory.Exists(LoadToDir)) Directory.CreateDirectory(LoadToDir);
@@ -145,7 +143,7 @@ namespace AutoUpdate
                 downloadfilename = new ArrayList();
                 downloadrelpath = new ArrayList();
                 downloadversion = new ArrayList();
-                bool flag = false;
+                bool found = false;
                 this.downloadfilename.Clear();
                 this.downloadrelpath.Clear();
                 this.downloadversion.Clear();
@@ -162,12 +160,12 @@ namespace AutoUpdate
                 {
                     for (int i = 0; i < this.remoteLI.Count; i++)
                     {
-                        flag = false;
+                        found = false;
                         for (int j = 0; j < this.localLI.Count; j++)
                         {
                             if (this.localLI.name[j] == this.remoteLI.name[i])
                             {
-                                flag = true;
+                                found = true;
                                 if (this.localLI.version[j] != this.remoteLI.version[i])
                                 {
                                     this.downloadfilename.Add(this.remoteLI.name[i]);
@@ -177,7 +175,7 @@ namespace AutoUpdate
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!found)
                         {
                             this.downloadfilename.Add(this.remoteLI.name[i]);
                             this.downloadrelpath.Add(this.remoteLI.relpath[i]);
@@ -196,15 +194,15 @@ namespace AutoUpdate
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, this.label3.Text);
                     this.button_upd.Enabled = true;
                     this.pboUpdate.Enabled = true;
-                    int num2 = this.downnum - this.m_ndownCount;
+                    int failCount = this.downnum - this.m_ndownCount;
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, "创建Version.ini文件");
                     if (File.Exists(Application.StartupPath + @"\Version.ini")) { File.Delete(Application.StartupPath + @"\Version.ini"); }
-                    WritePrivateProfileString("common", "IsDownLoad", num2 == 0 ? "0" : "1", Application.StartupPath + @"\Version.ini");
+                    WritePrivateProfileString("common", "IsDownLoad", failCount == 0 ? "0" : "1", Application.StartupPath + @"\Version.ini");
                     WritePrivateProfileString("common", "IsCopy", "1", Application.StartupPath + @"\Version.ini");
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, "Version.ini文件创建成功");
                     if (!this.m_bDownSucc)
                     {
-                        MessageBox.Show(this.m_ndownCount.ToString() + "个文件已更新, 有" + num2.ToString() + "个文件更新失败。", "更新信息", MessageBoxButtons.OK);
+                        MessageBox.Show(this.m_ndownCount.ToString() + "个文件已更新, 有" + failCount.ToString() + "个文件更新失败。", "更新信息", MessageBoxButtons.OK);
                     }
                 }
                 else
@@ -229,14 +227,12 @@ namespace AutoUpdate
 
         private void downloadfile(string fromURL, System.Collections.ArrayList file, System.Collections.ArrayList relativepath)
         {
-            int num = this.downnum;
+            int total = this.downnum;
             string fileSource = "";
-            new DirectoryInfo(".");
             this.progressBar1.Minimum = 0;
             this.progressBar1.Maximum = this.downnum;
             this.progressBar1.Step = 1;
             WebClient client = new WebClient();
-            string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             try
             {
                 xmldocLibInfo = new XmlDocument();
@@ -256,32 +252,32 @@ namespace AutoUpdate
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, "Libinfo.xml文件装载失败！");
                     this.xmldocLibInfo.LoadXml(@"<?xml version=""1.0"" encoding=""utf-8"" ?><filesinfo></filesinfo>");
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < total; i++)
                 {
-                    int num3 = i + 1;
+                    int fileNo = i + 1;
                     try
                     {
-                        this.DownLoadCount = num3;
-                        this.label2.Text = "正在下载文件: " + @file[i];
-                        fileSource = fromURL + (string)relativepath[i] + @"/" + @file[i];
-                        if (!IsInsideFolder(Application.StartupPath + LoadToDir1, Application.StartupPath + LoadToDir1 + (string)relativepath[i] + "/" + @file[i])
-                            || !IsInsideFolder(@".\" + LoadToDir1, @".\" + LoadToDir1 + relativepath[i] + @"\" + @file[i]))
+                        this.DownLoadCount = fileNo;
+                        this.label2.Text = "正在下载文件: " + file[i];
+                        fileSource = fromURL + (string)relativepath[i] + @"/" + file[i];
+                        if (!IsInsideFolder(Application.StartupPath + LoadToDir1, Application.StartupPath + LoadToDir1 + (string)relativepath[i] + "/" + file[i])
+                            || !IsInsideFolder(@".\" + LoadToDir1, @".\" + LoadToDir1 + relativepath[i] + @"\" + file[i]))
                         {
-                            this.listBox_down_result.Items.Add(@file[i] + " 下载失败. 文件路径无效.");
+                            this.listBox_down_result.Items.Add(file[i] + " 下载失败. 文件路径无效.");
                             this.listBox_down_result.SelectedIndex = this.listBox_down_result.Items.Count - 1;
                             this.m_bDownSucc = false;
-                            System_Log.WriteLog(System_Log.LogType.AutoUpdate, @file[i] + " 下载失败. 文件路径无效.");
+                            System_Log.WriteLog(System_Log.LogType.AutoUpdate, file[i] + " 下载失败. 文件路径无效.");
                             continue;
                         }
                         if (!Directory.Exists(Application.StartupPath + LoadToDir1 + (string)relativepath[i]))
                         {
                             Directory.CreateDirectory(Application.StartupPath + LoadToDir1 + (string)relativepath[i]);
                         }
-                        this.localDir = LoadToDir1 + relativepath[i] + "/" + @file[i];
+                        this.localDir = LoadToDir1 + relativepath[i] + "/" + file[i];
                         client.DownloadFile(fileSource, Application.StartupPath + this.localDir);
-                        this.UpdateLibInfo((string)@file[i], (string)relativepath[i], (string)downloadversion[i]);
+                        this.UpdateLibInfo((string)file[i], (string)relativepath[i], (string)downloadversion[i]);
                         this.m_ndownCount++;
-                        this.listBox_down_result.Items.Add(@file[i] + " 下载成功.总大小为:" + FileSize(Application.StartupPath + localDir));
+                        this.listBox_down_result.Items.Add(file[i] + " 下载成功.总大小为:" + FileSize(Application.StartupPath + localDir));
                         this.listBox_down_result.SelectedIndex = this.listBox_down_result.Items.Count - 1;
                     }
                     catch (LoadFileException)
@@ -290,24 +286,24 @@ namespace AutoUpdate
                     }
                     catch (WebException)
                     {
-                        this.listBox_down_result.Items.Add(@file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
+                        this.listBox_down_result.Items.Add(file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
                         this.listBox_down_result.SelectedIndex = this.listBox_down_result.Items.Count - 1;
                         this.m_bDownSucc = false;
-                        System_Log.WriteLog(System_Log.LogType.File, @file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
+                        System_Log.WriteLog(System_Log.LogType.File, file[i] + " 下载失败. 远程服务器返回错误:该文件在\"" + relativepath[i] + "\"中未找到.");
                         continue;
                     }
                     catch (Exception)
                     {
-                        this.listBox_down_result.Items.Add(@file[i] + " 下载失败. 用户无权限修改或覆盖此文件.");
+                        this.listBox_down_result.Items.Add(file[i] + " 下载失败. 用户无权限修改或覆盖此文件.");
                         this.listBox_down_result.SelectedIndex = this.listBox_down_result.Items.Count - 1;
                         this.m_bDownSucc = false;
-                        System_Log.WriteLog(System_Log.LogType.AutoUpdate, @file[i] + " 下载失败. 用户无权限修改或覆盖此文件.");
+                        System_Log.WriteLog(System_Log.LogType.AutoUpdate, file[i] + " 下载失败. 用户无权限修改或覆盖此文件.");
                         continue;
                     }
                     finally
                     {
                         this.progressBar1.PerformStep();
-                        this.label4.Text = "当前进度:" + num3.ToString() + "/" + num.ToString();
+                        this.label4.Text = "当前进度:" + fileNo.ToString() + "/" + total.ToString();
                     }
                 }
             }
@@ -337,20 +333,20 @@ namespace AutoUpdate
         {
             string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string strPID = "";
-            bool flag = false;
+            bool pidMatched = false;
             XmlTextReader reader = null;
             try
             {
                 reader = new XmlTextReader(baseDirectory + "Config.xml");
                 while (reader.Read())
                 {
-                    string str2;
+                    string attrName;
                     if (((reader.NodeType == XmlNodeType.Element) && (reader.Name == "Projects")) && reader.HasAttributes)
                     {
                         while (reader.MoveToNextAttribute())
                         {
-                            str2 = reader.Name;
-                            if ((str2 != null) && (String.IsInterned(str2) == "DEFAULTID"))
+                            attrName = reader.Name;
+                            if (attrName == "DEFAULTID")
                             {
                                 strPID = reader.Value;
                             }
@@ -360,21 +356,20 @@ namespace AutoUpdate
                     {
                         while (reader.MoveToNextAttribute())
                         {
-                            str2 = reader.Name;
-                            if (str2 != null)
+                            attrName = reader.Name;
+                            if (attrName != null)
                             {
-                                str2 = String.IsInterned(str2);
-                                if (str2 == "PID")
+                                if (attrName == "PID")
                                 {
                                     if (reader.Value == strPID)
                                     {
-                                        flag = true;
+                                        pidMatched = true;
                                     }
                                 }
-                                else if ((str2 == "UPDATEURL") && flag)
+                                else if ((attrName == "UPDATEURL") && pidMatched)
                                 {
                                     this.strURL = reader.Value;
-                                    flag = false;
+                                    pidMatched = false;
                                 }
                             }
                         }
@@ -423,33 +418,32 @@ namespace AutoUpdate
                 document.Load(strFile);
                 XmlNodeList list = document.DocumentElement.SelectNodes("file");
                 libinfo.init(list.Count);
-                int num = 0;
+                int fileIndex = 0;
                 while (reader.Read())
                 {
-                    string str;
+                    string attrName;
                     if ((reader.NodeType == XmlNodeType.Element) && (reader.Name == "file") && reader.HasAttributes)
                     {
                         while (reader.MoveToNextAttribute())
                         {
-                            str = reader.Name;
-                            if (str != null)
+                            attrName = reader.Name;
+                            if (attrName != null)
                             {
-                                str = String.IsInterned(str);
-                                if (str == "name")
+                                if (attrName == "name")
                                 {
-                                    libinfo.name[num] = reader.Value;
+                                    libinfo.name[fileIndex] = reader.Value;
                                 }
-                                else if (str == "version")
+                                else if (attrName == "version")
                                 {
-                                    libinfo.version[num] = reader.Value;
+                                    libinfo.version[fileIndex] = reader.Value;
                                 }
-                                else if (str == "relpath")
+                                else if (attrName == "relpath")
                                 {
-                                    libinfo.relpath[num] = reader.Value;
+                                    libinfo.relpath[fileIndex] = reader.Value;
                                 }
                             }
                         }
-                        num++;
+                        fileIndex++;
                     }
                 }
             }
@@ -516,8 +510,7 @@ namespace AutoUpdate
                 System_Log.WriteLog(System_Log.LogType.AutoUpdate, (m_bGetAll? "没有在本地找到Libinfo.xml，将下载服务器所有文件" : "读取Libinfo.xml完成"));
                 System_Log.WriteLog(System_Log.LogType.AutoUpdate, "加载远程服务器libinfo.xml");
                 RemoteRead();
-                bool temp = m_bDownErr||m_bReadErr;
-                if (!(temp))
+                if (!(m_bDownErr||m_bReadErr))
                 {
                     System_Log.WriteLog(System_Log.LogType.AutoUpdate, "下载开始");
                     Download();
@@ -608,14 +601,14 @@ namespace AutoUpdate
         {
             if (sender.GetType().Name.Equals("PictureBox"))
             {
-                PictureBox lbl = (PictureBox)sender;
-                if (lbl.Name == "pboxClose")
+                PictureBox pbox = (PictureBox)sender;
+                if (pbox.Name == "pboxClose")
                 {
-                    lbl.BackgroundImage = Properties.Resources.an_xgb1;
+                    pbox.BackgroundImage = Properties.Resources.an_xgb1;
                 }
-                else if (lbl.Name == "pboUpdate")
+                else if (pbox.Name == "pboUpdate")
                 {
-                    lbl.BackgroundImage = Properties.Resources.an_jcgx1;
+                    pbox.BackgroundImage = Properties.Resources.an_jcgx1;
                 }
             }
         }
@@ -624,16 +617,14 @@ namespace AutoUpdate
         {
             if (sender.GetType().Name.Equals("PictureBox"))
             {
-                PictureBox lbl = (PictureBox)sender;
-                if (lbl.Name == "pboxClose")
+                PictureBox pbox = (PictureBox)sender;
+                if (pbox.Name == "pboxClose")
                 {
-                    Image image = Properties.Resources.an_xgb2;
-                    lbl.BackgroundImage = image;
+                    pbox.BackgroundImage = Properties.Resources.an_xgb2;
                 }
-                if (lbl.Name == "pboUpdate")
+                if (pbox.Name == "pboUpdate")
                 {
-                    Image image = Properties.Resources.an_jcgx2;
-                    lbl.BackgroundImage = image;
+                    pbox.BackgroundImage = Properties.Resources.an_jcgx2;
                 }
             }
         }
@@ -777,7 +768,6 @@ namespace AutoUpdate
         #endregion 
         public class LoadFileException : ApplicationException
         {
-            // Methods
             public LoadFileException()
             {
             }
