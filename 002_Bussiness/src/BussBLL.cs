@@ -703,13 +703,13 @@ namespace Bussiness
                     // children than count, the indexing throws. If it has fewer, the trailing
                     // entries stay null.
                     WLFP_NSR_QX[] list = new WLFP_NSR_QX[count];
-                    WLFP_FPFL[] list1 = new WLFP_FPFL[count];
+                    WLFP_FPFL[] fpflList = new WLFP_FPFL[count];
                     int i = 0;
                     foreach (XmlNode node in en.ChildNodes)
                     {
                         Common.System_Log.WriteLog(node.Name);
                         WLFP_NSR_QX model = new WLFP_NSR_QX();
-                        WLFP_FPFL model1 = new WLFP_FPFL();
+                        WLFP_FPFL fpfl = new WLFP_FPFL();
                         // A child without a Fpzl element leaves both models with no kind code, but
                         // they are still stored.
                         foreach (XmlNode n in node.ChildNodes)
@@ -719,7 +719,7 @@ namespace Bussiness
                                 //发票种类
                                 case "Fpzl":
                                     model.FPZLBM = n.InnerText;
-                                    model1.Fpzlbm = n.InnerText;
+                                    fpfl.Fpzlbm = n.InnerText;
                                     break;
                                 //定期开票限额
                                 case "Dzkpxe":
@@ -762,18 +762,18 @@ namespace Bussiness
                                         j++;
                                     }
                                     model.HY_MC = hy;
-                                    model1.Hymc = hy;
+                                    fpfl.Hymc = hy;
                                     break;
                             }
                         }
                         list[i] = model;
-                        list1[i] = model1;
+                        fpflList[i] = fpfl;
                         i++;
                     }                    
                     // Both lists are replaced only after every entry has parsed. A failure
                     // part-way leaves the previous lists on tinfo.
                     tinfo.Login_nsr_qx = list;
-                    tinfo.Login_nsr_fpfl = list1;
+                    tinfo.Login_nsr_fpfl = fpflList;
                 }
 
                 /// <summary>
@@ -1070,14 +1070,14 @@ namespace Bussiness
                             // Stock fields are taken by position, not by name, so their meaning
                             // depends on the device's element order. A sixth field would overflow
                             // the five-slot array, and the query then fails as a whole.
-                            string[] str = new string[5];
+                            string[] fields = new string[5];
                             int i = 0;
                             foreach (XmlNode n in node)
                             {
-                                str[i] = n.InnerText;
+                                fields[i] = n.InnerText;
                                 i++;
                             }
-                            list.Add(str);
+                            list.Add(fields);
                         }
                        
                     }
@@ -1176,7 +1176,7 @@ namespace Bussiness
                                         // range arrays do not share storage. Each pair holds the
                                         // start value from the first child and the end value from
                                         // the last child.
-                                        string[] str = new string[2];
+                                        string[] range = new string[2];
                                         switch (m.Name)
                                         {
                                             case "Fpzlbm":
@@ -1184,31 +1184,31 @@ namespace Bussiness
                                                 break;
                                             case "Zczs":
                                                 //开始份数
-                                                str[0] = m.FirstChild.InnerText;
+                                                range[0] = m.FirstChild.InnerText;
                                                 //结束份数
-                                                str[1] = m.LastChild.InnerText;
-                                                kx.Zczs = str;
+                                                range[1] = m.LastChild.InnerText;
+                                                kx.Zczs = range;
                                                 break;
                                             case "Zcfs":
                                                 //开始份数
-                                                str[0] = m.FirstChild.InnerText;
+                                                range[0] = m.FirstChild.InnerText;
                                                 //结束份数
-                                                str[1] = m.LastChild.InnerText;
-                                                kx.Zcfs = str;
+                                                range[1] = m.LastChild.InnerText;
+                                                kx.Zcfs = range;
                                                 break;
                                             case "Zfzs":
                                                 //开始份数
-                                                str[0] = m.FirstChild.InnerText;
+                                                range[0] = m.FirstChild.InnerText;
                                                 //结束份数
-                                                str[1] = m.LastChild.InnerText;
-                                                kx.Zfzs = str;
+                                                range[1] = m.LastChild.InnerText;
+                                                kx.Zfzs = range;
                                                 break;
                                             case "Zffs":
                                                 //开始份数
-                                                str[0] = m.FirstChild.InnerText;
+                                                range[0] = m.FirstChild.InnerText;
                                                 //结束份数
-                                                str[1] = m.LastChild.InnerText;
-                                                kx.Zffs = str;
+                                                range[1] = m.LastChild.InnerText;
+                                                kx.Zffs = range;
                                                 break;
                                         }
                                     }                                  
@@ -1240,11 +1240,11 @@ namespace Bussiness
                         InterfaceInvoke(sid, xmlDoc);
 
                         retXml = XmlInterface.CreatXml(comInterface.OutMsg);
-                        string temp = checkReturn(retXml);
-                        if (temp != "")
+                        string err = checkReturn(retXml);
+                        if (err != "")
                         {
-                            Common.System_Log.WriteLog("【金税盘】保存发票失败：" + temp);
-                            return temp;
+                            Common.System_Log.WriteLog("【金税盘】保存发票失败：" + err);
+                            return err;
                         }
 
                         XmlNodeList list = retXml.GetElementsByTagName(sid);
