@@ -53,18 +53,18 @@ namespace BussinessTool.print
         /// <summary>
         /// 补打卷票（00104）
         /// </summary>
-        private void printByFPDMLB00104(PrintPageEventArgs e, PrintDocument doc, WLFP_FPK fpk, List<WLFP_FPK_MX> list, Panel panel, MyXml xmlprint, MyXml print)
+        private void printByFPDMLB00104(PrintPageEventArgs e, PrintDocument doc, WLFP_FPK fpk, List<WLFP_FPK_MX> list, Panel panel, MyXml xmltype, MyXml xmlprint)
         {
             try
             {
                 // These page offsets from the 00104 print entry are added to every node's own x/y,
                 // so the whole form can be shifted without editing each field.
-                int x = Convert.ToInt32(print.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "x"));
-                int y = Convert.ToInt32(print.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "y"));
-                string font = print.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "font");
-                float size = Convert.ToSingle(print.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "size"));
+                int x = Convert.ToInt32(xmlprint.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "x"));
+                int y = Convert.ToInt32(xmlprint.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "y"));
+                string font = xmlprint.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "font");
+                float size = Convert.ToSingle(xmlprint.SelectXmlNodeAttributesValueByAttributes("print", "fpdmlb", "00104", "size"));
 
-                foreach (XmlNode node in xmlprint.doc.DocumentElement.ChildNodes)
+                foreach (XmlNode node in xmltype.doc.DocumentElement.ChildNodes)
                 {
                     // Every node must carry Visible, type, x and y attributes. Convert and the
                     // indexer throw when one is absent, and the catch rethrows.
