@@ -49,13 +49,13 @@ namespace Bussiness
             // here returns null, so callers must check the result before using it.
             switch (fpzlbm)
             {
-                case "53":
+                case MyEnumType.FPZLBM_3联:
                     return new GS_CQ_53(p, l, fpzlbm);
-                case "50":
+                case MyEnumType.FPZLBM_特殊发票:
                     return new DS_CQ_YSY(p, l, fpzlbm);
-                case "51":
+                case MyEnumType.FPZLBM_卷式:
                     return new DS_CQ_JP(p, l, fpzlbm);
-               case "90":
+               case MyEnumType.FPZLBM_普打190:
                     return new GS_CQ_90(p, l, fpzlbm);
                 // Codes 501 and 502 share one entity class. The code itself is passed on, so the
                 // class can still tell them apart.
@@ -63,9 +63,9 @@ namespace Bussiness
                     return new GS_CQ_JCKDLY(p, l, fpzlbm);
                 case "502":
                     return new GS_CQ_JCKDLY(p, l, fpzlbm);
-                case "56":
+                case MyEnumType.FPZLBM_JDCXSTYFP:
                     return new GS_CQ_JDCXSTYFP(p, l, fpzlbm);
-                case "55":
+                case MyEnumType.FPZLBM_ESCXSTYFP:
                     return new GS_CQ_ESCXSTYFP(p, l, fpzlbm);
                 default:
                     return null;
@@ -85,7 +85,7 @@ namespace Bussiness
             // Only kind "53" has an industry-specific variant. It is chosen when hymc appears in
             // MyEnumType.HY_Arr. Every other kind and industry falls through to CreatFP, including
             // a null result for unknown codes.
-            if (fpzlbm.Equals("53") &&  StringUtility.ValiContainsStr(MyEnumType.HY_Arr,hymc))
+            if (fpzlbm.Equals(MyEnumType.FPZLBM_3联) &&  StringUtility.ValiContainsStr(MyEnumType.HY_Arr,hymc))
             {
                 return new GS_CQ_53_DLHWYS(p, l, fpzlbm);
             }
@@ -1357,7 +1357,7 @@ namespace Bussiness
                     // For kind 53 in one of the HY_Arr industries, the buyer name and number
                     // elements carry the payer and payee address fields, and the delivery time is
                     // sent empty.
-                    if (fpk.FPZL_DM.Equals("53") && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, fpk.HYMC))
+                    if (fpk.FPZL_DM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, fpk.HYMC))
                     {
                         shkhsj = "";
                         tfkfmc = fpk.FKDWDZ;
@@ -1401,7 +1401,7 @@ namespace Bussiness
                     // delivery time from extended properties. It also overwrites those fields on
                     // fpk itself, so a second call with the same object sees the values already
                     // remapped.
-                    if (fpk.FPZL_DM == "56")
+                    if (fpk.FPZL_DM == MyEnumType.FPZLBM_JDCXSTYFP)
                     {
                         tfkfsbh = fpk.EXTPROP6;
                         fpk.Khyh = fpk.EXTPROP4;
@@ -1429,7 +1429,7 @@ namespace Bussiness
                     }
                     // Kind 55 maps its own set of fields. Khyh and Khzh on fpk are overwritten
                     // from EXTPROP4 and EXTPROP5.
-                    if (fpk.FPZL_DM == "55")
+                    if (fpk.FPZL_DM == MyEnumType.FPZLBM_ESCXSTYFP)
                     {
                         CLLX = fpk.EXTPROP6;
                         CLSBDH = fpk.SWJG_DM;
@@ -1693,7 +1693,7 @@ namespace Bussiness
                     // detail lines.
                     pmxxNode.RemoveAll();
                     // Vehicle invoices (55 and 56) are sent without detail lines.
-                    if (fpk.FPZL_DM != "55" && fpk.FPZL_DM != "56")
+                    if (fpk.FPZL_DM != MyEnumType.FPZLBM_ESCXSTYFP && fpk.FPZL_DM != MyEnumType.FPZLBM_JDCXSTYFP)
                     {
                         // Detail lines are written in list order. Xh comes from the model and is
                         // not renumbered here.
@@ -2054,7 +2054,7 @@ namespace Bussiness
                         string shkhsj = fpk.SHKHSJ;
                         string tfkfmc = fpk.FKFMC;
                         string tfkfsbh = fpk.FKFSBH;
-                        if (fpk.FPZL_DM.Equals("53") && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, fpk.HYMC))
+                        if (fpk.FPZL_DM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, fpk.HYMC))
                         {
                             shkhsj = "";
                             tfkfmc = fpk.FKDWDZ;
@@ -2100,7 +2100,7 @@ namespace Bussiness
                         // The remark is sent empty unless the kind is 56, even when fpk.BZ is set.
                         string bz = "";
 
-                        if (fpk.FPZL_DM == "56")
+                        if (fpk.FPZL_DM == MyEnumType.FPZLBM_JDCXSTYFP)
                         {
                             tfkfsbh = fpk.EXTPROP6;
                             fpk.Khyh = fpk.EXTPROP4;
@@ -2125,7 +2125,7 @@ namespace Bussiness
                         }
 
 
-                        if (fpk.FPZL_DM == "55")
+                        if (fpk.FPZL_DM == MyEnumType.FPZLBM_ESCXSTYFP)
                         {
                             CLLX = fpk.EXTPROP6;
                             ClSBDH = fpk.SWJG_DM;
@@ -2405,7 +2405,7 @@ namespace Bussiness
                         // The template must contain Pmxx here as well. Without it this throws, and
                         // the catch returns the exception message.
                         pmxxNode.RemoveAll();
-                        if (fpk.FPZL_DM != "55" && fpk.FPZL_DM != "56")
+                        if (fpk.FPZL_DM != MyEnumType.FPZLBM_ESCXSTYFP && fpk.FPZL_DM != MyEnumType.FPZLBM_JDCXSTYFP)
                         {
                             foreach (WLFP_FPK_MX model in mxlist)
                             {
@@ -2632,7 +2632,7 @@ namespace Bussiness
                             if (child.Name == "FpsqxxMx")
                             {
                                 //获取发票种类
-                                if (child.SelectSingleNode("Fpzl").InnerText.Trim() == "56")
+                                if (child.SelectSingleNode("Fpzl").InnerText.Trim() == MyEnumType.FPZLBM_JDCXSTYFP)
                                 {
                                     Hy = child.SelectSingleNode("Hysq/HysqMx").InnerText;
                                     break;

@@ -265,7 +265,7 @@ namespace BLL.InvoiceBusiness
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_Enter", null);
             // Every event handler acts only for invoice kind "51". For any other kind, all events
             // on this form do nothing.
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
            
 
@@ -329,7 +329,7 @@ namespace BLL.InvoiceBusiness
         public override void MyEvent_Leave(Object sender, EventArgs e)
         {
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_Leave", null);
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
               
                     if (sender.GetType().Name.Equals("TextBox"))
@@ -394,7 +394,7 @@ namespace BLL.InvoiceBusiness
         public override void MyEvent_KeyDown(Object sender, KeyEventArgs e)
         {
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_KeyDown", null);
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
                    if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -575,7 +575,7 @@ namespace BLL.InvoiceBusiness
         public override void MyEvent_TextChanged(Object sender, EventArgs e)
         {
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_TextChanged", null);
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
                    if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -728,7 +728,7 @@ namespace BLL.InvoiceBusiness
         public override void MyEvent_SelectedIndexChanged(Object sender, EventArgs e)
         {
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_SelectedIndexChanged", null);
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
                 if (sender.GetType().Name.Equals("ComboBox"))
                 {
@@ -768,7 +768,7 @@ namespace BLL.InvoiceBusiness
         public override void MyEvent_DoubleClick(Object sender, EventArgs e)
         {
             System_Log.WriteLog(Common.System_Log.LogType.DEBUG, "MyEvent_DoubleClick", null);
-            if (MY_FPZLBM == "51")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_卷式)
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {

@@ -192,7 +192,7 @@ namespace Bussiness.Entity.invoice
                 // Only for invoice types "53", "51" and "90": the panel must contain a TextBox
                 // named ZKE, which is right-aligned and prefilled with "-". For these types a
                 // missing ZKE aborts all the bindings below.
-                if (fpzlbm == "53" || fpzlbm == "51" || fpzlbm == "90")
+                if (fpzlbm == MyEnumType.FPZLBM_3联 || fpzlbm == MyEnumType.FPZLBM_卷式 || fpzlbm == MyEnumType.FPZLBM_普打190)
                 {
                     TextBox txbzk = (TextBox)panelFp.Controls.Find("ZKE", false)[0];
                     txbzk.TextAlign = HorizontalAlignment.Right;
@@ -747,7 +747,7 @@ namespace Bussiness.Entity.invoice
             fpk.HY_DM = CommonBLL.SetTISHIString(HY_DM.Text);
             // For invoice type "53" the industry name is taken from info.selectedHy as is. For
             // other types it is taken from the HYMC box.
-            if (fpk.FPZL_DM == "53")
+            if (fpk.FPZL_DM == MyEnumType.FPZLBM_3联)
                 fpk.HYMC = info.selectedHy;
             else
                 fpk.HYMC = CommonBLL.SetTISHIString(HYMC.Text);

@@ -306,7 +306,7 @@ namespace Bussiness.Entity.invoice
             {
                 if (lv != null && lv.Items.Count > 0)
                 {
-                    if (fpzlbm.Equals("53") || fpzlbm.Equals("51") || fpzlbm.Equals("90"))
+                    if (fpzlbm.Equals(MyEnumType.FPZLBM_3联) || fpzlbm.Equals(MyEnumType.FPZLBM_卷式) || fpzlbm.Equals(MyEnumType.FPZLBM_普打190))
                     {
                         for (int i = 1; i <= 5; i++)
                         {
@@ -381,7 +381,7 @@ namespace Bussiness.Entity.invoice
         {
             try
             {
-                if (fpzlbm.Equals("53") || fpzlbm.Equals("51") || fpzlbm.Equals("90"))
+                if (fpzlbm.Equals(MyEnumType.FPZLBM_3联) || fpzlbm.Equals(MyEnumType.FPZLBM_卷式) || fpzlbm.Equals(MyEnumType.FPZLBM_普打190))
                 {
                     for (int i = 1; i <= 5; i++)
                     {

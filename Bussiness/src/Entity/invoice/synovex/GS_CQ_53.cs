@@ -245,7 +245,7 @@ namespace Bussiness.Entity.invoice.synovex
         public override void MyEvent_Enter(object sender, EventArgs e)
         {
             // Every handler in this class acts only when the form's invoice type code is "53".
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -289,7 +289,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_Leave(object sender, EventArgs e)
         {
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -355,7 +355,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_KeyDown(object sender, KeyEventArgs e)
         {
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -516,7 +516,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_TextChanged(object sender, EventArgs e)
         {
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -692,7 +692,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("ComboBox"))
                 {
@@ -723,7 +723,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_DoubleClick(object sender, EventArgs e)
         {
-            if (this.MY_FPZLBM == "53")
+            if (this.MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {

@@ -354,7 +354,7 @@ namespace Bussiness.Entity.invoice.synovex
         public override void MyEvent_Enter(Object sender, EventArgs e)
         {
 
-            if (MY_FPZLBM == "53")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -406,7 +406,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件参数</param>
         public override void MyEvent_Leave(Object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "53")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -471,7 +471,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_KeyDown(Object sender, KeyEventArgs e)
         {
-            if (MY_FPZLBM == "53")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -630,7 +630,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_TextChanged(Object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "53") 
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联) 
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -778,7 +778,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_SelectedIndexChanged(Object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "53")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("ComboBox"))
                 {
@@ -808,7 +808,7 @@ namespace Bussiness.Entity.invoice.synovex
 
         public override void MyEvent_DoubleClick(Object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "53")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {

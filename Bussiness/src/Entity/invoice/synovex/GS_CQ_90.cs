@@ -349,7 +349,7 @@ namespace Bussiness.Entity.invoice.synovex
         {
             // All handlers below act only for invoice type code "90". For other codes they do
             // nothing.
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -404,7 +404,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件</param>
         public override void MyEvent_Leave(object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -468,7 +468,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件</param>
         public override void MyEvent_KeyDown(object sender, KeyEventArgs e)
         {
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -624,7 +624,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件</param>
         public override void MyEvent_TextChanged(object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
@@ -789,7 +789,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件</param>
         public override void MyEvent_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("ComboBox"))
                 {
@@ -830,7 +830,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// <param name="e">事件</param>
         public override void MyEvent_DoubleClick(object sender, EventArgs e)
         {
-            if (MY_FPZLBM == "90")
+            if (MY_FPZLBM == MyEnumType.FPZLBM_普打190)
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {
