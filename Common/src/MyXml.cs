@@ -241,7 +241,7 @@ namespace Common
                     new_fpdm.Text = "150001323040";
                     // Codes are compared as exact strings. Any code other than "53" gets the red
                     // bold font, including "90", where the box is hidden anyway.
-                    if (!fpzlbm.Equals("53"))
+                    if (!fpzlbm.Equals(MyEnumType.FPZLBM_3联))
                     {
                         new_fpdm.ForeColor = Color.Red;
                         new_fpdm.Font = new Font("宋体", 12, FontStyle.Bold);
@@ -249,11 +249,11 @@ namespace Common
 
                     // For "90" and "53", FP_DM becomes editable. For "90", NEW_FPDM also stays
                     // invisible, while JDFPDM is still hidden at line 220.
-                    if (fpzlbm.Equals("90")||fpzlbm.Equals("53"))
+                    if (fpzlbm.Equals(MyEnumType.FPZLBM_普打190)||fpzlbm.Equals(MyEnumType.FPZLBM_3联))
                     {
                         FP_DM.ReadOnly = false;
                     }
-                    if (fpzlbm.Equals("90"))
+                    if (fpzlbm.Equals(MyEnumType.FPZLBM_普打190))
                     {
                         new_fpdm.Visible = false;
                     }
