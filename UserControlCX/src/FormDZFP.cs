@@ -34,7 +34,7 @@ namespace UserControlCX
         {
             // Code "53" with HYMC listed in HY_Arr reads the template from attribute "uurl1";
             // every other case uses "uurl".
-            if (fpk.FPZL_DM.Equals("53") && StringUtility.ValiContainsStr(Common.MyEnumType.HY_Arr, fpk.HYMC))
+            if (fpk.FPZL_DM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(Common.MyEnumType.HY_Arr, fpk.HYMC))
             {
                 MyXml _usercontrol = new MyXml(Common.MyEnumType.xmlUserControl);
                 xml = new MyXml(_usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "发票补打", "bm", fpk.FPZL_DM, "uurl1"));
