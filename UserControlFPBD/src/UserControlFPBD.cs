@@ -31,7 +31,7 @@ namespace UserControlFPBD
         public static readonly string TISHI_NUM2_STR = "0.00";
         public static readonly Decimal TISHI_NUM2 = 0M;
         private static readonly Encoding encoding = Encoding.Default;
-        public static string MY_FPZLBM = "51";
+        public static string MY_FPZLBM = MyEnumType.FPZLBM_卷式;
         private static string MY_FPZLNAME = "发票补打";
         /// <summary>
         /// Static, so one instance is shared by every instance of this control.
@@ -192,7 +192,7 @@ namespace UserControlFPBD
                 // Type "53" whose industry name is in MyEnumType.HY_Arr reads its layout path from
                 // the "uurl1" attribute; every other type reads "dyurl". Both look up the node
                 // whose name equals this control's Name.
-                if (MY_FPZLBM.Equals("53") && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
+                if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
                 {
                     Common.MyXml _xml = new Common.MyXml(Common.MyEnumType.xmlUserControl);
                     xml = new MyXml(_xml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1"));
