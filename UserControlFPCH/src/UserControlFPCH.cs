@@ -28,7 +28,7 @@ namespace UserControlFPCH
         /// Static, so every instance shares it. InitPage overwrites it with the type of the loaded
         /// invoice, and that value then drives layout selection and the per-type branches below.
         /// </summary>
-        public static string MY_FPZLBM = "50";
+        public static string MY_FPZLBM = MyEnumType.FPZLBM_特殊发票;
 
         private static readonly System.Text.Encoding encoding = System.Text.Encoding.Default;
         private static LoginInfo info;
@@ -247,7 +247,7 @@ namespace UserControlFPCH
                 panelFp.Controls.Clear(); 
                 //加载发票视图界面
 
-                if (UserControlFPCH.MY_FPZLBM.Equals("53") && Common.StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
+                if (UserControlFPCH.MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联) && Common.StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
                 { 
                     xml = new MyXml(new MyXml(MyEnumType.xmlUserControl).SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", UserControlFPCH.MY_FPZLBM, "uurl1")); 
                 }
@@ -364,7 +364,7 @@ namespace UserControlFPCH
                 panelFp.Controls.Find("EXTPROP4", false)[0].Text = TISHI_SPACE; panelFp.Controls.Find("EXTPROP5", false)[0].Text = TISHI_SPACE;
                 
                 //判断发票种类并加载发票FPK文本框
-                if (MY_FPZLBM == "53")
+                if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
                 {
                     TextBox fkfmc = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                     TextBox operators = (TextBox)panelFp.Controls.Find("BZ", false)[0];
@@ -384,7 +384,7 @@ namespace UserControlFPCH
         {
             try{
                 //判断发票种类并加载发票FPK文本框
-                if (MY_FPZLBM == "53")
+                if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
                 {
                     for (int i = 1; i <= 5; ++i)
                     {
@@ -396,7 +396,7 @@ namespace UserControlFPCH
                         TextBox pm_dm = (TextBox)panelFp.Controls.Find("PM_DM" + i, false)[0]; pm_dm.Text = TISHI_SPACE;
                     }
                 }
-                else if(MY_FPZLBM == "51")
+                else if(MY_FPZLBM == MyEnumType.FPZLBM_卷式)
                 {
                     panelFp.Controls.Find("JE", false)[0].Text = BussinessTool.CommonBLL.TISHI_NULL;
                     panelFp.Controls.Find("JLDWMC", false)[0].Text = BussinessTool.CommonBLL.TISHI_NULL;
@@ -541,7 +541,7 @@ namespace UserControlFPCH
         {
             try{
                 //判断发票种类并加载发票FPKMX文本框
-                if (MY_FPZLBM == "53")
+                if (MY_FPZLBM == MyEnumType.FPZLBM_3联)
                 {
                     // Rows are matched to controls by item.XH, so XH must be 1–5 for the Find to
                     // succeed.
@@ -553,7 +553,7 @@ namespace UserControlFPCH
                         panelFp.Controls.Find("JE" + item.XH, false)[0].Text = item.JE;
                     }
                 }
-                else if(MY_FPZLBM == "51")
+                else if(MY_FPZLBM == MyEnumType.FPZLBM_卷式)
                 {
                     // Type "51" shows only the first line. An empty list throws and the method
                     // returns false.
