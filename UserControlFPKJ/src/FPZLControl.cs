@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Common;
 
 namespace UserControlFPKJ
 {
@@ -11,7 +12,7 @@ namespace UserControlFPKJ
     public class FPZLControl : Control
     {
         //当前发票种类编码
-        private string fpzlbm = "53";
+        private string fpzlbm = MyEnumType.FPZLBM_3联;
         //当前发票种类名称
         private string fpzlmc = "重庆市国家税务局通用机打发票";
         

@@ -69,7 +69,7 @@ namespace UserControlFPKJ
             fpzl0.Fpdm = "150001320230";
             fpzl0.Fphm = "01000000";
             fpzl0.Fpbl = info.Blbz;
-            fpzl0.Fpzlbm = "51";
+            fpzl0.Fpzlbm = MyEnumType.FPZLBM_卷式;
             fpzl0.Fpzlmc = "重庆国家税务局通用机打发票(卷式)";
             // Default tiles sit in rows 0 to 5 at y = 0, 65, 130, and so on. Each tile is 58 high,
             // leaving a 7-pixel gap between rows.
@@ -83,7 +83,7 @@ namespace UserControlFPKJ
             fpzl00.BackColor = System.Drawing.Color.LightSteelBlue;
             fpzl00.Fpdm = "150001320230";
             fpzl00.Fphm = "01000000";
-            fpzl00.Fpzlbm = "53";
+            fpzl00.Fpzlbm = MyEnumType.FPZLBM_3联;
             fpzl00.Fpbl = info.Blbz;
             fpzl00.Fpzlmc = "重庆国家税务局通用机打发票三联210";
             fpzl00.Location = new System.Drawing.Point(0, (controls + 1) * 65);
@@ -102,7 +102,7 @@ namespace UserControlFPKJ
             fpzl1.Cursor = System.Windows.Forms.Cursors.Hand;
             fpzl1.Fpdm = "150001320230";
             fpzl1.Fphm = "01000000";
-            fpzl1.Fpzlbm = "90";
+            fpzl1.Fpzlbm = MyEnumType.FPZLBM_普打190;
             fpzl1.Fpbl = info.Blbz;
             fpzl1.Fpzlmc = "重庆国家税务局通用机打发票三联190";
             fpzl1.Location = new System.Drawing.Point(0, (controls + 2) * 65);
@@ -116,7 +116,7 @@ namespace UserControlFPKJ
             fpzl2.Fpdm = "150001320230";
             fpzl2.Fphm = "01000000";
             fpzl2.Fpbl = info.Blbz;
-            fpzl2.Fpzlbm = "50";
+            fpzl2.Fpzlbm = MyEnumType.FPZLBM_特殊发票;
             fpzl2.Fpzlmc = "重庆国家税务局通用机打发票特殊四联";
             fpzl2.Location = new System.Drawing.Point(0, (controls+3) * 65);
             fpzl2.Padding = new System.Windows.Forms.Padding(0);
@@ -131,7 +131,7 @@ namespace UserControlFPKJ
             fpzl4.Fpdm = "150001320230";
             fpzl4.Fphm = "01000000";
             fpzl4.Fpbl = info.Blbz;
-            fpzl4.Fpzlbm = "56";
+            fpzl4.Fpzlbm = MyEnumType.FPZLBM_JDCXSTYFP;
             fpzl4.Fpzlmc = "机动车销售统一发票";
             fpzl4.Size = new System.Drawing.Size(450, 58);
             fpzl4.Location = new System.Drawing.Point(0, (controls + 4) * 65);
@@ -146,7 +146,7 @@ namespace UserControlFPKJ
             fpzl5.Fpdm = "150001320230";
             fpzl5.Fphm = "01000000";
             fpzl5.Fpbl = info.Blbz;
-            fpzl5.Fpzlbm = "55";
+            fpzl5.Fpzlbm = MyEnumType.FPZLBM_ESCXSTYFP;
             fpzl5.Fpzlmc = "二手车销售统一发票";
             fpzl5.Size = new System.Drawing.Size(450, 58);
             fpzl5.Location = new System.Drawing.Point(0, (controls + 5) * 65);

@@ -198,7 +198,7 @@ namespace UserControlFPKJ
 
             for (int j = 0; j < qx_array.Length; j++)
             {
-                if (qx_array[j].FPZLBM == "53" && MY_FPZLBM == "53")
+                if (qx_array[j].FPZLBM == MyEnumType.FPZLBM_3联 && MY_FPZLBM == MyEnumType.FPZLBM_3联)
                 {
                     i = j; break;
                 }
@@ -223,7 +223,7 @@ namespace UserControlFPKJ
 
                 // The uurl1 layout is chosen at load time only for a single type-53 permission that
                 // has exactly one industry, and that industry is in HY_Arr.
-                if (MY_FPZLBM == "53" && info.Login_nsr_qx.Length == 1 && info.Login_nsr_qx[0].HY_MC.Length ==1 && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, info.Login_nsr_qx[0].HY_MC[0]))
+                if (MY_FPZLBM == MyEnumType.FPZLBM_3联 && info.Login_nsr_qx.Length == 1 && info.Login_nsr_qx[0].HY_MC.Length ==1 && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, info.Login_nsr_qx[0].HY_MC[0]))
                 {
                     //情况VA：普票行业相关发票，走详细界面
                     url = mxml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1");
@@ -537,7 +537,7 @@ namespace UserControlFPKJ
                 #region 如果是53发票
                 // The industry logic applies only to type 53. The invoice object has already
                 // handled the change at this point.
-                if (!MY_FPZLBM.Equals("53"))
+                if (!MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联))
                 {
                     return;
                 }
@@ -677,7 +677,7 @@ namespace UserControlFPKJ
 
                 #region 动态加载功能按钮等
 
-                if (MY_FPZLBM.Equals("51"))
+                if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_卷式))
                 {
 
 
@@ -722,7 +722,7 @@ namespace UserControlFPKJ
             Control jdhyfl = panelFp.Controls.Find("JDHYFL", false)[0];
             // The detailed layout (uurl1) is used only for type 53 when the current industry is in
             // HY_Arr. Every other case uses uurl.
-            if (MY_FPZLBM.Equals("53") && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, jdhyfl.Text))
+            if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, jdhyfl.Text))
             {
                 //情况VA：普票行业相关发票，走详细界面
                 MyXml mxml = new MyXml(MyEnumType.xmlUserControl);
@@ -763,7 +763,7 @@ namespace UserControlFPKJ
 
             #region 动态加载功能按钮等
 
-            if (MY_FPZLBM.Equals("51"))
+            if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_卷式))
             {
 
                 PicLoad.LoadControlImg("mimg/gj_fd1.png", this.pboxLoadInterface, pboxLoadInterface.BackColor, info.SysSkinPath, false);
@@ -1213,7 +1213,7 @@ namespace UserControlFPKJ
                 PictureBox pbox = (PictureBox)sender;
                 // Zoom only applies to type 51, the same type for which InitPage and
                 // LoadInterfaceByHy show this button.
-                if (!MY_FPZLBM.Equals("51"))
+                if (!MY_FPZLBM.Equals(MyEnumType.FPZLBM_卷式))
                     return;
                 if (fdsxbz.Equals("0"))
                 {
