@@ -48,7 +48,7 @@ namespace UserControlFPZF
         /// Invoice type code. It is static and replaced by the type of each invoice that is looked
         /// up.
         /// </summary>
-        public static string MY_FPZLBM = "51";
+        public static string MY_FPZLBM = MyEnumType.FPZLBM_卷式;
         /// <summary>
         /// Login context, used for the skin path, the taxpayer number and the name of the user who
         /// voids.
@@ -158,7 +158,7 @@ namespace UserControlFPZF
                 MY_FPZLBM = savefpk.FPZL_DM;
                 // Type "53" invoices whose industry name is in HY_Arr use the "uurl1" layout. All
                 // other invoices use "dyurl".
-                if (MY_FPZLBM.Equals("53")
+                if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联)
                     && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
                 {
                     MyXml x = new MyXml(MyEnumType.xmlUserControl);

@@ -10,7 +10,7 @@ namespace UserControlFPZF
 {
     public partial class UserControlKBFPZF : UserControl
     {
-        public string MY_FPZLBM = "51";
+        public string MY_FPZLBM = MyEnumType.FPZLBM_卷式;
 
         private Model.login.LoginInfo info = null;
         private string MY_FPZLNAME = "空白发票作废";
