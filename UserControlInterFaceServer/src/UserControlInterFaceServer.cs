@@ -834,7 +834,7 @@ namespace UserControlInterFaceServer
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
                 }
-                if (Fpzl != "90")
+                if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
                 }
@@ -876,7 +876,7 @@ namespace UserControlInterFaceServer
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
                 }
-                if (Fpzl != "90")
+                if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
                 }
@@ -914,7 +914,7 @@ namespace UserControlInterFaceServer
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
                 }
-                if (Fpzl != "90")
+                if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
                     return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
                 }
