@@ -21,7 +21,7 @@ namespace Tests
             string path = dir.Replace('/', '\\') + "\\Version.ini";
             File.WriteAllText(Path.Combine(dir, "Version.ini"), "[Common]\nIsCopy = 5 # note\n");
             Assert.Equal("5", IniFile.ReadValue("common", "iscopy", path));
-            Assert.Equal("0", IniFile.ReadIntVaule("common", "IsDownLoad", path));
+            Assert.Equal("0", IniFile.ReadIntValue("common", "IsDownLoad", path));
             IniFile.IniWriteValue("common", "IsDownLoad", "1", path);
             Assert.Equal("1", AutoInvokeUpdate.GetVersion("common", "IsDownLoad", path));
             Assert.Equal("5", IniFile.ReadValue("common", "IsCopy", path));

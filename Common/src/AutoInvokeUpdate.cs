@@ -60,14 +60,14 @@ namespace Common
                 // The updater lies beside the program and runs in its folder, whatever the
                 // current working directory is.
                 string FilePath = Path.Combine(Application.StartupPath, "AutoUpdate.exe");
-                Process _Process = new Process();
+                Process process = new Process();
                 if (File.Exists(FilePath))
                 {
-                    _Process.StartInfo.FileName = FilePath;
-                    _Process.StartInfo.WorkingDirectory = Application.StartupPath;
-                    _Process.StartInfo.Arguments = "autoUpdate=true,autoClose=true";
-                    _Process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    _Process.Start();
+                    process.StartInfo.FileName = FilePath;
+                    process.StartInfo.WorkingDirectory = Application.StartupPath;
+                    process.StartInfo.Arguments = "autoUpdate=true,autoClose=true";
+                    process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    process.Start();
                 }
             }
             catch (System.Exception ex)

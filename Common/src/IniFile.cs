@@ -31,7 +31,7 @@ namespace Common
             string t = IniReadValue(Section, Key, aPath);
             return CheckString(t);
         }
-        public static string ReadIntVaule(string Section, string Key, string aPath)
+        public static string ReadIntValue(string Section, string Key, string aPath)
         {
             string t = CheckString(IniReadValue(Section, Key, aPath));
             // A missing or empty value is reported as "0".

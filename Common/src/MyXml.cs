@@ -109,7 +109,7 @@ namespace Common
                             ucLabel.Visible = Convert.ToBoolean(node.Attributes["Visible"].Value);
                             ucLabel.TabIndex = Convert.ToInt32(node.Attributes["TabIndex"].Value);
                             // Only labels created here get this fixed colour. The label branch in
-                            // LoadCustomControl_Loaction leaves the default colour.
+                            // LoadCustomControl_Location leaves the default colour.
                             ucLabel.ForeColor = Color.FromArgb(200, 103, 150);
                             con.Controls.Add(ucLabel);
                         }
@@ -272,7 +272,7 @@ namespace Common
         /// 更新控件位置
         /// </summary>
         /// <param name="con">界面窗体</param>
-        public void LoadCustomControl_Loaction(Control con)
+        public void LoadCustomControl_Location(Control con)
         {
             try
             {
@@ -553,7 +553,7 @@ namespace Common
         /// <summary>
         /// 根据控件名称和事件类型匹配
         /// </summary>
-        public void RegEvenByNameAndType(string ControlName, string EventType,Panel p,UserControl u,object e)
+        public void RegEventByNameAndType(string ControlName, string EventType,Panel p,UserControl u,object e)
         {
             try
             {
@@ -639,7 +639,7 @@ namespace Common
             }
             catch (Exception ex) 
             {
-                System_Log.WriteLog(System_Log.LogType.Exception, "RegEvenByNameAndType注册事件发生异常", ex);
+                System_Log.WriteLog(System_Log.LogType.Exception, "RegEventByNameAndType注册事件发生异常", ex);
             }        
         }
         /// <summary>
