@@ -25,9 +25,9 @@ namespace BLL.InvoiceBusiness
         /*
          *  重写发票信息必填验证
         **/
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
-            return base.IsVlid_FPKEx();
+            return base.IsValid_FPKEx();
 
         }
 
@@ -35,7 +35,7 @@ namespace BLL.InvoiceBusiness
         /*
         *   重写发票明细信息唯一验证
        **/
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             int TIPSNUM = 0;
             for (int I = 1; I <= 5; I++)

@@ -11,7 +11,7 @@ namespace BLL.InvoiceBusiness
     public class DS_CQ_YSY : FP
     {
         public DS_CQ_YSY(Panel p, Model.login.LoginInfo l,string fpzlbm) : base(p, l,fpzlbm) { }
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             // Counts rows whose item name is blank or still the prompt text.
             int rs = 0;
@@ -75,7 +75,7 @@ namespace BLL.InvoiceBusiness
             //结束判断物品是否重复
             return true;
         }
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             // The required header fields are checked in screen order, and focus stops at the first
             // one that is empty.

@@ -315,8 +315,8 @@ namespace Bussiness.Entity.invoice
              }
 
              // The subclass hooks run only after all the base checks pass. Both return true here.
-             if (!IsVlid_FPKEx()) return false;
-             if (!IsVlid_FPK_MXEx()) return false;
+             if (!IsValid_FPKEx()) return false;
+             if (!IsValid_FPK_MXEx()) return false;
 
              return true;
         }
@@ -334,11 +334,11 @@ namespace Bussiness.Entity.invoice
             }
             return true;
         }
-        public virtual bool IsVlid_FPKEx()
+        public virtual bool IsValid_FPKEx()
         {
             return true;
         }
-        public virtual bool IsVlid_FPK_MXEx()
+        public virtual bool IsValid_FPK_MXEx()
         {
             return true;
         }

@@ -16,7 +16,7 @@ namespace Bussiness.Entity.invoice.synovex
         }
 
 
-        public override Boolean IsVlid_FPK_MXEx()
+        public override Boolean IsValid_FPK_MXEx()
         {
             int count = 0;//品目为空的项
             for (int i = 1; i <= 5; i++)
@@ -118,7 +118,7 @@ namespace Bussiness.Entity.invoice.synovex
             return true;
         }
 
-        public override Boolean IsVlid_FPKEx()
+        public override Boolean IsValid_FPKEx()
         {
            return true;
         }

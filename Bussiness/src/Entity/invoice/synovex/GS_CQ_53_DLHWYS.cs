@@ -28,7 +28,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// 检验开具明细信息
         /// </summary>
         /// <returns></returns>
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             int mxc = 0;//count
             for (int i = 1; i <= 5; i++)
@@ -126,7 +126,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// 检验开具发票信息
         /// </summary>
         /// <returns></returns>
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             if (CommonBLL.SetTISHIString(FKFZJHM.Text).Trim().Length == 0)
             {

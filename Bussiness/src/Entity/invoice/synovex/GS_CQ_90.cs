@@ -13,12 +13,12 @@ namespace Bussiness.Entity.invoice.synovex
     {
         public GS_CQ_90(Panel p, LoginInfo l, string fpzlbm) : base(p, l, fpzlbm) { }
 
-        #region IsVlid_FPK_MXEx:校验发票开票明细表校验
+        #region IsValid_FPK_MXEx:校验发票开票明细表校验
         /// <summary>
-        /// IsVlid_FPK_MXEx:校验发票开票明细表校验
+        /// IsValid_FPK_MXEx:校验发票开票明细表校验
         /// </summary>
         /// <returns>返回发票开票明细表校验结果</returns>
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             int num = 0;
             // Rows 1 to 5 are checked here. A row counts as blank when its name is empty or
@@ -179,12 +179,12 @@ namespace Bussiness.Entity.invoice.synovex
         }
         #endregion
 
-        #region IsVlid_FPKEx:发票开票校验
+        #region IsValid_FPKEx:发票开票校验
         /// <summary>
-        /// IsVlid_FPKEx:发票开票校验
+        /// IsValid_FPKEx:发票开票校验
         /// </summary>
         /// <returns>返回发票开票校验结果</returns>
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             return true;
         }

@@ -22,7 +22,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// 检查品目信息
         /// </summary>
         /// <returns></returns>
-         public override Boolean IsVlid_FPK_MXEx()
+         public override Boolean IsValid_FPK_MXEx()
         {
             //检查品目信息是否为空 项目信息是否为空
             Int32 pmxxNum = 0;
@@ -91,7 +91,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// The payer taxpayer number is checked first, then the entrustment number. The first blank
         /// field found stops the save.
         /// </summary>
-        public override Boolean IsVlid_FPKEx()
+        public override Boolean IsValid_FPKEx()
         {
             if (IsNullForTextBox(FKFZJHM))
             {

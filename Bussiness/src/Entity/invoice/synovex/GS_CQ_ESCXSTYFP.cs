@@ -27,7 +27,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// This invoice type has no editable detail lines to check, so detail validation always
         /// passes.
         /// </summary>
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             return true;
         }
@@ -36,7 +36,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// Fields are checked in on-screen order. The first failure shows its message, moves focus
         /// there and stops, so only one problem is reported at a time.
         /// </summary>
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             //买方单位代码/身份证号码
             if (IsNullForTextBox(FKFZJHM))

@@ -22,7 +22,7 @@ namespace Bussiness.Entity.invoice.synovex
             
         }
 
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             int i = 0;
             for (int m = 1; m <= 3; m++)
@@ -88,7 +88,7 @@ namespace Bussiness.Entity.invoice.synovex
             return true;
         }
 
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             if (IsNullForTextBox(YSGJ))
             {

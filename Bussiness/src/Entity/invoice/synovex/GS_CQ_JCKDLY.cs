@@ -25,7 +25,7 @@ namespace Bussiness.Entity.invoice.synovex
         /// Extra detail checks. A name equal to the prompt text counts as empty. A filled name
         /// needs an amount greater than 0; rows with an empty name are not checked.
         /// </summary>
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             int n = 0;
 
@@ -109,7 +109,7 @@ namespace Bussiness.Entity.invoice.synovex
             return true;
         }
 
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             return true;
         }

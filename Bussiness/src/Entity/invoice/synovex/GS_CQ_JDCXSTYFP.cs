@@ -27,14 +27,14 @@ namespace Bussiness.Entity.invoice.synovex
             JQBH = ( TextBox ) panelFp.Controls.Find( "JQBH", false )[0];
         }
 
-        public override bool IsVlid_FPK_MXEx()
+        public override bool IsValid_FPK_MXEx()
         {
             // This invoice has no per-line validation. Its one detail line is built in
             // SetFpkmxbyFpzlbm.
             return true;
         }
 
-        public override bool IsVlid_FPKEx()
+        public override bool IsValid_FPKEx()
         {
             // Checks run in a fixed order and stop at the first empty field. That field gets
             // focus, and only its message is shown.
