@@ -1267,7 +1267,7 @@ namespace UserControlFPKJ
                     // 1.5. Because of that, repeated toggles never build up rounding errors.
                     xml.LoadCustomImage(panelFp, MY_FPCZLX, MY_FPZLBM, info.SysSkinPath);
                     panelFp.Height = panelFpHeigth;
-                    xml.LoadCustomControl_Loaction(panelFp);
+                    xml.LoadCustomControl_Location(panelFp);
                     xml.AddControl(panelFp, MY_FPZLBM);
                     fdsxbz = "0";
                 }
