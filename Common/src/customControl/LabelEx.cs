@@ -82,10 +82,9 @@ namespace Common.customControl
                     }
                     if (str.Length == j)
                     {                       
-                        string strPrint = str;
                         // Each piece is drawn below the lines of the pieces before it; a piece
                         // holding line breaks takes (h + LineDistance) for each of its lines.
-                        e.Graphics.DrawString(strPrint, font, b, x, y, strFormatTemp);
+                        e.Graphics.DrawString(str, font, b, x, y, strFormatTemp);
                         break;
                     }
                     else

@@ -80,10 +80,9 @@ namespace Common.customControl
                    }
                    if (str.Length == j)
                    {                       
-                       string strPrint = str;                        
                        // The step per line is sf.Height rounded plus LineDistance, so text with
                        // several measured lines also widens the step.
-                       e.Graphics.DrawString(strPrint, font, b, x, Convert.ToInt16(sf.Height*k) + k * LineDistance, strFormatTemp);
+                       e.Graphics.DrawString(str, font, b, x, Convert.ToInt16(sf.Height*k) + k * LineDistance, strFormatTemp);
                        break;
                    }
                    else

@@ -104,12 +104,12 @@ namespace Common.customControl
         /// These handlers are wired to the control and to its labels and icon, so the row stays
         /// highlighted while the pointer is over any part of it.
         /// </summary>
-        private void palmain_MouseMove(object sender, MouseEventArgs e)
+        private void ucTzgg_MouseMove(object sender, MouseEventArgs e)
         {
             this.BackColor = Color.LightSkyBlue;
         }
 
-        private void palmain_MouseLeave(object sender, EventArgs e)
+        private void ucTzgg_MouseLeave(object sender, EventArgs e)
         {
             // Resets to White, not to whatever BackColor was set before hovering.
             this.BackColor = Color.White;
@@ -177,16 +177,16 @@ namespace Common.customControl
             this.Name = "ucTzgg";
             this.Size = new System.Drawing.Size(700, 32);
             this.Load += new System.EventHandler(this.ucTzgg_Load);
-            this.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
-            this.lblbcrq.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
-            this.lblbcrq.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
-            this.lbltitle.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
-            this.lbltitle.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
-            this.lblsfyd.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
-            this.lblsfyd.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
-            this.pboxIcon.MouseMove += new System.Windows.Forms.MouseEventHandler(this.palmain_MouseMove);
-            this.pboxIcon.MouseLeave += new System.EventHandler(this.palmain_MouseLeave);
+            this.MouseLeave += new System.EventHandler(this.ucTzgg_MouseLeave);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ucTzgg_MouseMove);
+            this.lblbcrq.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ucTzgg_MouseMove);
+            this.lblbcrq.MouseLeave += new System.EventHandler(this.ucTzgg_MouseLeave);
+            this.lbltitle.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ucTzgg_MouseMove);
+            this.lbltitle.MouseLeave += new System.EventHandler(this.ucTzgg_MouseLeave);
+            this.lblsfyd.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ucTzgg_MouseMove);
+            this.lblsfyd.MouseLeave += new System.EventHandler(this.ucTzgg_MouseLeave);
+            this.pboxIcon.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ucTzgg_MouseMove);
+            this.pboxIcon.MouseLeave += new System.EventHandler(this.ucTzgg_MouseLeave);
             ((System.ComponentModel.ISupportInitialize)(this.pboxIcon)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
