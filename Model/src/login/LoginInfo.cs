@@ -83,7 +83,7 @@ namespace Model.login
         /// null.
         /// </summary>
         private  string local_casign = "";
-        private  bool loacl_IsTest = false;
+        private  bool local_IsTest = false;
         private  bool nsr_IsOnline;
         /// <summary>
         /// The login arrays start null, not empty; callers must null-check before iterating.
@@ -323,10 +323,10 @@ namespace Model.login
         /// Property name keeps the field's spelling; renaming it breaks any code or data bound by
         /// name.
         /// </summary>
-        public bool Loacl_IsTest
+        public bool Local_IsTest
         {
-            get { return loacl_IsTest; }
-            set { loacl_IsTest = value; }
+            get { return local_IsTest; }
+            set { local_IsTest = value; }
         }
         public bool Nsr_IsOnline
         {
