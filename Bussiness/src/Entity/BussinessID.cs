@@ -36,12 +36,12 @@ namespace Bussiness.Entity
 		/// <summary>
 		/// 本地程序报错用
 		/// </summary>
-		public static readonly string IsLoaclException = "4";
+		public static readonly string IsLocalException = "4";
 
 	    /// <summary>
 	    /// 本地程序报错显示的提示语句
 	    /// </summary>
-	    public static readonly string DataLoaclException = "4" + SpliteCol + "程序出错，请关闭本页面后，重新打开再试！\r\n如果还是不能正常使用请致电客服热线000-00000000";
+	    public static readonly string DataLocalException = "4" + SpliteCol + "程序出错，请关闭本页面后，重新打开再试！\r\n如果还是不能正常使用请致电客服热线000-00000000";
 	    #region 连接分片服务器业务ID
 
 		/// <summary>
