@@ -36,14 +36,14 @@ namespace UserControlCX
             // every other case uses "uurl".
             if (fpk.FPZL_DM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(Common.MyEnumType.HY_Arr, fpk.HYMC))
             {
-                MyXml _usercontrol = new MyXml(Common.MyEnumType.xmlUserControl);
-                xml = new MyXml(_usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "发票补打", "bm", fpk.FPZL_DM, "uurl1"));
+                MyXml usercontrol = new MyXml(Common.MyEnumType.xmlUserControl);
+                xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "发票补打", "bm", fpk.FPZL_DM, "uurl1"));
                 Common.System_Log.WriteLog(this.Name);
             }
             else
             {
-                MyXml _usercontrol = new MyXml(Common.MyEnumType.xmlUserControl);
-                xml = new MyXml(_usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "发票补打", "bm", fpk.FPZL_DM, "uurl"));
+                MyXml usercontrol = new MyXml(Common.MyEnumType.xmlUserControl);
+                xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "发票补打", "bm", fpk.FPZL_DM, "uurl"));
             }
 
             InitPage();
@@ -56,16 +56,14 @@ namespace UserControlCX
             // TextBox or ComboBox subclasses.
             foreach (Control c in panelFp.Controls)
             {
-                string ss = c.GetType().Name;
-                if (ss == "TextBox")
+                string typeName = c.GetType().Name;
+                if (typeName == "TextBox")
                 {
-                    TextBox TXT = (TextBox)c;
-                    TXT.ReadOnly = true;
+                    ((TextBox)c).ReadOnly = true;
                 }
-                else if (ss == "ComboBox")
+                else if (typeName == "ComboBox")
                 {
-                    ComboBox CBO = (ComboBox)c;
-                    CBO.Enabled = false;
+                    ((ComboBox)c).Enabled = false;
                 }
             }
         }
