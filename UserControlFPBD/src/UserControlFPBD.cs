@@ -194,13 +194,13 @@ namespace UserControlFPBD
                 // whose name equals this control's Name.
                 if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联) && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
                 {
-                    Common.MyXml _xml = new Common.MyXml(Common.MyEnumType.xmlUserControl);
-                    xml = new MyXml(_xml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1"));
+                    Common.MyXml usercontrol = new Common.MyXml(Common.MyEnumType.xmlUserControl);
+                    xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1"));
                 }
                 else
                 {
-                    Common.MyXml _xml = new Common.MyXml(Common.MyEnumType.xmlUserControl);
-                    xml = new MyXml(_xml.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "dyurl"));
+                    Common.MyXml usercontrol = new Common.MyXml(Common.MyEnumType.xmlUserControl);
+                    xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "dyurl"));
                 }
                 // The old layout is removed before the new one is added, so searching again
                 // replaces the page instead of stacking controls.
@@ -241,7 +241,7 @@ namespace UserControlFPBD
             // The FP object is built for the current static layout code against panelFp, so
             // InitPage must set MY_FPZLBM and build the layout before this runs.
             FP fp = BussBLL.CreatFP(MY_FPZLBM, panelFp, info);
-            ((AbstractFP)fp).InitZfChBdFormData();
+            fp.InitZfChBdFormData();
             // The code and number boxes are drawn in bold red 12-point 宋体 so they stand out on the
             // reprint view. Both must exist in every layout, or Find(...)[0] throws.
             TextBox fpdm = (TextBox)panelFp.Controls.Find("FP_DM", false)[0];
@@ -250,7 +250,7 @@ namespace UserControlFPBD
             fpdm.Font = new Font("宋体", 12, FontStyle.Bold);
             fphm.ForeColor = Color.Red;
             fphm.Font = new Font("宋体", 12, FontStyle.Bold);
-            ((AbstractFP)fp).BindZfChBdToControl(ref savefpk, ref savelist, false);
+            fp.BindZfChBdToControl(ref savefpk, ref savelist, false);
 
             
         }
@@ -272,72 +272,72 @@ namespace UserControlFPBD
                 JDFPHM.Text = TISHI_NULL;
                 FP_DM.Text = TISHI_NULL;
                 FPHM.Text = TISHI_NULL;
-                ((Control)panelFp.Controls.Find("KHD_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DJXH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FPZL_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FPDMLB", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SWJG_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SWJGMC", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FPZT_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FKFMC", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("KHLX", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FKFZJLX", false)[0]).Text = TISHI_SPACE;
+                panelFp.Controls.Find("KHD_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DJXH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FPZL_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FPDMLB", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SWJG_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SWJGMC", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FPZT_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FKFMC", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("KHLX", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FKFZJLX", false)[0].Text = TISHI_SPACE;
                 ComboBox JDFKFZJLX = (ComboBox)panelFp.Controls.Find("JDFKFZJLX", false)[0];
                 JDFKFZJLX.Items.Clear();
-                ((Control)panelFp.Controls.Find("FKFZJHM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FKFLXDH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SKFMC", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SKFZJLX", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SKFZJHM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SKFLXDH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKPBZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKFMC", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKFZJLX", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKFZJHM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKFLXDH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("HJJE", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DKHJJE", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("HJDX", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("BCHJE", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("HBZM_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SL_1", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SE", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("HY_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("HYMC", false)[0]).Text = TISHI_SPACE;
+                panelFp.Controls.Find("FKFZJHM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FKFLXDH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SKFMC", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SKFZJLX", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SKFZJHM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SKFLXDH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKPBZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKFMC", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKFZJLX", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKFZJHM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKFLXDH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("HJJE", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DKHJJE", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("HJDX", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("BCHJE", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("HBZM_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SL_1", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SE", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("HY_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("HYMC", false)[0].Text = TISHI_SPACE;
                 ComboBox JDHYFL = (ComboBox)panelFp.Controls.Find("JDHYFL", false)[0];
                 JDHYFL.Items.Clear();
-                ((Control)panelFp.Controls.Find("BCRQ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("KPRQ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZFR_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZFR", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZFRQ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZFYY", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("KPR_DM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("KPR", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("KBCHBZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("BCHDM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("BCHHM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("WSPZH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZBRBZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FBRBZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("DYCS", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("BZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("MJLX", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SBM", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("GSDJH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SWDJH", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("ZHG", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("XHG", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("JFD", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("YSGJ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SHKHSJ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("SKDWDZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("FKDWDZ", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("EXTPROP1", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("EXTPROP2", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("EXTPROP3", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("EXTPROP4", false)[0]).Text = TISHI_SPACE;
-                ((Control)panelFp.Controls.Find("EXTPROP5", false)[0]).Text = TISHI_SPACE;
+                panelFp.Controls.Find("BCRQ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("KPRQ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZFR_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZFR", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZFRQ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZFYY", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("KPR_DM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("KPR", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("KBCHBZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("BCHDM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("BCHHM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("WSPZH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZBRBZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FBRBZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("DYCS", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("BZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("MJLX", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SBM", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("GSDJH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SWDJH", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("ZHG", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("XHG", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("JFD", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("YSGJ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SHKHSJ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("SKDWDZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("FKDWDZ", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("EXTPROP1", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("EXTPROP2", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("EXTPROP3", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("EXTPROP4", false)[0].Text = TISHI_SPACE;
+                panelFp.Controls.Find("EXTPROP5", false)[0].Text = TISHI_SPACE;
 
 
 
@@ -371,76 +371,76 @@ namespace UserControlFPBD
                 FP_DM.Text = fpk.FP_DM;
                 JDFPHM.Text = fpk.FPHM;
                 FPHM.Text = fpk.FPHM;
-                ((Control)panelFp.Controls.Find("KHD_DM", false)[0]).Text = fpk.Jqbh;
-                ((Control)panelFp.Controls.Find("DJXH", false)[0]).Text = fpk.DJXH;
-                ((Control)panelFp.Controls.Find("FPZL_DM", false)[0]).Text = fpk.FPZL_DM;
-                ((Control)panelFp.Controls.Find("FPDMLB", false)[0]).Text = fpk.FPDMLB;
-                ((Control)panelFp.Controls.Find("SWJG_DM", false)[0]).Text = fpk.SWJG_DM;
-                ((Control)panelFp.Controls.Find("SWJGMC", false)[0]).Text = fpk.SWJGMC;
-                ((Control)panelFp.Controls.Find("FPZT_DM", false)[0]).Text = fpk.FPZT_DM;
-                ((Control)panelFp.Controls.Find("FKFMC", false)[0]).Text = fpk.FKFMC;
-                ((Control)panelFp.Controls.Find("KHLX", false)[0]).Text = fpk.KHLX;
-                ((Control)panelFp.Controls.Find("FKFZJLX", false)[0]).Text = fpk.FKFZJLX;
+                panelFp.Controls.Find("KHD_DM", false)[0].Text = fpk.Jqbh;
+                panelFp.Controls.Find("DJXH", false)[0].Text = fpk.DJXH;
+                panelFp.Controls.Find("FPZL_DM", false)[0].Text = fpk.FPZL_DM;
+                panelFp.Controls.Find("FPDMLB", false)[0].Text = fpk.FPDMLB;
+                panelFp.Controls.Find("SWJG_DM", false)[0].Text = fpk.SWJG_DM;
+                panelFp.Controls.Find("SWJGMC", false)[0].Text = fpk.SWJGMC;
+                panelFp.Controls.Find("FPZT_DM", false)[0].Text = fpk.FPZT_DM;
+                panelFp.Controls.Find("FKFMC", false)[0].Text = fpk.FKFMC;
+                panelFp.Controls.Find("KHLX", false)[0].Text = fpk.KHLX;
+                panelFp.Controls.Find("FKFZJLX", false)[0].Text = fpk.FKFZJLX;
                 ComboBox JDFKFZJLX = (ComboBox)panelFp.Controls.Find("JDFKFZJLX", false)[0];
                 JDFKFZJLX.Items.Clear();
                 JDFKFZJLX.Items.Add(fpk.FKFZJLX);
                 JDFKFZJLX.SelectedIndex = 0;
-                ((Control)panelFp.Controls.Find("FKFZJHM", false)[0]).Text = fpk.FKFSBH;
-                ((Control)panelFp.Controls.Find("FKFLXDH", false)[0]).Text = fpk.FKFLXDH;
-                ((Control)panelFp.Controls.Find("SKFMC", false)[0]).Text = fpk.SKFMC;
-                ((Control)panelFp.Controls.Find("SKFZJLX", false)[0]).Text = fpk.SKFZJLX;
-                ((Control)panelFp.Controls.Find("SKFZJHM", false)[0]).Text = fpk.NSRSBH;
-                ((Control)panelFp.Controls.Find("SKFLXDH", false)[0]).Text = fpk.SKFLXDH;
-                ((Control)panelFp.Controls.Find("DKPBZ", false)[0]).Text = fpk.DKPBZ;
-                ((Control)panelFp.Controls.Find("DKFMC", false)[0]).Text = fpk.DKFMC;
-                ((Control)panelFp.Controls.Find("DKFZJLX", false)[0]).Text = fpk.DKFZJLX;
-                ((Control)panelFp.Controls.Find("DKFZJHM", false)[0]).Text = fpk.DKFZJHM;
-                ((Control)panelFp.Controls.Find("DKFLXDH", false)[0]).Text = fpk.DKFLXDH;
-                ((Control)panelFp.Controls.Find("HJJE", false)[0]).Text = fpk.HJJE;
-                ((Control)panelFp.Controls.Find("DKHJJE", false)[0]).Text = fpk.DKHJJE;
-                ((Control)panelFp.Controls.Find("HJDX", false)[0]).Text = fpk.HJDX;
-                ((Control)panelFp.Controls.Find("BCHJE", false)[0]).Text = fpk.BCHJE;
-                ((Control)panelFp.Controls.Find("HBZM_DM", false)[0]).Text = fpk.HBZM_DM;
-                ((Control)panelFp.Controls.Find("SL_1", false)[0]).Text = fpk.SL_1;
-                ((Control)panelFp.Controls.Find("SE", false)[0]).Text = fpk.SE;
+                panelFp.Controls.Find("FKFZJHM", false)[0].Text = fpk.FKFSBH;
+                panelFp.Controls.Find("FKFLXDH", false)[0].Text = fpk.FKFLXDH;
+                panelFp.Controls.Find("SKFMC", false)[0].Text = fpk.SKFMC;
+                panelFp.Controls.Find("SKFZJLX", false)[0].Text = fpk.SKFZJLX;
+                panelFp.Controls.Find("SKFZJHM", false)[0].Text = fpk.NSRSBH;
+                panelFp.Controls.Find("SKFLXDH", false)[0].Text = fpk.SKFLXDH;
+                panelFp.Controls.Find("DKPBZ", false)[0].Text = fpk.DKPBZ;
+                panelFp.Controls.Find("DKFMC", false)[0].Text = fpk.DKFMC;
+                panelFp.Controls.Find("DKFZJLX", false)[0].Text = fpk.DKFZJLX;
+                panelFp.Controls.Find("DKFZJHM", false)[0].Text = fpk.DKFZJHM;
+                panelFp.Controls.Find("DKFLXDH", false)[0].Text = fpk.DKFLXDH;
+                panelFp.Controls.Find("HJJE", false)[0].Text = fpk.HJJE;
+                panelFp.Controls.Find("DKHJJE", false)[0].Text = fpk.DKHJJE;
+                panelFp.Controls.Find("HJDX", false)[0].Text = fpk.HJDX;
+                panelFp.Controls.Find("BCHJE", false)[0].Text = fpk.BCHJE;
+                panelFp.Controls.Find("HBZM_DM", false)[0].Text = fpk.HBZM_DM;
+                panelFp.Controls.Find("SL_1", false)[0].Text = fpk.SL_1;
+                panelFp.Controls.Find("SE", false)[0].Text = fpk.SE;
                 ComboBox JDHYFL = (ComboBox)panelFp.Controls.Find("JDHYFL", false)[0];
                 JDHYFL.Items.Clear();
                 JDHYFL.Items.Add(fpk.HYMC);
                 JDHYFL.SelectedIndex = 0;
-                ((Control)panelFp.Controls.Find("HY_DM", false)[0]).Text = fpk.HY_DM;
-                ((Control)panelFp.Controls.Find("HYMC", false)[0]).Text = fpk.HYMC;
-                ((Control)panelFp.Controls.Find("BCRQ", false)[0]).Text = fpk.BCRQ;
-                ((Control)panelFp.Controls.Find("KPRQ", false)[0]).Text = CommonBLL.Format_Time_年月日(fpk.KPRQ);
-                ((Control)panelFp.Controls.Find("ZFR_DM", false)[0]).Text = fpk.ZFR_DM;
-                ((Control)panelFp.Controls.Find("ZFR", false)[0]).Text = fpk.ZFR;
-                ((Control)panelFp.Controls.Find("ZFRQ", false)[0]).Text = fpk.ZFRQ;
-                ((Control)panelFp.Controls.Find("ZFYY", false)[0]).Text = fpk.ZFYY;
-                ((Control)panelFp.Controls.Find("KPR_DM", false)[0]).Text = fpk.KPR_DM;
-                ((Control)panelFp.Controls.Find("KPR", false)[0]).Text = fpk.KPR;
-                ((Control)panelFp.Controls.Find("KBCHBZ", false)[0]).Text = fpk.KBCHBZ;
-                ((Control)panelFp.Controls.Find("BCHDM", false)[0]).Text = fpk.BCHDM;
-                ((Control)panelFp.Controls.Find("BCHHM", false)[0]).Text = fpk.BCHHM;
-                ((Control)panelFp.Controls.Find("WSPZH", false)[0]).Text = fpk.WSPZH;
-                ((Control)panelFp.Controls.Find("ZBRBZ", false)[0]).Text = fpk.ZBRBZ;
-                ((Control)panelFp.Controls.Find("FBRBZ", false)[0]).Text = fpk.FBRBZ;
-                ((Control)panelFp.Controls.Find("DYCS", false)[0]).Text = fpk.DYCS;
-                ((Control)panelFp.Controls.Find("BZ", false)[0]).Text = fpk.BZ;
-                ((Control)panelFp.Controls.Find("MJLX", false)[0]).Text = fpk.MJLX;
-                ((Control)panelFp.Controls.Find("SBM", false)[0]).Text = fpk.SBM;
-                ((Control)panelFp.Controls.Find("GSDJH", false)[0]).Text = fpk.GSDJH;
-                ((Control)panelFp.Controls.Find("SWDJH", false)[0]).Text = fpk.SWDJH;
-                ((Control)panelFp.Controls.Find("ZHG", false)[0]).Text = fpk.ZHG;
-                ((Control)panelFp.Controls.Find("XHG", false)[0]).Text = fpk.XHG;
-                ((Control)panelFp.Controls.Find("JFD", false)[0]).Text = fpk.JFD;
-                ((Control)panelFp.Controls.Find("YSGJ", false)[0]).Text = fpk.YSGJ;
-                ((Control)panelFp.Controls.Find("SHKHSJ", false)[0]).Text = fpk.SHKHSJ;
-                ((Control)panelFp.Controls.Find("SKDWDZ", false)[0]).Text = fpk.SKDWDZ;
-                ((Control)panelFp.Controls.Find("FKDWDZ", false)[0]).Text = fpk.FKDWDZ;
-                ((Control)panelFp.Controls.Find("EXTPROP1", false)[0]).Text = fpk.EXTPROP1;
-                ((Control)panelFp.Controls.Find("EXTPROP2", false)[0]).Text = fpk.EXTPROP2;
-                ((Control)panelFp.Controls.Find("EXTPROP3", false)[0]).Text = fpk.EXTPROP3;
-                ((Control)panelFp.Controls.Find("EXTPROP4", false)[0]).Text = fpk.EXTPROP4;
-                ((Control)panelFp.Controls.Find("EXTPROP5", false)[0]).Text = fpk.EXTPROP5;
+                panelFp.Controls.Find("HY_DM", false)[0].Text = fpk.HY_DM;
+                panelFp.Controls.Find("HYMC", false)[0].Text = fpk.HYMC;
+                panelFp.Controls.Find("BCRQ", false)[0].Text = fpk.BCRQ;
+                panelFp.Controls.Find("KPRQ", false)[0].Text = CommonBLL.Format_Time_年月日(fpk.KPRQ);
+                panelFp.Controls.Find("ZFR_DM", false)[0].Text = fpk.ZFR_DM;
+                panelFp.Controls.Find("ZFR", false)[0].Text = fpk.ZFR;
+                panelFp.Controls.Find("ZFRQ", false)[0].Text = fpk.ZFRQ;
+                panelFp.Controls.Find("ZFYY", false)[0].Text = fpk.ZFYY;
+                panelFp.Controls.Find("KPR_DM", false)[0].Text = fpk.KPR_DM;
+                panelFp.Controls.Find("KPR", false)[0].Text = fpk.KPR;
+                panelFp.Controls.Find("KBCHBZ", false)[0].Text = fpk.KBCHBZ;
+                panelFp.Controls.Find("BCHDM", false)[0].Text = fpk.BCHDM;
+                panelFp.Controls.Find("BCHHM", false)[0].Text = fpk.BCHHM;
+                panelFp.Controls.Find("WSPZH", false)[0].Text = fpk.WSPZH;
+                panelFp.Controls.Find("ZBRBZ", false)[0].Text = fpk.ZBRBZ;
+                panelFp.Controls.Find("FBRBZ", false)[0].Text = fpk.FBRBZ;
+                panelFp.Controls.Find("DYCS", false)[0].Text = fpk.DYCS;
+                panelFp.Controls.Find("BZ", false)[0].Text = fpk.BZ;
+                panelFp.Controls.Find("MJLX", false)[0].Text = fpk.MJLX;
+                panelFp.Controls.Find("SBM", false)[0].Text = fpk.SBM;
+                panelFp.Controls.Find("GSDJH", false)[0].Text = fpk.GSDJH;
+                panelFp.Controls.Find("SWDJH", false)[0].Text = fpk.SWDJH;
+                panelFp.Controls.Find("ZHG", false)[0].Text = fpk.ZHG;
+                panelFp.Controls.Find("XHG", false)[0].Text = fpk.XHG;
+                panelFp.Controls.Find("JFD", false)[0].Text = fpk.JFD;
+                panelFp.Controls.Find("YSGJ", false)[0].Text = fpk.YSGJ;
+                panelFp.Controls.Find("SHKHSJ", false)[0].Text = fpk.SHKHSJ;
+                panelFp.Controls.Find("SKDWDZ", false)[0].Text = fpk.SKDWDZ;
+                panelFp.Controls.Find("FKDWDZ", false)[0].Text = fpk.FKDWDZ;
+                panelFp.Controls.Find("EXTPROP1", false)[0].Text = fpk.EXTPROP1;
+                panelFp.Controls.Find("EXTPROP2", false)[0].Text = fpk.EXTPROP2;
+                panelFp.Controls.Find("EXTPROP3", false)[0].Text = fpk.EXTPROP3;
+                panelFp.Controls.Find("EXTPROP4", false)[0].Text = fpk.EXTPROP4;
+                panelFp.Controls.Find("EXTPROP5", false)[0].Text = fpk.EXTPROP5;
                 return true;
             }
             catch (Exception e)
@@ -466,10 +466,10 @@ namespace UserControlFPBD
             {
                 foreach (WLFP_FPK_MX mx in list)
                 {
-                    ((Control)panelFp.Controls.Find("PMMC" + mx.XH, false)[0]).Text = mx.PMMC;
-                    ((Control)panelFp.Controls.Find("AMT" + mx.XH, false)[0]).Text = mx.Sl;
-                    ((Control)panelFp.Controls.Find("DJ" + mx.XH, false)[0]).Text = mx.DJ;
-                    ((Control)panelFp.Controls.Find("JE" + mx.XH, false)[0]).Text = mx.JE;
+                    panelFp.Controls.Find("PMMC" + mx.XH, false)[0].Text = mx.PMMC;
+                    panelFp.Controls.Find("AMT" + mx.XH, false)[0].Text = mx.Sl;
+                    panelFp.Controls.Find("DJ" + mx.XH, false)[0].Text = mx.DJ;
+                    panelFp.Controls.Find("JE" + mx.XH, false)[0].Text = mx.JE;
                 }
                 return true;
             }
