@@ -127,10 +127,10 @@ namespace UserControlFPCH
                         // QueryFp returns an empty string on success and fills both references.
                         // Any other text is the error shown to the user. savefpk may already hold
                         // a local header here while savelist is null.
-                        string str = Bussiness.BussBLL.QueryFp(txtYFpdm.Text, txtYFphm.Text, ref savefpk, ref savelist);
-                        if (str != "")
+                        string msg = Bussiness.BussBLL.QueryFp(txtYFpdm.Text, txtYFphm.Text, ref savefpk, ref savelist);
+                        if (msg != "")
                         { 
-                            BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 20010, str);
+                            BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 20010, msg);
                             is_checkaccess = false;
                         }
                         else
@@ -228,19 +228,19 @@ namespace UserControlFPCH
         {
             try
             {
-                Model.WLFP_FPFL  info = new Model.WLFP_FPFL();
+                Model.WLFP_FPFL  fpfl = new Model.WLFP_FPFL();
                 // BCHDM and BCHHM record which original the cached copy belongs to. pboxCH_Click
                 // compares them with the inputs to decide whether to look the invoice up again.
                 savefpk.BCHDM = txtYFpdm.Text;
                 savefpk.BCHHM = txtYFphm.Text;
                 //获取发票种类并锁定不可修改
                 MY_FPZLBM = savefpk.FPZL_DM; 
-                info.Fpzlbm = MY_FPZLBM;
-                // GetFPDMHM fills info with the code and number the reversal will be issued under.
+                fpfl.Fpzlbm = MY_FPZLBM;
+                // GetFPDMHM fills fpfl with the code and number the reversal will be issued under.
                 // SetFPKAndFPMX later copies them into the header from cboxFpdm and txtFphm.
-                Bussiness.BussBLL.GetFPDMHM(ref info); //将发票号码回显至发票号码文本框中，并将回显的下拉框发票代码加载至下拉框
-                this.txtFphm.Text = info.Fphm;  
-                this.cboxFpdm.Items.Clear(); this.cboxFpdm.Items.Add(info.Fpdm); this.cboxFpdm.SelectedIndex = 0;
+                Bussiness.BussBLL.GetFPDMHM(ref fpfl); //将发票号码回显至发票号码文本框中，并将回显的下拉框发票代码加载至下拉框
+                this.txtFphm.Text = fpfl.Fphm;  
+                this.cboxFpdm.Items.Clear(); this.cboxFpdm.Items.Add(fpfl.Fpdm); this.cboxFpdm.SelectedIndex = 0;
 
                 // This removes the panelSM placeholder and any earlier layout before the new one
                 // is built.
@@ -295,9 +295,9 @@ namespace UserControlFPCH
         private void LoadPageData()
         {
             //封装发票信息
-            Bussiness.Entity.invoice.FP cc = Bussiness.BussBLL.CreatFP(UserControlFPCH.MY_FPZLBM, panelFp,UserControlFPCH.info);
+            Bussiness.Entity.invoice.FP fp = Bussiness.BussBLL.CreatFP(UserControlFPCH.MY_FPZLBM, panelFp,UserControlFPCH.info);
             //回显发票界面数据 
-            cc.InitZfChBdFormData(); 
+            fp.InitZfChBdFormData(); 
             
             //添加红色代码样式
             TextBox fpdmtxt = (TextBox)panelFp.Controls.Find("FP_DM", false)[0]; 
@@ -311,7 +311,7 @@ namespace UserControlFPCH
 
             //设置发票信息并绑定至界面
             if(SetFPKAndFPMX())
-            cc.BindZfChBdToControl(ref savefpk, ref savelist, true);
+            fp.BindZfChBdToControl(ref savefpk, ref savelist, true);
         }
 
         /// <summary>
@@ -625,22 +625,22 @@ namespace UserControlFPCH
 
                     // SaveFp returns "0" when the reversal was submitted and uploaded, and "1"
                     // when it was saved but not uploaded. Any other value is an error message.
-                    string str = Bussiness.BussBLL.SaveFp(ref savefpk, ref savelist);
-                    if (str == "0")
+                    string ret = Bussiness.BussBLL.SaveFp(ref savefpk, ref savelist);
+                    if (ret == "0")
                     {
                         //保存发票信息到本地数据库
                         BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 0);
-                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100100, str + "发票冲红成功！");
+                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100100, ret + "发票冲红成功！");
 
                         //清空数据
                         this.savefpk = null;
                         this.savelist = null;
                     }
-                    else if (str == "1")
+                    else if (ret == "1")
                     {
                         //保存发票信息到本地数据库
                         BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 1);
-                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100100, str + "发票冲红成功,但未上传！");
+                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100100, ret + "发票冲红成功,但未上传！");
                         //清空数据
                         this.savefpk = null;
                         this.savelist = null;
@@ -649,7 +649,7 @@ namespace UserControlFPCH
                     {
                         // On failure the loaded copy is kept, so the user can retry without
                         // another lookup.
-                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100101, str);
+                        BussinessTool.CommonBLL.TISHI_ShowMessage(BussinessTool.CommonBLL.TISHI_STOPTIME, 100101, ret);
                     }
                 }
             }
