@@ -76,16 +76,16 @@ namespace UserControlFPGL
                 string kprsf = "";
 
 
-                FormFpfpFs fpfs = new FormFpfpFs(fpdm, fpqshm, fpsyfs);
+                FormFpfpFs formFpfs = new FormFpfpFs(fpdm, fpqshm, fpsyfs);
 
                 // 弹出对话框 确认份数
                 DialogResult dr;
-                using (fpfs) dr = fpfs.ShowDialog();
+                using (formFpfs) dr = formFpfs.ShowDialog();
 
                 if (dr == DialogResult.OK)
                 {
                     // The count is sent on as text, as the other arguments are.
-                    kprsf = fpfs.Fpfs + "";
+                    kprsf = formFpfs.Fpfs + "";
 
                     string errinfo = BussBLL.AllotFp(fpzlbm, fpdm, fpjh, fpqshm, kprsf);
 

@@ -30,9 +30,7 @@ namespace UserControlFPGL
                 {
                     return;
                 }
-                int currIndex;//当前发票序号
                 DataGridViewRow dvr= dgvFpcc.CurrentRow;
-                currIndex=dvr.Index;
                 // Type code, invoice code and roll number come from cells filled at load. An empty
                 // result string means success, and any other text means failure.
                 string sResult=Bussiness.BussBLL.ReturnFp(dvr.Cells["fpzlbm"].Value.ToString(),dvr.Cells["fpdm"].Value.ToString(),dvr.Cells["fpjh"].Value.ToString());
