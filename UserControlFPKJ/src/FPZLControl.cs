@@ -47,7 +47,7 @@ namespace UserControlFPKJ
                 // The name is centred by estimating one character as 14 pixels across a 390-pixel
                 // band. A 10-character name gives (390 - 140) / 2 = 125. A name longer than about
                 // 27 characters gives a negative x and is clipped on the left.
-                g.DrawString(this.fpzlmc, strfont, System.Drawing.Brushes.Black, (Convert.ToInt32((390 - this.fpzlmc.Length * 14) / 2)), 23);
+                g.DrawString(this.fpzlmc, strfont, System.Drawing.Brushes.Black, (390 - this.fpzlmc.Length * 14) / 2, 23);
 
             }
             else
@@ -56,7 +56,7 @@ namespace UserControlFPKJ
                 Graphics g = pe.Graphics;
                 // Same centring, with 12 pixels per character. A 15-character name gives (390 -
                 // 180) / 2 = 105.
-                g.DrawString(this.fpzlmc, strfont, Brushes.Black, (float)(Convert.ToInt32((390 - this.fpzlmc.Length * 12) / 2)), 12);
+                g.DrawString(this.fpzlmc, strfont, Brushes.Black, (390 - this.fpzlmc.Length * 12) / 2, 12);
 
                 // A null or empty code or number means none are left. The note replaces both label
                 // pairs, and painting stops here.

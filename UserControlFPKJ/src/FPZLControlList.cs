@@ -50,7 +50,7 @@ namespace UserControlFPKJ
                     // Arguments are passed as (controls, fplxCount), but the parameters are
                     // (fpflCount, controls). This only works because both counters rise together
                     // from 0.
-                    AddFPZL(controls, fplxCount, fpfl, "", "");
+                    AddFPZL(fplxCount, controls, fpfl, "", "");
 
                     // Both counters advance once per entry, so entry i sits in row i at y = i *
                     // 65.

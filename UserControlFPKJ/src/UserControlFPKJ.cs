@@ -53,7 +53,7 @@ namespace UserControlFPKJ
         FPZLControlList fpzllist = null;
 
         Image img;
-        private static int panelFpHeigth = 570;
+        private static int panelFpHeight = 570;
         private Panel panelFunction;
         private Panel panelFunction_btns;
         private PictureBox pboxBack;
@@ -158,7 +158,6 @@ namespace UserControlFPKJ
 
 
                     panelFp.Controls.Add(fpzllist);
-                    int width = this.panelEx1.ClientRectangle.Width;
                     ControlUtility.SetControlCent(fpzllist, this);
 
                     RegFpzlControlEvent();
@@ -190,7 +189,7 @@ namespace UserControlFPKJ
         /// <param name="qx_array"></param>
         /// <param name="MY_FPZLBM"></param>
         /// <returns></returns>
-        public int Get53QXIndex(WLFP_NSR_QX[] qx_array, string MY_FPZLBM)
+        public int Get53QXIndex(WLFP_NSR_QX[] qx_array, string fpzlbm)
         {
             // The method returns -1 when no entry has type 53, or when the requested type is not
             // "53".
@@ -198,7 +197,7 @@ namespace UserControlFPKJ
 
             for (int j = 0; j < qx_array.Length; j++)
             {
-                if (qx_array[j].FPZLBM == MyEnumType.FPZLBM_3联 && MY_FPZLBM == MyEnumType.FPZLBM_3联)
+                if (qx_array[j].FPZLBM == MyEnumType.FPZLBM_3联 && fpzlbm == MyEnumType.FPZLBM_3联)
                 {
                     i = j; break;
                 }
@@ -582,36 +581,36 @@ namespace UserControlFPKJ
             try
             {
                 fp.MyEvent_TextChanged(sender, e);
-                TextBox text = (TextBox)sender;
+                TextBox tbox = (TextBox)sender;
                 #region 如果开启单票，则发票代码和发票号码需要联动
                 // In supplement mode the code and number typed into FP_DM/FPHM are mirrored into
                 // JDFPDM/JDFPHM, with the code as the only combo item.
                 if (info.Blbz)
                 {
 
-                    if (text.Name == "FP_DM")
+                    if (tbox.Name == "FP_DM")
                     {
                         // Find(...)[0] throws when the layout lacks the control. The exception is
                         // swallowed by the catch below.
                         ComboBox jdfpdm = (ComboBox)panelFp.Controls.Find("JDFPDM", false)[0];
                         jdfpdm.Items.Clear();
-                        jdfpdm.Items.Add(text.Text);
+                        jdfpdm.Items.Add(tbox.Text);
                         jdfpdm.SelectedIndex = 0;
                     }
 
-                    if (text.Name == "FPHM")
+                    if (tbox.Name == "FPHM")
                     {
-                        panelFp.Controls.Find("JDFPHM", false)[0].Text = text.Text;
+                        panelFp.Controls.Find("JDFPHM", false)[0].Text = tbox.Text;
                     }
                 }
 
                 // A code typed into NEW_FPDM is copied into both JDFPDM and FP_DM.
-                if (text.Name == "NEW_FPDM") 
+                if (tbox.Name == "NEW_FPDM") 
                 {
                     ComboBox jdfpdm = (ComboBox)panelFp.Controls.Find("JDFPDM", false)[0];
                     TextBox fp_dm = (TextBox)panelFp.Controls.Find("FP_DM", false)[0];
-                    jdfpdm.Text = text.Text;
-                    fp_dm.Text = text.Text;
+                    jdfpdm.Text = tbox.Text;
+                    fp_dm.Text = tbox.Text;
                 }
 
 
@@ -1041,11 +1040,11 @@ namespace UserControlFPKJ
                         {
                            
                         //加入弹窗提示，是否保存新客户
-                        FormChooseDialog myfrom = new FormChooseDialog("是否保存新客户名称？\r\n方便您下次快捷选择！", ref info);
-                            myfrom.ShowDialog();
+                        FormChooseDialog myform = new FormChooseDialog("是否保存新客户名称？\r\n方便您下次快捷选择！", ref info);
+                            myform.ShowDialog();
 
 
-                           if ((myfrom.DialogResult != DialogResult.Cancel))
+                           if ((myform.DialogResult != DialogResult.Cancel))
                            {
                             int maxwldwbm = 1;
                             try
@@ -1156,9 +1155,9 @@ namespace UserControlFPKJ
                 {
 
 
-                    int fphmnew2 = BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 0);
+                    int fphmnew = BussinessTool.AccessBLL.InsertFPK(savefpk, savelist, 0);
 
-                    if (fphmnew2 > 0)
+                    if (fphmnew > 0)
                     {
                         BussinessTool.CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 1001, "补录成功！");
                     }
@@ -1184,7 +1183,7 @@ namespace UserControlFPKJ
             panelFp.Controls.Clear();
             // The default size is restored because zoom can leave the height at 825.
             panelFp.Width = 1000;
-            panelFp.Height = panelFpHeigth;
+            panelFp.Height = panelFpHeight;
             panelFp.Controls.Add(fpzllist);
             if (fpzllist != null)
             {
@@ -1266,7 +1265,7 @@ namespace UserControlFPKJ
                     // Zooming out reloads the positions from the layout XML instead of dividing by
                     // 1.5. Because of that, repeated toggles never build up rounding errors.
                     xml.LoadCustomImage(panelFp, MY_FPCZLX, MY_FPZLBM, info.SysSkinPath);
-                    panelFp.Height = panelFpHeigth;
+                    panelFp.Height = panelFpHeight;
                     xml.LoadCustomControl_Location(panelFp);
                     xml.AddControl(panelFp, MY_FPZLBM);
                     fdsxbz = "0";

@@ -47,13 +47,13 @@ namespace UserControlFPKJ {
             fpkc = BussBLL.getFPCL();
             if (fpkc == null)
                 return;
-            foreach (string[] str in fpkc) {
+            foreach (string[] stock in fpkc) {
                 // fpkc holds one row per stock entry, so a type code can repeat. Each type is
                 // added once, and the dictionary maps its display name back to that code.
-                if (fpzlDic.ContainsValue(str[0]) == false) {
-                    string fpjc = AccessBLL.SelectFpjcByFpzlbm(str[0]);
+                if (fpzlDic.ContainsValue(stock[0]) == false) {
+                    string fpjc = AccessBLL.SelectFpjcByFpzlbm(stock[0]);
                     cboxFpzl.Items.Add(fpjc);
-                    fpzlDic.Add(fpjc, str[0]);
+                    fpzlDic.Add(fpjc, stock[0]);
                 }
             }
             // Setting SelectedIndex raises cboxFpzl_SelectedIndexChanged, which fills the code
@@ -78,8 +78,7 @@ namespace UserControlFPKJ {
         /// 遗失损毁发票按钮事件
         /// </summary>
         private void pboxYSSH_Click(object sender, EventArgs e) {
-            bool rs = checkInput();
-            if (!rs)
+            if (!checkInput())
                 return;
             string yy = "";
             if (cboxYy.Text.Trim().Equals("其他"))
@@ -92,12 +91,12 @@ namespace UserControlFPKJ {
             // to null rather than kept as "".
             fpzlDic.TryGetValue(cboxFpzl.SelectedItem.ToString(), out fpzlbm);
             //处理失败返回值
-            string Msg = BussBLL.FpYSSH(fpzlbm, cboxFpdm.Text, txtFpqh.Text, txtFs.Text, "9", yy);
+            string msg = BussBLL.FpYSSH(fpzlbm, cboxFpdm.Text, txtFpqh.Text, txtFs.Text, "9", yy);
             // Any non-empty return is treated as a failure from the tax service, and nothing is
             // then recorded locally. The local insert runs only after the report succeeds.
-            if (Msg != "")
+            if (msg != "")
             {
-                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME,12321,Msg);
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME,12321,msg);
                 return;
             }
             //插入遗失损毁表
@@ -178,11 +177,11 @@ namespace UserControlFPKJ {
             cboxFpdm.Items.Clear();
             // For each distinct invoice code, the start number is taken from column 3. The start
             // number shown is that of the first code, the one selected below.
-            foreach (string[] str in fpkc) {
-                if (str[0] == fpzlbm) {
-                    if (!cboxFpdm.Items.Contains(str[1])) {
-                        if (cboxFpdm.Items.Count == 0) txtFpqh.Text = str[3];
-                        cboxFpdm.Items.Add(str[1]);
+            foreach (string[] stock in fpkc) {
+                if (stock[0] == fpzlbm) {
+                    if (!cboxFpdm.Items.Contains(stock[1])) {
+                        if (cboxFpdm.Items.Count == 0) txtFpqh.Text = stock[3];
+                        cboxFpdm.Items.Add(stock[1]);
                     }
                 }
             }
