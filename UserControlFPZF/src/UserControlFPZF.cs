@@ -161,13 +161,13 @@ namespace UserControlFPZF
                 if (MY_FPZLBM.Equals(MyEnumType.FPZLBM_3联)
                     && StringUtility.ValiContainsStr(MyEnumType.HY_Arr, savefpk.HYMC))
                 {
-                    MyXml x = new MyXml(MyEnumType.xmlUserControl);
-                    xml = new MyXml(x.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1"));
+                    MyXml usercontrol = new MyXml(MyEnumType.xmlUserControl);
+                    xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "uurl1"));
                 }
                 else
                 {
-                    MyXml x = new MyXml(MyEnumType.xmlUserControl);
-                    xml = new MyXml(x.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "dyurl"));
+                    MyXml usercontrol = new MyXml(MyEnumType.xmlUserControl);
+                    xml = new MyXml(usercontrol.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", this.Name, "bm", MY_FPZLBM, "dyurl"));
                 }
                 // Clearing also removes panelSM from panelFp. The layout is rebuilt from XML
                 // before any data is bound, because LoadPageData looks controls up by name.
@@ -183,11 +183,11 @@ namespace UserControlFPZF
                     // Rows 1 to 5 must exist in the loaded layout. Find(...)[0] throws if a
                     // control is missing, and the catch below only logs it, leaving the page
                     // partly built.
-                    TextBox tbx = (TextBox)panelFp.Controls.Find("DJ" + i.ToString(), false)[0];
-                    TextBox v_tbx = (TextBox)panelFp.Controls.Find("AMT" + i.ToString(), false)[0];
+                    TextBox dj = (TextBox)panelFp.Controls.Find("DJ" + i.ToString(), false)[0];
+                    TextBox amt = (TextBox)panelFp.Controls.Find("AMT" + i.ToString(), false)[0];
                     TextBox je = (TextBox)panelFp.Controls.Find("JE" + i.ToString(), false)[0];
-                    tbx.TextAlign = HorizontalAlignment.Right;
-                    v_tbx.TextAlign = HorizontalAlignment.Right;
+                    dj.TextAlign = HorizontalAlignment.Right;
+                    amt.TextAlign = HorizontalAlignment.Right;
                     je.TextAlign = HorizontalAlignment.Right;
                 }
 

@@ -46,14 +46,14 @@ namespace UserControlFPZF
             this.LoadFunctionImg();
             this.RegToolControlEvent();
             // One slot for each type in Login_nsr_fpfl.
-            this.fpzlDic = new string[info.Login_nsr_fpfl != null ? info.Login_nsr_fpfl.Length : 0];
+            this.fpzlbms = new string[info.Login_nsr_fpfl != null ? info.Login_nsr_fpfl.Length : 0];
             int i = 0;
             cboxFpzl.Items.Clear();
             if (info.Login_nsr_fpfl != null)
             {
                 foreach (Model.WLFP_FPFL entity in info.Login_nsr_fpfl)
                 {
-                    fpzlDic[i] = entity.Fpzlbm;
+                    fpzlbms[i] = entity.Fpzlbm;
                     cboxFpzl.Items.Add(BussinessTool.AccessBLL.SelectFpjcByFpzlbm(entity.Fpzlbm));
                     i++;
                 }
@@ -161,17 +161,17 @@ namespace UserControlFPZF
             form.ShowKbzf(MY_FPZLBM,this.txtFpdm.Text, this.txtFpqh.Text, this.txtfpzh.Text);
         }
 
-        string[] fpzlDic = null;
+        string[] fpzlbms = null;
 
         private void cboxFpzl_SelectedIndexChanged(object sender, EventArgs e)
         {
             int index = this.cboxFpzl.SelectedIndex;
-            // fpzlDic is filled in the same order as the combo items, so an index maps straight to
+            // fpzlbms is filled in the same order as the combo items, so an index maps straight to
             // its type code. The bound check keeps an index with no code from throwing.
-            if (index > -1 && index < fpzlDic.Length)
+            if (index > -1 && index < fpzlbms.Length)
             {
                 // Each instance keeps its own chosen type code. Before any selection it stays "51".
-                MY_FPZLBM = fpzlDic[index];
+                MY_FPZLBM = fpzlbms[index];
                 WLFP_FPFL fpfl = new WLFP_FPFL();
                 fpfl.Fpzlbm = MY_FPZLBM;
                 if (BussBLL.GetFPDMHM(ref fpfl))
