@@ -11,7 +11,7 @@ namespace UserControlInterFaceServer
     {
         public const string YesKj = "0000";
         /// <summary>
-        /// 身份验证不通过
+        /// 业务ID不存在
         /// </summary>
         public const string ID = "1000";
         /// <summary>
@@ -52,7 +52,7 @@ namespace UserControlInterFaceServer
         /// </summary>
         public const string NoPrint = "2003";
         /// <summary>
-        /// 注册失败
+        /// 作废失败
         /// </summary>
         public const string NoZF = "2004";
         public const string NoJSP = "3000";

@@ -148,7 +148,6 @@ namespace UserControlInterFaceServer
         {
             try
             {
-                byte[] result = new byte[1024];
                 //获取服务端地址
                 IPEndPoint ip = new IPEndPoint(localhostIP, localhostPort);
                 //创建Socket
@@ -211,7 +210,7 @@ namespace UserControlInterFaceServer
                             else
                             {
                                 System_Log.WriteLog(System_Log.LogType.Info, "IP:[" + clientip.Address + "]" + msg);
-                                ss = ReturnMessage("-1", "1001", "Encoding Need('GBK')");
+                                ss = ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.XML, "Encoding Need('GBK')");
                                 resultBuf = System.Text.Encoding.UTF8.GetBytes(ss);
                             }
                             UIFlushClient(ss);
@@ -287,7 +286,7 @@ namespace UserControlInterFaceServer
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message);
                 System_Log.WriteLog(System_Log.LogType.Error, ex.StackTrace);
 
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
@@ -529,15 +528,15 @@ namespace UserControlInterFaceServer
                         case "SID04"://行业/开票员/付款方权限获取
                             return LoadFPQX(Sid, doc);
                         default:
-                            return ReturnMessage("-1", "1000", ERROR_ID);
+                            return ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.ID, ERROR_ID);
                     }
                 }
-                return ReturnMessage("-1", "1001", ERROR_XML);
+                return ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.XML, ERROR_XML);
             }
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message + "--ITaxServer-\r\n" + ex.StackTrace);
-                return ReturnMessage("-1", "1001", ERROR_XML);
+                return ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.XML, ERROR_XML);
             }
         }
 
@@ -558,7 +557,7 @@ namespace UserControlInterFaceServer
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message);
                 System_Log.WriteLog(System_Log.LogType.Error, ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
@@ -752,7 +751,7 @@ namespace UserControlInterFaceServer
 
         public string SaveKJ(string Sid, XmlDocument doc)
         {
-            string xml1 = "";
+            string replyXml = "";
             string Err_code = "";
             string Err_msg = "";
             string Fpdm = "";
@@ -768,17 +767,17 @@ namespace UserControlInterFaceServer
                 catch (Exception ex)
                 {
                     System_Log.WriteLog(System_Log.LogType.Error, "开具发生异常:" + ex.Message + "\r\n" + ex.StackTrace);
-                    return ReturnMessage(Sid, "2000", ERROR_SYS);
+                    return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
                 }
 
                 if (!info.JspIsOpen)
                 {
-                    return ReturnMessage(Sid, "3000", "未检测到金税盘，请连接后重新登录！");
+                    return ReturnMessage(Sid, CODE_ERROR.NoJSP, "未检测到金税盘，请连接后重新登录！");
                 }
 
                 //1 调用金税盘接口
-                xml1 = SendJSP(Sid, BussBLL.SetSaveFPXMLFormat(ref savefpk, ref savelist, Sid));
-                doc = XmlInterface.CreatXml(xml1);
+                replyXml = SendJSP(Sid, BussBLL.SetSaveFPXMLFormat(ref savefpk, ref savelist, Sid));
+                doc = XmlInterface.CreatXml(replyXml);
                 //Err_code 
                 Err_code = XMLControl.getXmlNodeValue(doc, "/Service/Err/Err_code");
                 // Err_msg
@@ -812,7 +811,7 @@ namespace UserControlInterFaceServer
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, "开具发生异常:" + ex.Message + "\r\n" + ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
@@ -832,31 +831,31 @@ namespace UserControlInterFaceServer
                 Fphm = XMLControl.getXmlNodeValue(doc, NodeName + "Fphm");
                 if (CheckData(Fpzl, CType.字符串, 2, 2, "") != "" || CheckData(Fpdm, CType.字符串, 12, 12, "") != "" || CheckData(Fphm, CType.字符串, 8, 8, "") != "")
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询参数格式有误!");
                 }
                 if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询类型无效!");
                 }
                 savefpk = AccessBLL.SelectFPKByFPDMAndFPHM(Fpdm, Fphm, info.Nsr_SBH);
                 if (this.savefpk != null)
                 {
-                    return ReturnMessage(Sid, "0000", "");
+                    return ReturnMessage(Sid, CODE_ERROR.YesKj, "");
                 }
                 xml = BussBLL.QueryFp(Fpdm, Fphm, ref savefpk, ref savelist);
                 if (xml == "")
                 {
-                    return ReturnMessage(Sid, "0000", "");
+                    return ReturnMessage(Sid, CODE_ERROR.YesKj, "");
                 }
                 else
                 {
-                    return ReturnMessage(Sid, "2002", xml);
+                    return ReturnMessage(Sid, CODE_ERROR.NoKj, xml);
                 }
             }
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, "开具发生异常:" + ex.Message + "\r\n" + ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
@@ -874,26 +873,26 @@ namespace UserControlInterFaceServer
                 Fphm = XMLControl.getXmlNodeValue(doc, NodeName + "Fphm");
                 if (CheckData(Fpzl, CType.字符串, 2, 2, "") != "" || CheckData(Fpdm, CType.字符串, 12, 12, "") != "" || CheckData(Fphm, CType.字符串, 8, 8, "") != "")
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询参数格式有误!");
                 }
                 if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询类型无效!");
                 }
                 xml = Bussiness.BussBLL.PrintFp(Fpzl, Fpdm, Fphm);
                 if (xml == "")
                 {
-                    return ReturnMessage(Sid, "0000", "");
+                    return ReturnMessage(Sid, CODE_ERROR.YesKj, "");
                 }
                 else
                 {
-                    return ReturnMessage(Sid, "2003", xml);
+                    return ReturnMessage(Sid, CODE_ERROR.NoPrint, xml);
                 }
             }
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message + "\r\n" + ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
@@ -912,22 +911,22 @@ namespace UserControlInterFaceServer
                 Fphm = XMLControl.getXmlNodeValue(doc, NodeName + "Fphm");
                 if (CheckData(Fpzl, CType.字符串, 2, 2, "") != "" || CheckData(Fpdm, CType.字符串, 12, 12, "") != "" || CheckData(Fphm, CType.字符串, 8, 8, "") != "")
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询参数格式有误!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询参数格式有误!");
                 }
                 if (Fpzl != MyEnumType.FPZLBM_普打190)
                 {
-                    return ReturnMessage(Sid, "2001", "传入的查询类型无效!");
+                    return ReturnMessage(Sid, CODE_ERROR.Param, "传入的查询类型无效!");
                 }
-                string xml2 = BussBLL.ZfFp(Fpzl, Fpdm, Fphm);
-                if (xml2 != "")
+                string zfError = BussBLL.ZfFp(Fpzl, Fpdm, Fphm);
+                if (zfError != "")
                 {
-                    return ReturnMessage(Sid, "2004", xml2);
+                    return ReturnMessage(Sid, CODE_ERROR.NoZF, zfError);
                 }
             }
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message + "\r\n" + ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
 
             //金税盘作废成功，才记录发票状态
@@ -949,7 +948,7 @@ namespace UserControlInterFaceServer
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message + "---作废\r\n" + ex.StackTrace);
             }
-            return ReturnMessage(Sid, "0000", "");
+            return ReturnMessage(Sid, CODE_ERROR.YesKj, "");
         }
 
         /// <summary>
@@ -978,7 +977,7 @@ namespace UserControlInterFaceServer
             catch (Exception ex)
             {
                 System_Log.WriteLog(System_Log.LogType.Error, ex.Message + "---行业及权限获取\r\n" + ex.StackTrace);
-                return ReturnMessage(Sid, "2000", ERROR_SYS);
+                return ReturnMessage(Sid, CODE_ERROR.Exception, ERROR_SYS);
             }
         }
 
