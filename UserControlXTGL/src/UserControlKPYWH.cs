@@ -64,15 +64,15 @@ namespace UserControlXTGL
             int count = selectedRows.Count;
             if (count < 1)
             {
-                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0x59d9, "请选择一个开票员!");
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 23001, "请选择一个开票员!");
             }
             else if (count > 1)
             {
-                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0x59d9, "请选择一个开票员!");
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 23001, "请选择一个开票员!");
             }
             else if (AccessBLL.loginAdmin(selectedRows[0].Cells["kpymc"].Value.ToString()))
             {
-                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0x59da, "管理员密码不能修改!");
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 23002, "管理员密码不能修改!");
             }
             else
             {
@@ -100,16 +100,16 @@ namespace UserControlXTGL
                 this.dataViewKpy.Rows.Add(table.Rows.Count);
                 foreach (DataRow row in table.Rows)
                 {
-                    DataGridViewRow row2 = this.dataViewKpy.Rows[num - 1];
+                    DataGridViewRow gridRow = this.dataViewKpy.Rows[num - 1];
                     // Only role "1" shows as administrator and only status "1" as enabled; any
                     // other value, including null, shows as clerk or disabled.
-                    string str2 = (row["role"].ToString() == "1") ? "管理员" : "开票员";
-                    string str3 = (row["status"].ToString() == "1") ? "启用" : "停用";
-                    row2.Cells["kpymc"].Value = row["kpymc"];
-                    row2.Cells["xh"].Value = num;
-                    row2.Cells["kpybm"].Value = row["kpybm"];
-                    row2.Cells["role"].Value = str2;
-                    row2.Cells["status"].Value = str3;
+                    string roleName = (row["role"].ToString() == "1") ? "管理员" : "开票员";
+                    string statusName = (row["status"].ToString() == "1") ? "启用" : "停用";
+                    gridRow.Cells["kpymc"].Value = row["kpymc"];
+                    gridRow.Cells["xh"].Value = num;
+                    gridRow.Cells["kpybm"].Value = row["kpybm"];
+                    gridRow.Cells["role"].Value = roleName;
+                    gridRow.Cells["status"].Value = statusName;
                     num++;
                 }
                 this.lblResultCount.Text = this.dataViewKpy.Rows.Count + " 条";
@@ -126,21 +126,20 @@ namespace UserControlXTGL
                 // rows already changed and no success message.
                 foreach (DataGridViewRow row in selectedRows)
                 {
-                    int num;
                     string bm = row.Cells["kpybm"].Value.ToString();
                     // A result above zero counts as success; only then is the status cell updated,
                     // so the grid reflects saved state.
-                    if ((num = AccessBLL.UpdateKpyStatus(this.info.Nsr_SBH, bm, 1)) > 0)
+                    if (AccessBLL.UpdateKpyStatus(this.info.Nsr_SBH, bm, 1) > 0)
                     {
                         row.Cells["status"].Value = "启用";
                     }
                     else
                     {
-                        CommonBLL.TISHI_ShowMessage(0, 0x7d1, "启用开票员失败！");
+                        CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 2001, "启用开票员失败！");
                         return;
                     }
                 }
-                CommonBLL.TISHI_ShowMessage(0, 0x7d2, "启用" + count + "个开票员成功！");
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 2002, "启用" + count + "个开票员成功！");
             }
         }
 
@@ -152,26 +151,25 @@ namespace UserControlXTGL
             {
                 foreach (DataGridViewRow row in selectedRows)
                 {
-                    int num;
                     // An administrator in the selection aborts the whole operation at that row;
                     // rows processed before it stay disabled.
                     if (AccessBLL.loginAdmin(row.Cells["kpymc"].Value.ToString()))
                     {
-                        CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 0x7d0, "管理员不能停用");
+                        CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 2000, "管理员不能停用");
                         return;
                     }
                     string bm = row.Cells["kpybm"].Value.ToString();
-                    if ((num = AccessBLL.UpdateKpyStatus(this.info.Nsr_SBH, bm, 0)) > 0)
+                    if (AccessBLL.UpdateKpyStatus(this.info.Nsr_SBH, bm, 0) > 0)
                     {
                         row.Cells["status"].Value = "停用";
                     }
                     else
                     {
-                        CommonBLL.TISHI_ShowMessage(0, 0x7d1, "停用开票员失败！");
+                        CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 2001, "停用开票员失败！");
                         return;
                     }
                 }
-                CommonBLL.TISHI_ShowMessage(0, 0x7d2, "停用" + count + "个开票员成功！");
+                CommonBLL.TISHI_ShowMessage(CommonBLL.TISHI_STOPTIME, 2002, "停用" + count + "个开票员成功！");
             }
         }
 
@@ -230,7 +228,7 @@ namespace UserControlXTGL
             this.panel1.Dock = DockStyle.Fill;
             this.panel1.Location = new Point(0, 0);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(0x400, 720);
+            this.panel1.Size = new Size(1024, 720);
             this.panel1.TabIndex = 1;
             this.dataViewKpy.AllowUserToAddRows = false;
             this.dataViewKpy.AllowUserToDeleteRows = false;
@@ -240,7 +238,7 @@ namespace UserControlXTGL
             this.dataViewKpy.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             style.Alignment = DataGridViewContentAlignment.MiddleCenter;
             style.BackColor = SystemColors.Control;
-            style.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            style.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             style.ForeColor = SystemColors.WindowText;
             style.SelectionBackColor = SystemColors.Highlight;
             style.SelectionForeColor = SystemColors.HighlightText;
@@ -252,7 +250,7 @@ namespace UserControlXTGL
 
             style2.Alignment = DataGridViewContentAlignment.MiddleCenter;
             style2.BackColor = SystemColors.Window;
-            style2.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            style2.Font = new Font("宋体", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             style2.ForeColor = SystemColors.ControlText;
             style2.SelectionBackColor = SystemColors.Highlight;
             style2.SelectionForeColor = SystemColors.HighlightText;
@@ -262,34 +260,34 @@ namespace UserControlXTGL
 
             this.dataViewKpy.Dock = DockStyle.Fill;
             this.dataViewKpy.EnableHeadersVisualStyles = false;
-            this.dataViewKpy.Location = new Point(0, 0x66);
+            this.dataViewKpy.Location = new Point(0, 102);
             this.dataViewKpy.Name = "dataViewKpy";
             this.dataViewKpy.ReadOnly = true;
             this.dataViewKpy.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
             this.dataViewKpy.RowHeadersVisible = false;
             style3.Alignment = DataGridViewContentAlignment.MiddleCenter;
             this.dataViewKpy.RowsDefaultCellStyle = style3;
-            this.dataViewKpy.RowTemplate.Height = 0x17;
+            this.dataViewKpy.RowTemplate.Height = 23;
             this.dataViewKpy.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this.dataViewKpy.Size = new Size(0x400, 0x251);
+            this.dataViewKpy.Size = new Size(1024, 593);
             this.dataViewKpy.TabIndex = 2;
             this.panel3.Controls.Add(this.lblResultCount);
             this.panel3.Controls.Add(this.label1);
             this.panel3.Dock = DockStyle.Bottom;
-            this.panel3.Location = new Point(0, 0x2b7);
+            this.panel3.Location = new Point(0, 695);
             this.panel3.Name = "panel3";
-            this.panel3.Size = new Size(0x400, 0x19);
+            this.panel3.Size = new Size(1024, 25);
             this.panel3.TabIndex = 1;
             this.lblResultCount.AutoSize = true;
             this.lblResultCount.Location = new Point(70, 6);
             this.lblResultCount.Name = "lblResultCount";
-            this.lblResultCount.Size = new Size(0x17, 12);
+            this.lblResultCount.Size = new Size(23, 12);
             this.lblResultCount.TabIndex = 1;
             this.lblResultCount.Text = "4条";
             this.label1.AutoSize = true;
             this.label1.Location = new Point(14, 6);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x35, 12);
+            this.label1.Size = new Size(53, 12);
             this.label1.TabIndex = 0;
             this.label1.Text = "总记录：";
             this.panel2.Controls.Add(this.btnAlterPwd);
@@ -300,36 +298,36 @@ namespace UserControlXTGL
             this.panel2.Dock = DockStyle.Top;
             this.panel2.Location = new Point(0, 0);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new Size(0x400, 0x66);
+            this.panel2.Size = new Size(1024, 102);
             this.panel2.TabIndex = 0;
             this.btnAlterPwd.FlatStyle = FlatStyle.Flat;
-            this.btnAlterPwd.Location = new Point(270, 0x44);
+            this.btnAlterPwd.Location = new Point(270, 68);
             this.btnAlterPwd.Name = "btnAlterPwd";
-            this.btnAlterPwd.Size = new Size(0x4b, 0x17);
+            this.btnAlterPwd.Size = new Size(75, 23);
             this.btnAlterPwd.TabIndex = 4;
             this.btnAlterPwd.Text = "密码管理";
             this.btnAlterPwd.UseVisualStyleBackColor = true;
             this.btnAlterPwd.Click += new EventHandler(this.btnAlterPwd_Click);
             this.btnStart.FlatStyle = FlatStyle.Flat;
-            this.btnStart.Location = new Point(0xbb, 0x44);
+            this.btnStart.Location = new Point(187, 68);
             this.btnStart.Name = "btnStart";
-            this.btnStart.Size = new Size(0x4b, 0x17);
+            this.btnStart.Size = new Size(75, 23);
             this.btnStart.TabIndex = 3;
             this.btnStart.Text = "启 用";
             this.btnStart.UseVisualStyleBackColor = true;
             this.btnStart.Click += new EventHandler(this.btnStart_Click);
             this.btnStop.FlatStyle = FlatStyle.Flat;
-            this.btnStop.Location = new Point(0x68, 0x44);
+            this.btnStop.Location = new Point(104, 68);
             this.btnStop.Name = "btnStop";
-            this.btnStop.Size = new Size(0x4b, 0x17);
+            this.btnStop.Size = new Size(75, 23);
             this.btnStop.TabIndex = 2;
             this.btnStop.Text = "停 用";
             this.btnStop.UseVisualStyleBackColor = true;
             this.btnStop.Click += new EventHandler(this.btnStop_Click);
             this.btnAddKpy.FlatStyle = FlatStyle.Flat;
-            this.btnAddKpy.Location = new Point(0x15, 0x44);
+            this.btnAddKpy.Location = new Point(21, 68);
             this.btnAddKpy.Name = "btnAddKpy";
-            this.btnAddKpy.Size = new Size(0x4b, 0x17);
+            this.btnAddKpy.Size = new Size(75, 23);
             this.btnAddKpy.TabIndex = 1;
             this.btnAddKpy.Text = "添 加";
             this.btnAddKpy.UseVisualStyleBackColor = true;
@@ -342,36 +340,36 @@ namespace UserControlXTGL
             this.groupBox1.Dock = DockStyle.Top;
             this.groupBox1.Location = new Point(0, 0);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x400, 60);
+            this.groupBox1.Size = new Size(1024, 60);
             this.groupBox1.TabIndex = 0;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "查询条件";
-            this.txtKpyname.Location = new Point(0x79, 20);
+            this.txtKpyname.Location = new Point(121, 20);
             this.txtKpyname.Name = "txtKpyname";
-            this.txtKpyname.Size = new Size(130, 0x15);
+            this.txtKpyname.Size = new Size(130, 21);
             this.txtKpyname.TabIndex = 4;
-            this.txtKpybm.Location = new Point(0x79, 20);
+            this.txtKpybm.Location = new Point(121, 20);
             this.txtKpybm.Name = "txtKpybm";
-            this.txtKpybm.Size = new Size(110, 0x15);
+            this.txtKpybm.Size = new Size(110, 21);
             this.txtKpybm.TabIndex = 3;
             this.txtKpybm.Visible = false;
             this.lblkpyname.AutoSize = true;
-            this.lblkpyname.Location = new Point(0x38, 0x18);
+            this.lblkpyname.Location = new Point(56, 24);
             this.lblkpyname.Name = "lblkpyname";
-            this.lblkpyname.Size = new Size(0x41, 12);
+            this.lblkpyname.Size = new Size(65, 12);
             this.lblkpyname.TabIndex = 2;
             this.lblkpyname.Text = "开票员姓名";
             this.lblKpybm.AutoSize = true;
-            this.lblKpybm.Location = new Point(0x38, 0x18);
+            this.lblKpybm.Location = new Point(56, 24);
             this.lblKpybm.Name = "lblKpybm";
-            this.lblKpybm.Size = new Size(0x41, 12);
+            this.lblKpybm.Size = new Size(65, 12);
             this.lblKpybm.TabIndex = 1;
             this.lblKpybm.Text = "开票员编码";
             this.lblKpybm.Visible = false;
             this.btnQueryKpy.FlatStyle = FlatStyle.Popup;
-            this.btnQueryKpy.Location = new Point(0x101, 0x12);
+            this.btnQueryKpy.Location = new Point(257, 18);
             this.btnQueryKpy.Name = "btnQueryKpy";
-            this.btnQueryKpy.Size = new Size(0x4b, 0x17);
+            this.btnQueryKpy.Size = new Size(75, 23);
             this.btnQueryKpy.TabIndex = 0;
             this.btnQueryKpy.Text = "查  询";
             this.btnQueryKpy.UseVisualStyleBackColor = true;
@@ -404,7 +402,7 @@ namespace UserControlXTGL
             this.BackColor = Color.Transparent;
             base.Controls.Add(this.panel1);
             base.Name = "UserControlKPYWH";
-            base.Size = new Size(0x400, 720);
+            base.Size = new Size(1024, 720);
             base.Load += new EventHandler(this.UserControlKPYWH_Load);
             this.panel1.ResumeLayout(false);
             ((ISupportInitialize) this.dataViewKpy).EndInit();
