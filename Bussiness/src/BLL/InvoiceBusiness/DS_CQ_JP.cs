@@ -271,40 +271,40 @@ namespace BLL.InvoiceBusiness
 
                     if (sender.GetType().Name.Equals("TextBox"))
                     {
-                        TextBox Coent = (TextBox)sender;
+                        TextBox tbox = (TextBox)sender;
                         // The discount amount and discount rate fields are handed off to FPEvent
                         // before any colour handling.
-                        if (Coent.Name == "ZKE" )
+                        if (tbox.Name == "ZKE" )
                         {
                             FPEvent.SetZKE(sender ,panelFp);
                         }
-                        else if (Coent.Name == "ZKL" )
+                        else if (tbox.Name == "ZKL" )
                         {
                             FPEvent.SetZKL(sender ,panelFp);
                         }
-                        else if(Coent.Name == "FKFMC")
+                        else if(tbox.Name == "FKFMC")
                         {
-                            FPEvent.SetTextColorToBlack(Coent);
-                            FPEvent.ListWLDW(info, panelFp, Coent,1);
-                        }else if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                            FPEvent.SetTextColorToBlack(tbox);
+                            FPEvent.ListWLDW(info, panelFp, tbox,1);
+                        }else if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
                             FPEvent.SetTextColorBlack_Five(info, panelFp, sender, e);
-                            FPEvent.ListPMXX(info, panelFp, Coent,1);
+                            FPEvent.ListPMXX(info, panelFp, tbox,1);
                         }else
                         {
                             // Entering any ordinary field hides the shared lookup list, so a list
                             // opened for the payer or an item does not stay visible.
                             panelFp.Controls.Find("mylv", false)[0].Visible = false;
                             FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e ,MY_FPZLBM);
-                            if (Coent.Name == "FKFZJHM" || Coent.Name == "BZ" )
+                            if (tbox.Name == "FKFZJHM" || tbox.Name == "BZ" )
                             {
-                                FPEvent.SetTextColorToBlack(Coent);
+                                FPEvent.SetTextColorToBlack(tbox);
                             }
-                            else if (Coent.Name == "FP_DM" || Coent.Name == "FPHM" || Coent.Name == "HJJE" || Coent.Name == "HJDX" || Coent.Name == "KPR" )            
+                            else if (tbox.Name == "FP_DM" || tbox.Name == "FPHM" || tbox.Name == "HJJE" || tbox.Name == "HJDX" || tbox.Name == "KPR" )            
                             {
                                 return;
                             }
-                            else if (Coent.Name == "SKFMC" || Coent.Name == "SWJGMC" || Coent.Name == "DJXH")
+                            else if (tbox.Name == "SKFMC" || tbox.Name == "SWJGMC" || tbox.Name == "DJXH")
                             {
                                 return;
                             }
@@ -334,14 +334,14 @@ namespace BLL.InvoiceBusiness
               
                     if (sender.GetType().Name.Equals("TextBox"))
                     {
-                        TextBox Coent = (TextBox)sender;
-                        if (Coent.Name == "FP_DM" || Coent.Name == "FPHM")
+                        TextBox tbox = (TextBox)sender;
+                        if (tbox.Name == "FP_DM" || tbox.Name == "FPHM")
                         {
                             return;
                         }
-                        else if (Coent.Name == "FKFMC")
+                        else if (tbox.Name == "FKFMC")
                         {
-                            FPEvent.SetTextColorToLightGray(Coent, false);
+                            FPEvent.SetTextColorToLightGray(tbox, false);
                             ListView mylv = (ListView)panelFp.Controls.Find("mylv", false)[0];
                             // The payer lookup stays visible when focus moved into it, so its
                             // entries can still be picked with the keyboard.
@@ -350,33 +350,33 @@ namespace BLL.InvoiceBusiness
                                 mylv.Visible = false;
                             }
                         }
-                        else  if (Coent.Name == "FKFZJHM" || Coent.Name == "BZ" )
+                        else  if (tbox.Name == "FKFZJHM" || tbox.Name == "BZ" )
                         {
-                            FPEvent.SetTextColorToLightGray(Coent, false);
+                            FPEvent.SetTextColorToLightGray(tbox, false);
                         }
 
 
-                        else if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                        else if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
                             FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e, MY_FPZLBM);
                         }
-                        else if (Coent.Name.Length == 3 && Coent.Name.Substring(0, 2) == "DJ")
+                        else if (tbox.Name.Length == 3 && tbox.Name.Substring(0, 2) == "DJ")
                         {
                             FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e, MY_FPZLBM);
                         }
-                        else if (Coent.Name.Length == 4 && Coent.Name.Substring(0, 3) == "AMT")
+                        else if (tbox.Name.Length == 4 && tbox.Name.Substring(0, 3) == "AMT")
                         {
                             FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e, MY_FPZLBM);
                         }
-                        else if (Coent.Name.Length == 3 && Coent.Name.Substring(0, 2) == "JE")
+                        else if (tbox.Name.Length == 3 && tbox.Name.Substring(0, 2) == "JE")
                         {
                             FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e, MY_FPZLBM);
                         }
-                        else if (Coent.Name == "FP_DM" || Coent.Name == "FPHM" || Coent.Name == "HJJE" || Coent.Name == "HJDX" || Coent.Name == "KPR")
+                        else if (tbox.Name == "FP_DM" || tbox.Name == "FPHM" || tbox.Name == "HJJE" || tbox.Name == "HJDX" || tbox.Name == "KPR")
                         {
                             return;
                         }
-                        else if (Coent.Name == "SKFMC" || Coent.Name == "SWJGMC" || Coent.Name == "DJXH")
+                        else if (tbox.Name == "SKFMC" || tbox.Name == "SWJGMC" || tbox.Name == "DJXH")
                         {
                             return;
                         }
@@ -398,41 +398,41 @@ namespace BLL.InvoiceBusiness
             {
                    if (sender.GetType().Name.Equals("TextBox"))
                 {
-                    TextBox Coent = (TextBox)sender;
+                    TextBox tbox = (TextBox)sender;
                     // Enter moves along a fixed path: payer, payer ID type, ID number, then for
                     // each row name, price, quantity and amount. After row 5 it goes to the remark
                     // field.
-                    if (e.KeyValue == 13)
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
-                        if (Coent.Name == "JDFPHM")
+                        if (tbox.Name == "JDFPHM")
                         {
                             panelFp.Controls.Find("FKFMC", false)[0].Focus();
                         }
-                        else if (Coent.Name == "FKFMC")
+                        else if (tbox.Name == "FKFMC")
                         {
                             panelFp.Controls.Find("JDFKFZJLX", false)[0].Focus();
                         }
-                        else if (Coent.Name == "FKFZJHM" )
+                        else if (tbox.Name == "FKFZJHM" )
                         {
                             panelFp.Controls.Find("PMMC1", false)[0].Focus();
                         }
-                        else if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                        else if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
                             // The row digit is always the last character of the field name, so it
                             // is taken from the position just after the prefix.
-                            panelFp.Controls.Find("DJ" + Coent.Name.Substring(4, 1), false)[0].Focus();
+                            panelFp.Controls.Find("DJ" + tbox.Name.Substring(4, 1), false)[0].Focus();
                         }
-                        else if (Coent.Name.Length == 3 && Coent.Name.Substring(0, 2) == "DJ")
+                        else if (tbox.Name.Length == 3 && tbox.Name.Substring(0, 2) == "DJ")
                         {
-                            panelFp.Controls.Find("AMT" + Coent.Name.Substring(2, 1), false)[0].Focus();
+                            panelFp.Controls.Find("AMT" + tbox.Name.Substring(2, 1), false)[0].Focus();
                         }
-                        else if (Coent.Name.Length == 4 && Coent.Name.Substring(0, 3) == "AMT")
+                        else if (tbox.Name.Length == 4 && tbox.Name.Substring(0, 3) == "AMT")
                         {
-                            panelFp.Controls.Find("JE" + Coent.Name.Substring(3, 1), false)[0].Focus();
+                            panelFp.Controls.Find("JE" + tbox.Name.Substring(3, 1), false)[0].Focus();
                         }
-                        else if (Coent.Name.Length == 3 && Coent.Name.Substring(0, 2) == "JE")
+                        else if (tbox.Name.Length == 3 && tbox.Name.Substring(0, 2) == "JE")
                         {
-                            int iXh = Convert.ToInt32(Coent.Name.Substring(2, 1));
+                            int iXh = Convert.ToInt32(tbox.Name.Substring(2, 1));
                             // Row 5 is the last row, so Enter leaves the grid there.
                             if (iXh < 5)
                             {
@@ -448,14 +448,14 @@ namespace BLL.InvoiceBusiness
 
                         }
                     }
-                    else if (e.KeyValue == 37)
+                    else if (e.KeyValue == (int)Keys.Left)
                     {
 
-                        if (Coent.Name == "FKFMC")
+                        if (tbox.Name == "FKFMC")
                         {
                             panelFp.Controls.Find("mylv", false)[0].Visible = false; 
                         }
-                        else if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                        else if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
                             panelFp.Controls.Find("mylv", false)[0].Visible = false;
                         }
@@ -464,19 +464,19 @@ namespace BLL.InvoiceBusiness
 
                         }
                     }
-                    else if (e.KeyValue == 40)
+                    else if (e.KeyValue == (int)Keys.Down)
                     {
-                        if (Coent.Name == "FKFMC")
+                        if (tbox.Name == "FKFMC")
                         {
-                            FPEvent.ListWLDW(info, panelFp, Coent, 1);
+                            FPEvent.ListWLDW(info, panelFp, tbox, 1);
                             ListView mylv = (ListView)panelFp.Controls.Find("mylv", false)[0];
                             mylv.Visible = true;
                             mylv.Focus();
                             mylv.Select();
                         }
-                        else if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                        else if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
-                            FPEvent.ListPMXX(info, panelFp, Coent,1);
+                            FPEvent.ListPMXX(info, panelFp, tbox,1);
                             ListView mylv = (ListView)panelFp.Controls.Find("mylv", false)[0];
                             mylv.Visible = true;
                             mylv.Focus();
@@ -487,15 +487,15 @@ namespace BLL.InvoiceBusiness
 
                         }
                     }
-                    else if (e.KeyValue == 8 || e.KeyValue == 46)
+                    else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)
                     {
 
-                        if (Coent.Name.Length == 5 && Coent.Name.Substring(0, 4) == "PMMC")
+                        if (tbox.Name.Length == 5 && tbox.Name.Substring(0, 4) == "PMMC")
                         {
-                            Coent.Text = CommonBLL.TISHI_NULL;
-                            panelFp.Controls.Find("DJ" + Coent.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
-                            panelFp.Controls.Find("AMT" + Coent.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
-                            panelFp.Controls.Find("JE" + Coent.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
+                            tbox.Text = CommonBLL.TISHI_NULL;
+                            panelFp.Controls.Find("DJ" + tbox.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
+                            panelFp.Controls.Find("AMT" + tbox.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
+                            panelFp.Controls.Find("JE" + tbox.Name.Substring(4, 1), false)[0].Text = CommonBLL.TISHI_STR_NUM2;
                         }
                         else
                         {
@@ -509,7 +509,7 @@ namespace BLL.InvoiceBusiness
                 else if (sender.GetType().Name.Equals("ComboBox"))
                     {
                         ComboBox Coent = (ComboBox)sender;
-                        if (e.KeyValue == 13)                        
+                        if (e.KeyValue == (int)Keys.Enter)                        
                         {
                             if (Coent.Name == "JDFPDM")
                             {
@@ -532,30 +532,30 @@ namespace BLL.InvoiceBusiness
 
                     else if (sender.GetType().Name.Equals("ListView"))
                     {
-                        ListView txt = (ListView)sender;
-                        if (e.KeyValue == 13)
+                        ListView lv = (ListView)sender;
+                        if (e.KeyValue == (int)Keys.Enter)
                         {
                             TextBox tb = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                         
                             // One ListView serves both lookups. It counts as the payer list only
                             // when it sits directly under FKFMC, 21 pixels below. In any other
                             // place the selection is treated as an item.
-                            if ((txt.Location.X == tb.Location.X && txt.Location.Y == tb.Location.Y + 21) && txt.FocusedItem != null)
+                            if ((lv.Location.X == tb.Location.X && lv.Location.Y == tb.Location.Y + 21) && lv.FocusedItem != null)
                             {
-                                FPEvent.SetWLDWXX(info, panelFp, txt);
+                                FPEvent.SetWLDWXX(info, panelFp, lv);
                             }
                             else
                             {
-                                FPEvent.SetPMXX(info, panelFp, txt,MY_FPZLBM);
-                                txt.Visible = false;
+                                FPEvent.SetPMXX(info, panelFp, lv,MY_FPZLBM);
+                                lv.Visible = false;
                             }
      
                         }
-                        if (e.KeyValue == 37)
+                        if (e.KeyValue == (int)Keys.Left)
                         {
-                            txt.Visible = false;
+                            lv.Visible = false;
                         }
-                        if (e.KeyValue == 40)
+                        if (e.KeyValue == (int)Keys.Down)
                         {                            
                         }
                        
@@ -772,16 +772,16 @@ namespace BLL.InvoiceBusiness
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {
-                    ListView txt = (ListView)sender;
+                    ListView lv = (ListView)sender;
                     TextBox tb = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
-                    if (txt.Location.X == tb.Location.X && txt.Location.Y == tb.Location.Y + 21  && txt.FocusedItem != null)
+                    if (lv.Location.X == tb.Location.X && lv.Location.Y == tb.Location.Y + 21  && lv.FocusedItem != null)
                     {
-                        FPEvent.SetWLDWXX(info, panelFp, txt);
+                        FPEvent.SetWLDWXX(info, panelFp, lv);
                     }
                     else
                     {
-                        FPEvent.SetPMXX(info, panelFp, txt, MY_FPZLBM);
-                        txt.Visible = false;
+                        FPEvent.SetPMXX(info, panelFp, lv, MY_FPZLBM);
+                        lv.Visible = false;
                     }
                 }
                

@@ -299,7 +299,7 @@ namespace BLL.InvoiceBusiness
                 #region 输入框
 
                 TextBox tb = (TextBox)sender;
-                if (e.KeyValue == 13) //回车键
+                if (e.KeyValue == (int)Keys.Enter) //回车键
                 {
                     if (tb.Name == "JDFPHM")
                     {
@@ -355,7 +355,7 @@ namespace BLL.InvoiceBusiness
                     }
 
                 }
-                else if (e.KeyValue == 37)//左方向键
+                else if (e.KeyValue == (int)Keys.Left)//左方向键
                 {
                     if (tb.Name == "FKFMC")
                     {
@@ -370,7 +370,7 @@ namespace BLL.InvoiceBusiness
 
                     }
                 }
-                else if (e.KeyValue == 40)//下方向键
+                else if (e.KeyValue == (int)Keys.Down)//下方向键
                 {
                     if (tb.Name == "FKFMC")
                     {
@@ -396,7 +396,7 @@ namespace BLL.InvoiceBusiness
 
                     }
                 }
-                else if (e.KeyValue == 8 || e.KeyValue == 46)//退格、删除
+                else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)//退格、删除
                 {
                     // Backspace or Delete in an item name wipes the whole name and its amount at
                     // once rather than one character.
@@ -418,7 +418,7 @@ namespace BLL.InvoiceBusiness
             {
                 #region 下拉框
                 ComboBox cb = (ComboBox)sender;
-                if (e.KeyValue == 13) //回车键
+                if (e.KeyValue == (int)Keys.Enter) //回车键
                 {
                     if (cb.Name == "JDFPDM")
                     {
@@ -438,7 +438,7 @@ namespace BLL.InvoiceBusiness
                 #region 列表
 
                 ListView lv = (ListView)sender;
-                if (e.KeyValue == 13) //回车键
+                if (e.KeyValue == (int)Keys.Enter) //回车键
                 {
                     TextBox textBox_FKFMC = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                     // The suggestion list is shared by the payer field and the item rows. It
@@ -458,11 +458,11 @@ namespace BLL.InvoiceBusiness
                     }
 
                 }
-                else if (e.KeyValue == 37)//左方向键
+                else if (e.KeyValue == (int)Keys.Left)//左方向键
                 {
                     lv.Visible = false;
                 }
-                else if (e.KeyValue == 40)//下方向键
+                else if (e.KeyValue == (int)Keys.Down)//下方向键
                 {
 
                 }

@@ -363,7 +363,7 @@ namespace Bussiness.Entity.invoice.synovex
                     // Enter moves focus in the form's order: invoice number, payer name, ID type,
                     // ID number, then name, unit price, quantity and amount of each row, and after
                     // row 5 the remark.
-                    if (e.KeyValue == 13)
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
                         #region 区分文本框
                         if (tb.Name == "JDFPHM")
@@ -406,7 +406,7 @@ namespace Bussiness.Entity.invoice.synovex
                         }
                         #endregion
                     }
-                    else if (e.KeyValue == 37)//左
+                    else if (e.KeyValue == (int)Keys.Left)//左
                     {
                         #region 区分文本框
                         if (tb.Name == "FKFMC")
@@ -419,7 +419,7 @@ namespace Bussiness.Entity.invoice.synovex
                         }
                         #endregion
                     }
-                    else if (e.KeyValue == 40)//下
+                    else if (e.KeyValue == (int)Keys.Down)//下
                     {
                         #region 区分文本框
                         if (tb.Name == "FKFMC")
@@ -445,7 +445,7 @@ namespace Bussiness.Entity.invoice.synovex
                         }
                         #endregion
                     }
-                    else if (e.KeyValue == 8 || e.KeyValue ==46)
+                    else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)
                     {
                         #region 清空商品对应内容
                         if (tb.Name.Length == 5 && tb.Name.Substring(0, 4) == "PMMC")
@@ -464,7 +464,7 @@ namespace Bussiness.Entity.invoice.synovex
                 else if (sender.GetType().Name.Equals("ComboBox"))
                 {
                     ComboBox cbox = (ComboBox)sender;
-                    if (e.KeyValue == 13)
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
                         if (cbox.Name == "JDFPDM")
                         {
@@ -479,7 +479,7 @@ namespace Bussiness.Entity.invoice.synovex
                 else if (sender.GetType().Name.Equals("ListView"))
                 {
                     ListView lv = (ListView)sender;
-                    if (e.KeyValue == 13)
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
 
                         TextBox fkfmc = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
@@ -501,12 +501,12 @@ namespace Bussiness.Entity.invoice.synovex
                         
                     }
 
-                    if (e.KeyValue == 37)
+                    if (e.KeyValue == (int)Keys.Left)
                     {
                         lv.Visible = false;
                     }
 
-                    if (e.KeyValue == 40)
+                    if (e.KeyValue == (int)Keys.Down)
                     {
 
                     }

@@ -392,7 +392,7 @@ namespace Bussiness.Entity.invoice.synovex
                 }
                 else if (sender.GetType().Name.Equals("ComboBox"))
                 {
-                    ComboBox t = (ComboBox)sender;
+                    ComboBox cbox = (ComboBox)sender;
                     panelFp.Controls.Find("mylv", false)[0].Visible = false;
                     FPEvent.SetTextColorLightGray_Five(info, panelFp, sender, e, MY_FPZLBM);
                 }
@@ -476,7 +476,7 @@ namespace Bussiness.Entity.invoice.synovex
                 if (sender.GetType().Name.Equals("TextBox"))
                 {
                     TextBox t = (TextBox)sender;
-                    if (e.KeyValue == 13)
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
                         //回车
                         if (t.Name == "JDFPHM")
@@ -520,7 +520,7 @@ namespace Bussiness.Entity.invoice.synovex
                         {
                         }
                     }
-                    else if (e.KeyValue == 37)
+                    else if (e.KeyValue == (int)Keys.Left)
                     {
                         //左
                         if (t.Name == "FKFMC")
@@ -535,7 +535,7 @@ namespace Bussiness.Entity.invoice.synovex
                         {
                         }
                     }
-                    else if (e.KeyValue == 40)
+                    else if (e.KeyValue == (int)Keys.Down)
                     {
                         //下
                         if (t.Name == "FKFMC")
@@ -558,7 +558,7 @@ namespace Bussiness.Entity.invoice.synovex
                         {
                         }
                     }
-                    else if (e.KeyValue == 8 || e.KeyValue == 46)
+                    else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)
                     {
                         //退格键、删除键
                         if (t.Name.Length == 5 && t.Name.Substring(0, 4) == "PMMC")
@@ -578,15 +578,15 @@ namespace Bussiness.Entity.invoice.synovex
                 }
                 else if (sender.GetType().Name.Equals("ComboBox"))
                 {
-                    ComboBox t = (ComboBox)sender;
-                    if (e.KeyValue == 13)
+                    ComboBox cbox = (ComboBox)sender;
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
                         //回车
-                        if (t.Name == "JDFPDM")
+                        if (cbox.Name == "JDFPDM")
                         {
                             panelFp.Controls.Find("JDFPHM", false)[0].Focus();
                         }
-                        else if (t.Name == "JDFKFZJLX")
+                        else if (cbox.Name == "JDFKFZJLX")
                         {
                             panelFp.Controls.Find("FKFZJHM", false)[0].Focus();
                         }
@@ -600,27 +600,27 @@ namespace Bussiness.Entity.invoice.synovex
                 }
                 else if (sender.GetType().Name.Equals("ListView"))
                 {
-                    ListView m = (ListView)sender;
-                    if (e.KeyValue == 13)
+                    ListView lv = (ListView)sender;
+                    if (e.KeyValue == (int)Keys.Enter)
                     {
                         //回车
                         TextBox FKFMC = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
-                        if (m.Location.X == FKFMC.Location.X && m.Location.Y == FKFMC.Location.Y + 21 && m.FocusedItem != null)
+                        if (lv.Location.X == FKFMC.Location.X && lv.Location.Y == FKFMC.Location.Y + 21 && lv.FocusedItem != null)
                         {
-                            FPEvent.SetWLDWXX(info, panelFp, m);
+                            FPEvent.SetWLDWXX(info, panelFp, lv);
                         }
                         else
                         {
-                            FPEvent.SetPMXX(info, panelFp, m, MY_FPZLBM);
-                            m.Visible = false;
+                            FPEvent.SetPMXX(info, panelFp, lv, MY_FPZLBM);
+                            lv.Visible = false;
                         }
                     }
-                    if (e.KeyValue == 37)
+                    if (e.KeyValue == (int)Keys.Left)
                     {
                         //左
-                        m.Visible = false;
+                        lv.Visible = false;
                     }
-                    if (e.KeyValue == 40)
+                    if (e.KeyValue == (int)Keys.Down)
                     {
                         //下
                     }
@@ -812,16 +812,16 @@ namespace Bussiness.Entity.invoice.synovex
             {
                 if (sender.GetType().Name.Equals("ListView"))
                 {
-                    ListView m = (ListView)sender;
+                    ListView lv = (ListView)sender;
                     TextBox FKFMC = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
-                    if (m.Location.X == FKFMC.Location.X && m.Location.Y == FKFMC.Location.Y + 21 && m.FocusedItem != null)
+                    if (lv.Location.X == FKFMC.Location.X && lv.Location.Y == FKFMC.Location.Y + 21 && lv.FocusedItem != null)
                     {
-                        FPEvent.SetWLDWXX(info, panelFp, m);
+                        FPEvent.SetWLDWXX(info, panelFp, lv);
                     }
                     else
                     {
-                        FPEvent.SetPMXX(info, panelFp, m, MY_FPZLBM);
-                        m.Visible = false;
+                        FPEvent.SetPMXX(info, panelFp, lv, MY_FPZLBM);
+                        lv.Visible = false;
                     }
 
                 }

@@ -333,7 +333,7 @@ namespace Bussiness.Entity.invoice.synovex
                 // Enter moves through the header fields, then alternates name and amount down
                 // service rows 1 to 5. It then does the same for advanced-charge rows 1 to 5 and
                 // ends on the remark.
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     if (txb.Name == "JDFPHM")
                     {
@@ -388,7 +388,7 @@ namespace Bussiness.Entity.invoice.synovex
                         }
                     }
                 }
-                else if (e.KeyValue == 37)
+                else if (e.KeyValue == (int)Keys.Left)
                 {
                     if (txb.Name == "FKFMC")
                     {
@@ -407,7 +407,7 @@ namespace Bussiness.Entity.invoice.synovex
 
                     }
                 }
-                else if (e.KeyValue == 40)
+                else if (e.KeyValue == (int)Keys.Down)
                 {
                     if (txb.Name == "FKFMC")
                     {
@@ -438,7 +438,7 @@ namespace Bussiness.Entity.invoice.synovex
 
                     }
                 }
-                else if (e.KeyValue == 8 || e.KeyValue == 46)//退格键和Delete键
+                else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)//退格键和Delete键
                 {
                     // Backspace or Delete in a name clears the whole name and resets that row's
                     // amount to the zero text. Names are picked from the list, not typed
@@ -462,7 +462,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ComboBox"))
             {
                 ComboBox cmb = (ComboBox)sender;
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     if (cmb.Name == "JDFPDM")
                     {
@@ -477,7 +477,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ListView"))
             {
                 ListView lv = (ListView)sender;
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     TextBox FKFMC = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                     // A single "mylv" list serves all lookups. The field that owns it is
@@ -496,11 +496,11 @@ namespace Bussiness.Entity.invoice.synovex
                 }
                 else
                 {
-                    if (e.KeyValue == 37)//左移
+                    if (e.KeyValue == (int)Keys.Left)//左移
                     {
                         lv.Visible = false;
                     }
-                    if (e.KeyValue == 40)//下移
+                    if (e.KeyValue == (int)Keys.Down)//下移
                     {
                     }
                 }

@@ -376,7 +376,7 @@ namespace Bussiness.Entity.invoice.synovex
                 TextBox ctl = (TextBox)sender;
                 // KeyValue 13 is Enter. Pressing Enter moves from JDFPDM to JDFPHM and then on to
                 // FKFMC.
-                if (e.KeyValue == 13)//按下“enter”
+                if (e.KeyValue == (int)Keys.Enter)//按下“enter”
                 {
                     if (ctl.Name == "JDFPHM")
                     {
@@ -387,7 +387,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ComboBox"))
             {
                 ComboBox ctl = (ComboBox)sender;
-                if (e.KeyValue == 13)//按下“enter”
+                if (e.KeyValue == (int)Keys.Enter)//按下“enter”
                 {
                     if (ctl.Name == "JDFPDM")
                     {

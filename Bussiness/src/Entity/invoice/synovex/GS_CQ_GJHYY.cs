@@ -356,7 +356,7 @@ namespace Bussiness.Entity.invoice.synovex
             if (sender.GetType().Name.Equals("DateTimePicker"))
             {
                 DateTimePicker dtp = (DateTimePicker)sender;
-                if (dtp.Name == "DtpSKHSJ" && e.KeyValue == 13)
+                if (dtp.Name == "DtpSKHSJ" && e.KeyValue == (int)Keys.Enter)
                 {
                     YSGJ.Focus();
                     return;
@@ -369,7 +369,7 @@ namespace Bussiness.Entity.invoice.synovex
                 // Enter follows a fixed order: invoice number, payer, date, voyage, origin,
                 // loading port, destination, discharge port. After that it walks each row through
                 // bill number, item, box count, unit price and amount, then moves to the remarks.
-                if (e.KeyValue == 13)//回车键 跳转到指定输入框  相当于 tab
+                if (e.KeyValue == (int)Keys.Enter)//回车键 跳转到指定输入框  相当于 tab
                 {
                     if (t_tb.Name == "JDFPHM")
                     {
@@ -432,14 +432,14 @@ namespace Bussiness.Entity.invoice.synovex
                         }
                     }
                 }
-                else if (e.KeyValue == 37)//向左键 控件列表框消失
+                else if (e.KeyValue == (int)Keys.Left)//向左键 控件列表框消失
                 {
                     if (t_tb.Name == "FKFMC")
                     {
                         panelFp.Controls.Find("mylv", false)[0].Visible = false;
                     }
                 }
-                else if (e.KeyValue == 40)//向下键 聚焦到数据列表
+                else if (e.KeyValue == (int)Keys.Down)//向下键 聚焦到数据列表
                 {
                     // Down arrow opens the shared picker list and focuses it. This works only from
                     // the payer box and the item-name boxes.
@@ -462,7 +462,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ComboBox"))//ComboBox
             {
                 ComboBox cb = (ComboBox)sender;
-                if (e.KeyValue == 13)//回车键 跳转到指定输入框  相当于 tab
+                if (e.KeyValue == (int)Keys.Enter)//回车键 跳转到指定输入框  相当于 tab
                 {
                     if (cb.Name == "JDFPDM")
                     {
@@ -473,7 +473,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ListView"))
             {
                 ListView lv = (ListView)sender;
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     TextBox t_tb = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                     // The shared list is positioned 21 pixels below whichever box opened it.
@@ -494,7 +494,7 @@ namespace Bussiness.Entity.invoice.synovex
                     }
                 }
                 // Left arrow hides the list whether or not Enter was handled above.
-                if (e.KeyValue == 37)
+                if (e.KeyValue == (int)Keys.Left)
                 {
                     lv.Visible = false;
                 }

@@ -344,7 +344,7 @@ namespace Bussiness.Entity.invoice.synovex
                 TextBox tb = (TextBox)sender;
                 // Key 13 (Enter) walks a fixed order: JDFPHM, FKFMC, EXTPROP4, JFD, WSPZH, YSGJ,
                 // then PMMC1, JE1 … PMMC5, JE5, then XMMC1, XMJE1 … XMJE5, then BZ.
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     if (tb.Name == "JDFPHM")
                     {
@@ -407,7 +407,7 @@ namespace Bussiness.Entity.invoice.synovex
 
                     }
                 }
-                else if (e.KeyValue == 37)
+                else if (e.KeyValue == (int)Keys.Left)
                 {
                     if (tb.Name == "FKFMC")
                     {
@@ -426,7 +426,7 @@ namespace Bussiness.Entity.invoice.synovex
 
                     }
                 }
-                else if (e.KeyValue == 40)
+                else if (e.KeyValue == (int)Keys.Down)
                 {
                     if (tb.Name == "FKFMC")
                     {
@@ -457,7 +457,7 @@ namespace Bussiness.Entity.invoice.synovex
                         //按 down键时须不处理的处理方法
                     }
                 }
-                else if (e.KeyValue == 8 || e.KeyValue == 46)
+                else if (e.KeyValue == 8 || e.KeyValue == (int)Keys.Delete)
                 {
                     if (tb.Name.Length == 5 && tb.Name.Substring(0, 4) == "PMMC")
                     {
@@ -479,7 +479,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ComboBox"))
             {
                 ComboBox cb = (ComboBox)sender;
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {
                     // Enter on the invoice-code box goes to the invoice-number box, which starts
                     // the Enter order above.
@@ -496,7 +496,7 @@ namespace Bussiness.Entity.invoice.synovex
             else if (sender.GetType().Name.Equals("ListView"))
             {
                 ListView lv = (ListView)sender;
-                if (e.KeyValue == 13)
+                if (e.KeyValue == (int)Keys.Enter)
                 {TextBox tb1 = (TextBox)panelFp.Controls.Find("FKFMC", false)[0];
                     // The single shared ListView "mylv" serves both the payer field and the item
                     // fields. When it sits exactly 21 pixels under FKFMC it is the payer list;
@@ -515,12 +515,12 @@ namespace Bussiness.Entity.invoice.synovex
                 else
                 {
                     //按 enter键时须不处理的处理方法
-                    if (e.KeyValue == 37)
+                    if (e.KeyValue == (int)Keys.Left)
                     {
                         lv.Visible = false;
                     }
 
-                    if (e.KeyValue == 40)
+                    if (e.KeyValue == (int)Keys.Down)
                     {
                     }
 
