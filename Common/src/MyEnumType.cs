@@ -83,8 +83,7 @@ namespace Common
         public static string GetDYXmlUrl(string fpzlbm)
         {
             MyXml xmler = new MyXml(xmlUserControl);
-            // The node name is fixed to "补打", the same text as CONSTANT_补打.
-            return xmler.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", "补打", "bm", fpzlbm, "dyurl");
+            return xmler.SelectXmlNodeListAttValueByNodeAttAndListAtt("ui", "name", CONSTANT_补打, "bm", fpzlbm, "dyurl");
         }
         #endregion
     }
