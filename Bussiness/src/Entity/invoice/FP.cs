@@ -474,9 +474,9 @@ namespace Bussiness.Entity.invoice
                 catch (Exception)
                 {
                 }
-                ((ComboBox)panelFpzx_JDFPDM).Items.Clear();
-                ((ComboBox)panelFpzx_JDFPDM).Items.Add(fpk.FP_DM);
-                ((ComboBox)panelFpzx_JDFPDM).SelectedIndex = 0;
+                panelFpzx_JDFPDM.Items.Clear();
+                panelFpzx_JDFPDM.Items.Add(fpk.FP_DM);
+                panelFpzx_JDFPDM.SelectedIndex = 0;
                 // The code and number combos are reduced to the stored invoice's single value, so
                 // the user cannot pick another.
                 panelFpzx_FPDM.Text = fpk.FP_DM;
@@ -611,7 +611,7 @@ namespace Bussiness.Entity.invoice
             TextBox panelFpzx_JDFPHM = (TextBox)(panelFp.Controls.Find("JDFPHM", false)[0]);
             TextBox panelFpzx_FPHM = (TextBox)(panelFp.Controls.Find("FPHM", false)[0]);
 
-            ((ComboBox)panelFpzx_JDFPDM).Items.Clear();
+            panelFpzx_JDFPDM.Items.Clear();
             // The code and number fields get TISHI_NULL, while the other fields get TISHI_SPACE.
             panelFpzx_JDFPHM.Text = CommonBLL.TISHI_NULL;
             panelFpzx_FPDM.Text = CommonBLL.TISHI_NULL;
