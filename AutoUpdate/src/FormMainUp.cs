@@ -238,9 +238,9 @@ namespace AutoUpdate
                 xmldocLibInfo = new XmlDocument();
                 try
                 {
-                    if (File.Exists("Libinfo.xml"))
+                    if (File.Exists(MyEnumType.xmlLibinfo))
                     {
-                        this.xmldocLibInfo.Load("Libinfo.xml");
+                        this.xmldocLibInfo.Load(MyEnumType.xmlLibinfo);
                     }
                     else
                     {
@@ -316,7 +316,7 @@ namespace AutoUpdate
                 client.Dispose();
                 this.label2.Text = "";
                 this.localDir = "";
-                this.xmldocLibInfo.Save("Libinfo.xml");
+                this.xmldocLibInfo.Save(MyEnumType.xmlLibinfo);
                 xmldocLibInfo = null;
                 if (File.Exists("newLibinfo.xml")) { File.Delete("newLibinfo.xml"); }
             }
@@ -400,7 +400,7 @@ namespace AutoUpdate
 
         private void LocalRead()
         {
-            if (!this.ReadLibInfo("Libinfo.xml", ref this.localLI))
+            if (!this.ReadLibInfo(MyEnumType.xmlLibinfo, ref this.localLI))
             {
                 this.m_bGetAll = true;
             }
