@@ -26,8 +26,8 @@ namespace UserControlInterFaceServer
         //listenThread接口服务线程
         private static Thread taxThread = null;
 
-        private static readonly System.Net.IPAddress localhostIP = System.Net.IPAddress.Parse(XMLControl.getXmlNodeValue("xml/localServer.xml", "localhostIP"));
-        private static readonly int localhostPort = Convert.ToInt32(XMLControl.getXmlNodeValue("xml/localServer.xml", "localhostPort"));
+        private static readonly System.Net.IPAddress localhostIP = System.Net.IPAddress.Parse(XMLControl.getXmlNodeValue(MyEnumType.xmlLocalServer, "localhostIP"));
+        private static readonly int localhostPort = Convert.ToInt32(XMLControl.getXmlNodeValue(MyEnumType.xmlLocalServer, "localhostPort"));
         /// <summary>
         /// socket监听
         /// </summary>
