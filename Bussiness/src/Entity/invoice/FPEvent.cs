@@ -99,8 +99,7 @@ namespace Bussiness.Entity.invoice
                     string sjdm = StringUtility.str_Chinese(tbox.Text);
                     // The copy keeps the column layout of the result; clearing its rows leaves an
                     // empty table that receives only the matching rows.
-                    DataTable table = new DataTable();
-                    table = dt.Copy();
+                    DataTable table = dt.Copy();
                     table.Rows.Clear();
                     for (int row = 0; row < dt.Rows.Count; row++)
                     {
@@ -155,7 +154,7 @@ namespace Bussiness.Entity.invoice
                 // being totalled; an empty field changes nothing.
                 if (CommonBLL.IsNumeric(con.Text))
                 {
-                    decimal hjje = new decimal(0);
+                    decimal hjje = 0m;
 
                     if (je1.ForeColor == Color.Black
                         && !pmmc1.Text.Trim().Equals(TISHI_内容)
@@ -522,9 +521,9 @@ namespace Bussiness.Entity.invoice
             decimal zkje = CommonBLL.Format_Decimal_JE_00(zkebox.Text.Trim());
             decimal hjje = GetHjje(p);
 
-            if (zkje > new decimal(0))
+            if (zkje > 0m)
             {
-                if (hjje - zkje > new decimal(0))
+                if (hjje - zkje > 0m)
                 {
                     // A positive amount typed without a sign is stored with a leading minus, so
                     // the box always reads as a deduction; the total is left as it is.
@@ -532,7 +531,7 @@ namespace Bussiness.Entity.invoice
                     // The rate is truncated toward zero, not rounded: 15 off 200.00 gives 7.5,
                     // shown as 7. The entered amount must stay below the total, so hjje is never
                     // zero here.
-                    int zkl = (int)(zkje / hjje * new decimal(100));
+                    int zkl = (int)(zkje / hjje * 100m);
                     zklbox.Text = zkl.ToString();
                 }
                 else
@@ -542,11 +541,11 @@ namespace Bussiness.Entity.invoice
                     zkebox.Text = "-";
                 }
             }
-            else if (zkje < new decimal(0) && zkje + hjje > new decimal(0))
+            else if (zkje < 0m && zkje + hjje > 0m)
             {
                 // A negative amount is already a deduction; its magnitude gives the rate, e.g. -30
                 // on 120.00 gives 25.
-                int zkl = (int)(-zkje / hjje * new decimal(100));
+                int zkl = (int)(-zkje / hjje * 100m);
                 zklbox.Text = zkl.ToString();
             }
             else
@@ -567,13 +566,13 @@ namespace Bussiness.Entity.invoice
             decimal hjje = GetHjje(p);
             // Only rates strictly between 0 and 100 are accepted; 0, 100 and anything outside
             // clear the rate and reset the amount to the bare minus sign.
-            if (zkl > new decimal(0) && zkl < new decimal(100))
+            if (zkl > 0m && zkl < 100m)
             {
                 // The deduction is the rate as a percentage of the line total: 10 on 250.00 gives
                 // -25.00, and the new total is 225.00, also in words.
-                zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / new decimal(100));
-                hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / new decimal(100));
-                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / new decimal(100));
+                zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / 100m);
+                hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / 100m);
+                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / 100m);
             }
             else
             {
@@ -605,11 +604,11 @@ namespace Bussiness.Entity.invoice
                     hjjeBox.Text = CommonBLL.Format_JE_00(hjje);
                     hjdxbox.Text = CommonBLL.ToChineseMoney(hjje);
                 }
-                else if (zkje + hjje > new decimal(0))
+                else if (zkje + hjje > 0m)
                 {
                     // The rate is truncated toward zero; -30 on 120.00 gives 25 and a new total of
                     // 90.00.
-                    int zkl = (int)(-zkje / hjje * new decimal(100));
+                    int zkl = (int)(-zkje / hjje * 100m);
                     zklbox.Text = zkl.ToString();
                     hjjeBox.Text = CommonBLL.Format_JE_00(hjje + zkje);
                     hjdxbox.Text = CommonBLL.ToChineseMoney(hjje + zkje);
@@ -619,9 +618,9 @@ namespace Bussiness.Entity.invoice
             {
                 // Without a minus the amount is treated as a positive deduction and subtracted; an
                 // amount at or above the total changes nothing.
-                if (hjje - zkje > new decimal(0))
+                if (hjje - zkje > 0m)
                 {
-                    int zkl = (int)(zkje / hjje * new decimal(100));
+                    int zkl = (int)(zkje / hjje * 100m);
                     zklbox.Text = zkl.ToString();
                     hjjeBox.Text = CommonBLL.Format_JE_00(hjje - zkje);
                     hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - zkje);
@@ -639,12 +638,12 @@ namespace Bussiness.Entity.invoice
             decimal hjje = GetHjje(p);
             // Rates outside the open range 0 to 100 leave every box as it is, unlike SetZKL which
             // resets them.
-            if (zkl > new decimal(0) && zkl < new decimal(100))
+            if (zkl > 0m && zkl < 100m)
             {
                 TextBox zkebox = (TextBox)p.Controls.Find("ZKE", false)[0];
-                zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / new decimal(100));
-                hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / new decimal(100));
-                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / new decimal(100));
+                zkebox.Text = "-" + CommonBLL.Format_JE_00(hjje * zkl / 100m);
+                hjjeBox.Text = CommonBLL.Format_JE_00(hjje - hjje * zkl / 100m);
+                hjdxbox.Text = CommonBLL.ToChineseMoney(hjje - hjje * zkl / 100m);
             }
         }
 
@@ -655,7 +654,7 @@ namespace Bussiness.Entity.invoice
         /// </summary>
         public static decimal GetHjje(Panel p)
         {
-            decimal hjje = new decimal(0);
+            decimal hjje = 0m;
             foreach (Control control in p.Controls)
             {
                 string controlName = control.Name;

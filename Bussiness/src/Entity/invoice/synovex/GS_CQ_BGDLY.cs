@@ -556,8 +556,8 @@ namespace Bussiness.Entity.invoice.synovex
                     // GetHjje adds onto the values passed in by ref, so both must start at zero.
                     // SL_1 receives the service-fee subtotal, SE receives the advanced-charge
                     // subtotal, and HJJE receives their sum.
-                    Decimal tgf = new Decimal();
-                    Decimal ddf = new Decimal();
+                    Decimal tgf = 0m;
+                    Decimal ddf = 0m;
                     String HJJE = GetHjje(panelFp, ref tgf, ref ddf).ToString();
                     SL_1.Text = CommonBLL.Format_JE_00(tgf);//计算金额为税额
                     SE.Text = CommonBLL.Format_JE_00(ddf);//计算金额为税额
@@ -743,7 +743,7 @@ namespace Bussiness.Entity.invoice.synovex
         {
             try
             {
-                Decimal hjjexx = new Decimal();
+                Decimal hjjexx = 0m;
                 for (int i = 1; i <= 5; i++)
                 {
                     TextBox PMMC = (TextBox)panelFp.Controls.Find("PMMC" + i, false)[0];
@@ -765,7 +765,7 @@ namespace Bussiness.Entity.invoice.synovex
             }
             catch (Exception ee)
             {
-                return new Decimal();
+                return 0m;
             }
         }
         #endregion
