@@ -186,7 +186,7 @@ namespace UserControlInterFaceServer
                             // XML or the client has closed its side.
                             if (length == 0 || IsWholeXml(ms.ToArray())) break;
                         }
-                        String ss = "";
+                        String reply = "";
                         String msg = "";
                         try
                         {
@@ -203,17 +203,17 @@ namespace UserControlInterFaceServer
                             if (xmlDeclaration.Encoding.ToUpper() == "GBK")
                             {
                                 System_Log.WriteLog(System_Log.LogType.Info, "IP:[" + clientip.Address + "]" + msg);
-                                ss = ITaxServer(msg);
-                                System_Log.WriteLog(System_Log.LogType.Info, "IP:[" + clientip.Address + "] Return:" + ss);
-                                resultBuf = System.Text.Encoding.GetEncoding("GB2312").GetBytes(ss);
+                                reply = ITaxServer(msg);
+                                System_Log.WriteLog(System_Log.LogType.Info, "IP:[" + clientip.Address + "] Return:" + reply);
+                                resultBuf = System.Text.Encoding.GetEncoding("GB2312").GetBytes(reply);
                             }
                             else
                             {
                                 System_Log.WriteLog(System_Log.LogType.Info, "IP:[" + clientip.Address + "]" + msg);
-                                ss = ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.XML, "Encoding Need('GBK')");
-                                resultBuf = System.Text.Encoding.UTF8.GetBytes(ss);
+                                reply = ReturnMessage(CODE_ERROR.NoSid, CODE_ERROR.XML, "Encoding Need('GBK')");
+                                resultBuf = System.Text.Encoding.UTF8.GetBytes(reply);
                             }
-                            UIFlushClient(ss);
+                            UIFlushClient(reply);
                             newClient.Send(resultBuf);
                             break;
                         }
