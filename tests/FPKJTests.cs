@@ -112,11 +112,15 @@ namespace Tests
             AccessBLL.InsertWLDW(string.Format("{0:000000}", max + 1), "电话客户", "DHKH", "", "023-88886666", info.Nsr_SBH);
             UserControlFPKJ.UserControlFPKJ page = Open("90");
             string fpdm = Ui.Find<TextBox>(page, "FP_DM").Text, fphm = Ui.Find<TextBox>(page, "FPHM").Text;
-            Ui.Type(page, "FKFMC", "电话客户");
+            // 只输入名称的一部分：选中后名称改变、列表重新加载，电话仍取自选中的单位
+            Ui.Type(page, "FKFMC", "电话");
             ListView lv = Ui.Find<ListView>(page, "mylv");
             lv.Items[0].Focused = true;
             Ui.Click(page, "con_DoubleClick", lv);
+            Assert.Equal("电话客户", Ui.Find<TextBox>(page, "FKFMC").Text);
             Assert.Equal("023-88886666", Ui.Find<TextBox>(page, "FKFLXDH").Text);
+            // 选完单位，光标到第1行品名（列表随之改为品目列表）
+            Assert.True(Ui.Find<TextBox>(page, "PMMC1").Focused);
             for (int i = 5; i >= 1; i--)
             {
                 // 第1行空着时仍要求按顺序填写

@@ -277,10 +277,12 @@ namespace Bussiness.Entity.invoice
                 if (lv != null && lv.Items.Count > 0)
                 {
                     // The focused item is taken, not the selected one; if no item has focus the
-                    // exception is swallowed and nothing is filled in.
-                    dwmcbox.Text = lv.FocusedItem.SubItems[0].Text;
+                    // exception is swallowed and nothing is filled in. It is kept before the name
+                    // is set, since the name box's handler reloads the list.
+                    ListViewItem item = lv.FocusedItem;
+                    dwmcbox.Text = item.SubItems[0].Text;
                     SetTextColorToBlack(dwmcbox);
-                    dwlxbox.Text = lv.FocusedItem.SubItems[1].Text;
+                    dwlxbox.Text = item.SubItems[1].Text;
                     SetTextColorToBlack(dwlxbox);
                     lv.Visible = false;
                     pmmcbox.Focus();
